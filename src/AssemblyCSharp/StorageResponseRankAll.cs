@@ -1,0 +1,62 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using com.shephertz.app42.paas.sdk.csharp.storage;
+
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// Callback for the global ranking request. It mirrors the country and national rank callbacks.
+	/// </summary>
+	public class StorageResponseRankAll : com.shephertz.app42.paas.sdk.csharp.App42CallBack
+	{
+		private int httpErrorCode;
+		private string result=string.Empty;
+		private int appErrorCode = Constant.STATUS_WATEING;
+		public void OnSuccess(object obj){
+			
+			// The request time is stamped on every success, before the response is checked.
+			Singleton<RankManager>.Instance.SetReqTimeAllRank();
+			
+			result = obj.ToString();
+			
+			Storage temp = obj as Storage;
+			if(temp != null){
+				System.Collections.Generic.IList<Storage.JSONDocument> jsonDocList = temp.GetJsonDocList(); 
+				if(jsonDocList != null && jsonDocList.Count > 0)
+				{
+					// Only the first document is used. With a null or empty list, SetAllRank is
+					// not called.
+					Singleton<RankManager>.Instance.SetAllRank(jsonDocList[0].GetJsonDoc());
+				}
+				
+				// Runs for any Storage response, even one with no document.
+				Singleton<RankManager>.Instance.ShowAllRank();
+			}
+
+			appErrorCode = Constant.STATUS_SUCCESS;
+		}
+		
+		public void OnException (Exception e)
+		{
+			result = e.ToString();
+			com.shephertz.app42.paas.sdk.csharp.App42Exception ex = (com.shephertz.app42.paas.sdk.csharp.App42Exception)e ;
+			httpErrorCode = ex.GetHttpErrorCode();
+			appErrorCode = ex.GetAppErrorCode();
+		}
+		
+		public string getResult()
+		{
+			return result;
+		}
+		
+		public int getHttpErrorCode()
+		{
+			return httpErrorCode;
+		}
+		public int getAttErrorCode()
+		{
+			return appErrorCode;
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+using System.IO;
+
+public class CSVTool : MonoBehaviour
+{
+    public GameObject _OKPopup;
+
+    public UIInput _Input;
+
+    public string _Path;
+    public string _Key;
+
+    public void Click_Crypt()
+    {
+        StreamReader _Read = new StreamReader(Application.dataPath + _Path + _Input.value + ".csv");
+        StreamWriter _Write = new StreamWriter(Application.dataPath + "/Resources/11_table/" + _Input.value + ".csv");
+
+        while (true)
+        {
+            string _Line = _Read.ReadLine();
+
+            if (_Line == null)
+                break;
+           
+            _Write.WriteLine(CryptUtil.AESEncryptString(_Line, _Key));
+        }
+
+        _Read.Close();
+        _Write.Close();
+
+        _OKPopup.SetActive(true);
+    }
+
+    public void Click_OK()
+    {
+        _OKPopup.SetActive(false);
+    }
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class UserDataMgr : JSONObject
+{
+	public UserDataMgr ()
+	{ 
+	}
+	
+	/// <summary>
+	/// Any existing field is removed first, so each name holds a single value.
+	/// </summary>
+	public void SetData(string name, string val)
+	{
+		if( GetField(name))
+		{
+			RemoveField(name);
+		}
+		AddField(name, val);
+	}
+
+	
+	public string GetDataStr(string name){
+		return GetField (name).str;
+	}
+
+	public void RemoveData(string name)
+	{
+		RemoveField(name);
+	}
+
+}
