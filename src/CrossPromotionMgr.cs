@@ -43,7 +43,7 @@ public class CrossPromotionMgr : MonoBehaviour
 
   private int _PromotionNum = 0;
 
-  private string _Url = "http://cross.velrovo.example/MobiExtNotify/ExtNotify.aspx";
+  private string _Url = System.Environment.GetEnvironmentVariable("CROSS_PROMOTION_URL") ?? "http://127.0.0.1:8198/MobiExtNotify/ExtNotify.aspx";
 
   private float _TimeOut = 10f;
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 [AddComponentMenu("NGUI/Interaction/Center Scroll View on Click")]
 public class EpisodeOnClick : MonoBehaviour {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// Shows a fighter's stats with research bonuses and sets the fix and reset buttons.

@@ -336,7 +336,7 @@ public class LabPopup : MonoBehaviour
 
 			// A value is drawn from the shuffled range given by the table's two bounds; e.g.
 			// bounds 1 and 3 give a drop of 1, 2 or 3.
-			tableValueInit = Shuffle.ShuffleData (tableValueInit [0], tableValueInit [1]);
+			tableValueInit = Shuffle.ShuffleData (tableValueInit [0], tableValueInit [1] + 1);
 			resultDownValue = tableValueInit [UnityEngine.Random.Range (0, tableValueInit.Length)];
 
 			resultMaxResearchCnt =
@@ -386,7 +386,7 @@ public class LabPopup : MonoBehaviour
 
 		string iconFile;
 
-		int value = TableMgr.initialization_info [LabChoicePopup.Index].InitPriceType;
+		int value = TableMgr.repair_Info [LabChoicePopup.Index].RepairPriceType;
 
 		switch (value) {
 		case 0:
@@ -447,7 +447,7 @@ public class LabPopup : MonoBehaviour
 				return;
 			}
 
-			tableValueInit = Shuffle.ShuffleData (tableValueInit [0], tableValueInit [1]);
+			tableValueInit = Shuffle.ShuffleData (tableValueInit [0], tableValueInit [1] + 1);
 			resultUpValue = tableValueInit [UnityEngine.Random.Range (0, tableValueInit.Length)];
 
 			resultMaxResearchCnt =

@@ -90,7 +90,7 @@ public class LoadingMgr : MonoBehaviour {
             _G.AddComponent<NetworkMgr>();
             _G.name = "NetworkMgr";
             TagMgr.NetworkMgr = _G.GetComponent<NetworkMgr>();
-            TagMgr.NetworkMgr._Url = "http://203.0.113.10:8199/VerifyServer/Google201406.aspx";
+            TagMgr.NetworkMgr._Url = System.Environment.GetEnvironmentVariable("VERIFY_SERVER_URL") ?? "http://127.0.0.1:8199/VerifyServer/Google201406.aspx";
         }
 
         yield return new WaitForEndOfFrame();

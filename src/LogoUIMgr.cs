@@ -484,6 +484,7 @@ public class LogoUIMgr : MonoBehaviour
 					TableMgr.SaveForEncrypt(true);
 					
 					MoveScene();
+					type = LOGO_TYPE.CNT;
                 }
                 else if (Constant.STATUS_WATEING == callBackInsert.getAttErrorCode())
                 {

@@ -883,7 +883,7 @@ public class MainUIMgr : MonoBehaviour {
 
     public void Share()
     {
-        if(WaitPopup.state != WaitPopup.STATE.Share)
+        if(WaitPopup.state == WaitPopup.STATE.Share)
         {
             string msg = "Air Battle: World War" + "\n" + Constant.Instance.playGoogleURL;
 

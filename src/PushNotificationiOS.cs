@@ -162,7 +162,7 @@ public class PushNotificationiOS : MonoBehaviour
 		Debug.Log("registerDeviceTokenToApp42PushNotificationService   Called");
 		ServiceAPI sp = new ServiceAPI (Constant.Instance.apiKey, Constant.Instance.secretKey);
 		PushNotificationService pn = sp.BuildPushNotificationService ();
-		pn.StoreDeviceToken (Constant.Instance.userName, devToken, DeviceType.iOS, callBack);
+		pn.StoreDeviceToken (Constant.Instance.userName, devToken, com.shephertz.app42.paas.sdk.csharp.pushNotification.DeviceType.iOS, callBack);
 	}									
 
 	void SendPushToUser(string userName,string message)

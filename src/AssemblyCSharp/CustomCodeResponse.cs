@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp;
-using com.shephertz.app42.paas.sdk.csharp.customCode;
+using com.shephertz.app42.paas.sdk.csharp.customcode;
 
 namespace AssemblyCSharp
 {
@@ -134,13 +134,13 @@ namespace AssemblyCSharp
                 {
                     GameObject.DestroyObject((GameObject)TagMgr.GameUIMgr.waitPopup.Pop());
                     WaitPopup.state = WaitPopup.STATE.None;
-                    TagMgr.GameUIMgr.CreatePopup((int)Popup.Type.PurchaseFialPopup);
+                    TagMgr.GameUIMgr.CreatePopup((int)Popup.IDX.IDX_017);
                 }
                 else
                 {
                     GameObject.DestroyObject((GameObject)TagMgr.MainUIMgr.waitPopup.Pop());
                     WaitPopup.state = WaitPopup.STATE.None;
-                    TagMgr.MainUIMgr.CreatePopup((int)Popup.Type.PurchaseFialPopup);
+                    TagMgr.MainUIMgr.CreatePopup((int)Popup.IDX.IDX_017);
 
                 }
             }
