@@ -417,9 +417,7 @@ public class ChooseReward : MonoBehaviour
       int itemIndex = TableMgr.missionReward_Info[index].reward_types[remainItems[i]];
       if (remainIndex[i] == chooseIndex)
       {
-        // values is indexed by reward slot, but here a box position is passed, so the rolled
-        // amount may not match the slot shown.
-        ProcessChoosedItem(chooseIndex, itemIndex, remainIndex[i]);
+        ProcessChoosedItem(chooseIndex, itemIndex, remainItems[i]);
       }
       else
       {

@@ -138,9 +138,9 @@ public class CustomOnClick : MonoBehaviour
 
     void LateUpdate()
     {
-        // Clears the custom flag whenever no custom start is pending, so only a start in progress
-        // keeps it true.
-        if (WaitPopup.state != WaitPopup.STATE.CustomMissionStart)
+        // Clears the custom flag whenever no custom start is pending or loading, so only a start in
+        // progress keeps it true.
+        if (WaitPopup.state != WaitPopup.STATE.CustomMissionStart && LoadingMgr.sceneName != LoadingMgr.SCENE_GAME)
         {
             isCustomMission = false;
         }

@@ -28,9 +28,11 @@ public static partial class Scenes
         // NPC i uses row i; NPC 5 is a one-hit variant of NPC 0 that takes its hits in NPCBase.
         Manager<NPCMgr>("Game/NPC", 6, (go, i) =>
         {
-            NPCCtl npc = Host.Wire(go.AddComponent<NPCCtl>());
+            NPCCtl npc = go.AddComponent<NPCCtl>();
             npc.tableIndex = i % 5;
-            Host.Wire(npc.hpBar);
+            npc.hpBar = Host.Wire(new GameObject("HpBar").AddComponent<NpcHpBar>());
+            npc.hpBar.transform.parent = go.transform;
+            Host.Wire(npc);
             if (i == 5)
                 go.AddComponent<NPCBase>();
         });
@@ -158,7 +160,10 @@ public static partial class Scenes
         timer.gameObject.AddComponent<TweenScale>();
         Show(timer);
         VirtualPAD vpad = New<VirtualPAD>("VirtualPAD", inGame);
-        vpad._Camera = Show(New<Camera>("PADCamera", inGame));
+        // The UI camera: orthographic, one world unit a pixel.
+        vpad._Camera = Show(New<Camera>("UICamera", inGame));
+        vpad._Camera.orthographic = true;
+        vpad._Camera.orthographicSize = Screen.height / 2;
         vpad._VirtualPAD = new GameObject("Pad").transform;
         vpad._VirtualPAD.parent = vpad.transform;
         vpad._VirtualPADFront = Show(New<UISprite>("Front", vpad._VirtualPAD));

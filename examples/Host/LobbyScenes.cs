@@ -168,7 +168,7 @@ public static partial class Scenes
 
         foreach (GameObject hidden in new GameObject[] { ui.main, ui.mission, ui.mission_ep, ui.mission_info, ui.store_02, ui.Rank,
             ui.PleaseUpdateNewVersion, ui.UIGrid_M, ui.dailyQuest, ui.accumulateQuest, ui.choice_camp_pop, ui.w1_b_lobbybackground,
-            ui.w1_b_shopbackground, ui.storepivot, ui.bannerViewObj, ui.FreeBtn, ui.allRankLoading, ui.nationRankLoading, ui.nationMyRankLoading })
+            ui.w1_b_shopbackground, ui.storepivot, ui.bannerViewObj, ui.FreeBtn })
             hidden.SetActive(false);
 
         GooglePlayCtl google = New<GooglePlayCtl>("GooglePlayCtl", root);

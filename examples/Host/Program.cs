@@ -25,7 +25,7 @@ public static partial class Scenes
         SceneManager.LoadScene(LoadingMgr.SCENE_LOGO);
         Host.Step();
         Phone.Answer();
-        return Host.StepUntil(() => Application.loadedLevelName == LoadingMgr.SCENE_MENU && Host.Find<MainUIMgr>() != null, maxFrames);
+        return Host.StepUntil(() => Application.loadedLevelName == LoadingMgr.SCENE_MENU && TagMgr.MainUIMgr != null, maxFrames);
     }
 }
 

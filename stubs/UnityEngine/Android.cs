@@ -1,4 +1,5 @@
-// Stands in for Unity's Android bridge: no Java here, so each call is logged and answers the default.
+// Stands in for Unity's Android bridge: no Java here, so each call answers the default (a bridge
+// object where one is asked for).
 using System;
 
 namespace UnityEngine
@@ -6,10 +7,11 @@ namespace UnityEngine
 	public class AndroidJavaObject : IDisposable
 	{
 		protected readonly string className;
-		public AndroidJavaObject(string className, params object[] args) { this.className = className; Debug.Log("AndroidJavaObject " + className); }
-		public void Call(string methodName, params object[] args) { Debug.Log("AndroidJavaObject " + className + "." + methodName); }
-		public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return default(T); }
-		public T GetStatic<T>(string fieldName) { Debug.Log("AndroidJavaClass " + className + "." + fieldName); return default(T); }
+		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+		public void Call(string methodName, params object[] args) { }
+		public T Call<T>(string methodName, params object[] args) { return Answer<T>(methodName); }
+		public T GetStatic<T>(string fieldName) { return Answer<T>(fieldName); }
+		static T Answer<T>(string name) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(name) : default(T); }
 		public void CallStatic(string methodName, params object[] args) { Call(methodName, args); }
 		public void Dispose() { }
 	}

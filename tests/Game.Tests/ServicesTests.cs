@@ -38,6 +38,7 @@ public class ServicesTests
         using (var server = new VerifyServer())
         {
             server.Accept = accept;
+            bool debug = Debug.isDebugBuild;
             Debug.isDebugBuild = false;
             GoogleIAB.SetPaid(paid);
             try
@@ -50,7 +51,7 @@ public class ServicesTests
             finally
             {
                 GoogleIAB.SetPaid(false);
-                Debug.isDebugBuild = true;
+                Debug.isDebugBuild = debug;
             }
         }
     }
@@ -158,7 +159,6 @@ public class ServicesTests
         Host.Step(2);
         ui.VungleShow();
         Host.Step(2);
-        System.Console.WriteLine("VUNGLE gold " + (Constant.Instance.userGold - gold));
         ui.UnityADShow();
         Host.Step(2);
         Assert.Equal(gold + 6, Constant.Instance.userGold);

@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -49,10 +50,22 @@ public static class TestWorld
         if (statics == null)
         {
             statics = new List<KeyValuePair<FieldInfo, object>>();
-            foreach (Type t in typeof(TableMgr).Assembly.GetTypes())
+            var types = new HashSet<Type>();
+            // The outside libraries' stand-ins keep statics too (ads' events, the store's answer);
+            // the engine and the backend are reset by their own calls.
+            var stubs = typeof(Vungle).Assembly.GetTypes().Where(x => x.Namespace != "UnityEngine"
+                && x.Namespace != "UnityEngine.SceneManagement" && !(x.Namespace ?? "").StartsWith("com.shephertz"));
+            foreach (Type t in typeof(TableMgr).Assembly.GetTypes().Concat(stubs))
             {
-                if (t.IsGenericTypeDefinition)
-                    continue;
+                // Singleton<T> and its kind keep their statics in the closed base types.
+                for (Type b = t; b != null && b.Assembly == t.Assembly; b = b.BaseType)
+                {
+                    if (!b.IsGenericTypeDefinition)
+                        types.Add(b);
+                }
+            }
+            foreach (Type t in types)
+            {
                 RuntimeHelpers.RunClassConstructor(t.TypeHandle);
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
