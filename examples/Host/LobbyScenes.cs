@@ -12,7 +12,11 @@ public static partial class Scenes
         Host.RegisterScene("LoadingUIScene", BuildLoading);
         Host.RegisterScene(LoadingMgr.SCENE_MENU, BuildMainUI);
 
-        Host.RegisterPrefab("Lobby/Popup", go => Host.Wire(go.AddComponent<UIPanel>().gameObject.AddComponent<Popup>()));
+        Host.RegisterPrefab("Lobby/Popup", go =>
+        {
+            go.AddComponent<UIPanel>();
+            Host.Wire(go.AddComponent<Popup>());
+        });
         Host.RegisterPrefab("Lobby/WaitPopup", go => Host.Wire(go.AddComponent<WaitPopup>()));
         Host.RegisterPrefab("QuestItem", go =>
         {
@@ -65,6 +69,13 @@ public static partial class Scenes
         return a;
     }
 
+    static GameObject Blank(string name, Transform parent)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent;
+        return go;
+    }
+
     static GameObject Prefab(string path)
     {
         return (GameObject)Resources.Load(path);
@@ -100,7 +111,9 @@ public static partial class Scenes
 
         // The clouds register before MainUIMgr starts, as its start tints them.
         Show(New<MSCloudCtl>("MSCloud"));
-        Show(New<Item_Popup>("Item_Popup", root).gameObject.AddComponent<UIPanel>().GetComponent<Item_Popup>());
+        Item_Popup itemPopup = New<Item_Popup>("Item_Popup", root);
+        itemPopup.gameObject.AddComponent<UIPanel>();
+        Show(itemPopup);
 
         // Panels whose Instance the menu reads from its first frame: the holder stays active, the
         // panel itself (_Visible) starts hidden.
@@ -115,12 +128,12 @@ public static partial class Scenes
         package._ItemCnt = Many<UILabel>(package.transform, "ItemCnt", TableMgr.Package_Info.STEP_CNT);
         for (int i = 0; i < package._ItemObj.Length; i++)
             package._ItemObj[i] = package._ItemIcon[i].gameObject;
-        package._Price = new GameObject[] { new GameObject("Price0"), new GameObject("Price1") };
+        package._Price = new GameObject[] { Blank("Price0", package.transform), Blank("Price1", package.transform) };
         Show(package)._Visible.SetActive(false);
 
         VirtualPADSetting pad = New<VirtualPADSetting>("VirtualPADSetting", root);
         pad._Label = Many<UILabel>(pad.transform, "Label", 7);
-        pad._Type = new GameObject[] { new GameObject("Keypad"), new GameObject("Stick"), new GameObject("Tilt") };
+        pad._Type = new GameObject[] { Blank("Keypad", pad.transform), Blank("Stick", pad.transform), Blank("Tilt", pad.transform) };
         Show(pad)._Visible.SetActive(false);
 
         MainUIMgr ui = New<MainUIMgr>("MainUIMgr", root);
@@ -129,16 +142,15 @@ public static partial class Scenes
         ui.GoogleIABEventListener = Prefab("Lobby/GoogleIABEventListener");
         Transform t = ui.transform;
 
-        ui.main = BuildMain(t).gameObject;
+        ui.main = Show(New<Main>("Main", t), false).gameObject;
         ui.mainpivot = Show(New<MainPivot>("MainPivot", t), false).gameObject;
-        ui.mission = new GameObject("Mission");
+        ui.mission = Blank("Mission", t);
         ui.mission_ep = BuildEpisodes(t);
         ui.mission_info = BuildMissionInfo(t);
         ui.custom_mission = BuildCustom(t);
         ui.store_01 = Show(New<StoreCtl>("Store", t), false).gameObject;
-        ui.store_02 = new GameObject("Store_02");
-        ui.UIGrid_G = new GameObject("UIGrid_G");
-        ui.UIGrid_G.transform.parent = ui.store_02.transform;
+        ui.store_02 = Blank("Store_02", t);
+        ui.UIGrid_G = Blank("UIGrid_G", ui.store_02.transform);
         for (int i = 0; i < 2; i++)
         {
             GoldOnClick gold = New<GoldOnClick>("Gold" + i, ui.UIGrid_G.transform);
@@ -154,11 +166,10 @@ public static partial class Scenes
         ui.Profile = Show(profile, false).gameObject;
 
         CampChoice camp = New<CampChoice>("CampChoice", t);
-        camp.camp = new GameObject[] { new GameObject("Camp1"), new GameObject("Camp2") };
+        camp.camp = new GameObject[] { Blank("Camp1", camp.transform), Blank("Camp2", camp.transform) };
         ui.campChoice = Show(camp, false).gameObject;
 
-        ui.Rank = new GameObject("Rank");
-        ui.Rank.transform.parent = t;
+        ui.Rank = Blank("Rank", t);
         ui.allRank = BuildRanking<RankingCtl>(ui.Rank.transform);
         ui.nationRank = BuildRanking<RankingNationCtl>(ui.Rank.transform);
         ui.nationMyRank = BuildRanking<RankingNationMyCtl>(ui.Rank.transform);
@@ -181,11 +192,6 @@ public static partial class Scenes
         }
     }
 
-    static Main BuildMain(Transform parent)
-    {
-        return Show(New<Main>("Main", parent), false);
-    }
-
     static GameObject BuildEpisodes(Transform parent)
     {
         EpisodeCtl ctl = New<EpisodeCtl>("MissionEp", parent);
@@ -206,12 +212,11 @@ public static partial class Scenes
         MissionInfoCtl info = New<MissionInfoCtl>("MissionInfo", parent);
         for (int i = 0; i < 3; i++)
         {
-            GameObject go = new GameObject("Difficulty" + i);
-            go.SetActive(false);
-            go.transform.parent = info.transform;
-            go.AddComponent<UISprite>();
+            GameObject go = New<UISprite>("Difficulty" + i, info.transform).gameObject;
             go.AddComponent<TweenColor>();
-            Show(go.AddComponent<DifficultyBtn>()).modeIdx = i;
+            DifficultyBtn btn = go.AddComponent<DifficultyBtn>();
+            btn.modeIdx = i;
+            Show(btn);
         }
         return Show(info, false).gameObject;
     }

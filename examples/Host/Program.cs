@@ -25,7 +25,13 @@ public static partial class Scenes
         SceneManager.LoadScene(LoadingMgr.SCENE_LOGO);
         Host.Step();
         Phone.Answer();
-        return Host.StepUntil(() => Application.loadedLevelName == LoadingMgr.SCENE_MENU && TagMgr.MainUIMgr != null, maxFrames);
+        string scene = null;
+        return Host.StepUntil(() =>
+        {
+            if (scene != Application.loadedLevelName)
+                Debug.Log("Scene: " + (scene = Application.loadedLevelName));
+            return scene == LoadingMgr.SCENE_MENU && TagMgr.MainUIMgr != null;
+        }, maxFrames);
     }
 }
 

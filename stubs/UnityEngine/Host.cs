@@ -306,7 +306,8 @@ namespace UnityEngine
 			// Requests answer by the next frame, however fast frames are stepped, so runs repeat.
 			for (int waited = 0; System.Threading.Volatile.Read(ref inflight) > 0 && waited < 60000; waited++) System.Threading.Thread.Sleep(1);
 			Time.Advance(FrameTime);
-			while (posts.TryDequeue(out Action a)) { try { a(); } catch (Exception e) { Report(e); } }
+			// What an answer posts in turn waits for the next frame.
+			for (int n = posts.Count; n > 0 && posts.TryDequeue(out Action a); n--) { try { a(); } catch (Exception e) { Report(e); } }
 
 			List<Behaviour> all = Behaviours();
 			foreach (Behaviour b in all)

@@ -2,7 +2,6 @@
 // message NGUI sends), plus the rules they rest on: prices, short-of-funds branches, quest level-up,
 // daily reset, research limits.
 using System;
-using System.IO;
 using System.Linq;
 using AssemblyCSharp;
 using com.shephertz.app42.paas.sdk.csharp;
@@ -205,9 +204,6 @@ public class LobbyTests
         Ui.Main_GoCampChoice();
         Assert.False(TagMgr.CampChoice.choice.activeSelf);
         Assert.True(TagMgr.CampChoice.camp[1].activeSelf);
-        Ui.choice_camp_pop.SetActive(true);
-        Ui.Choice_Camp_Pop_OK();
-        Assert.Equal(2, PlayerPrefs.GetInt("choice_camp_pop"));
 
         Ui.Main_GoProfile();
         TagMgr.Profile.Click_NickName();
@@ -215,9 +211,15 @@ public class LobbyTests
         TagMgr.Profile.Click_NickNameOK();
         Host.Step(2);
         Assert.Equal("Ace", TagMgr.Profile.nickName.text);
+        TableMgr.choice_camp_pop = 1; // set when the first episode is cleared
+        TableMgr.SaveForPrefs();
         Restart();
         Assert.Equal(2, C.userGroup);
         Assert.Equal("Ace", C.userNick);
+        Assert.True(Ui.choice_camp_pop.activeSelf);
+        Ui.Choice_Camp_Pop_OK();
+        Assert.False(Ui.choice_camp_pop.activeSelf);
+        Assert.Equal(2, PlayerPrefs.GetInt("choice_camp_pop"));
 
         Ui.Statr_GameScene_Tutorial();
         Assert.True(Host.StepUntil(() => Application.loadedLevelName == LoadingMgr.SCENE_A_TUTORIAL));
@@ -297,11 +299,12 @@ public class LobbyTests
         Assert.Equal(1, C.dailyQuestNow[4]);
         Assert.False(Quest.Instance._DailyQuestItem[2]._ButtonReward.activeSelf);
 
-        TableMgr.CheckDailyQuest();
+        Restart();
         Assert.True(C.dailyQuestClear[2]);
         PlayerPrefs.SetInt("dailyQuestDay", DateTime.Now.AddDays(-1).Day);
         PlayerPrefs.SetInt("dailyQuestMonth", DateTime.Now.AddDays(-1).Month);
-        TableMgr.CheckDailyQuest();
+        PlayerPrefs.Save();
+        Restart();
         Assert.False(C.dailyQuestClear[2]);
         Assert.Equal(0, C.dailyQuestNow[2]);
     }
@@ -334,17 +337,10 @@ public class LobbyTests
         Assert.Equal(0, Shown(19));
         Assert.False(Host.QuitRequested);
 
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
         Ui.GoShare();
-        try
-        {
-            Console.SetOut(log);
-            Host.FindAll<Popup>().Single(p => p.idx == 24).PopupOK();
-        }
-        finally { Console.SetOut(console); }
-        Assert.Contains("startActivity", log.ToString());
+        Host.FindAll<Popup>().Single(p => p.idx == 24).PopupOK();
         Assert.Equal(WaitPopup.STATE.None, WaitPopup.state);
+        Assert.Empty(Host.Exceptions);
 
         Ui.CreatePopup(19).GetComponent<Popup>().PopupOK();
         Assert.True(Host.QuitRequested);

@@ -281,8 +281,13 @@ public class MissionTests
         Ui.CreatePopup(16).GetComponent<PopupIngame>().PopupSelectOK();
         Assert.False(Ui.advertise.activeSelf);
         Assert.True(Ui.itmeBtn.activeSelf);
-        Ui.InGame_Pause();
-        Assert.False(TagMgr.GameMgr.isPause);
+        Ui.SettingButton();
+        Assert.True(VirtualPADSetting.Instance._Visible.activeSelf);
+        Assert.False(Ui.pause.activeSelf);
+        VirtualPADSetting.Instance.Click_Submit();
+        Assert.True(Ui.touchScreen.activeSelf);
+        Assert.True(Host.StepUntil(() => !TagMgr.GameMgr.isPause, 5));
+        Assert.Equal(1f, Time.timeScale);
         Ui.CreatePopup(32).GetComponent<PopupIngame>().PopupOK();
         Assert.True(Host.QuitRequested);
     }
