@@ -1,7 +1,4 @@
 using UnityEngine;
-using com.shephertz.app42.paas.sdk.csharp;
-using com.shephertz.app42.paas.sdk.csharp.customcode;
-using SimpleJSON;
 using AssemblyCSharp;
 
 /// <summary>
@@ -12,10 +9,6 @@ public class CampChoice : MonoBehaviour
 {
 	public GameObject choice;
 	public GameObject[] camp;
-
-	private ServiceAPI sp;
-	private CustomCodeService customCodeService;
-	private CustomCodeResponseUpdateDocumentByKeyValue callBackCustomCodeResponseUpdateDocumentByKeyValue;
 
 	void Awake()
 	{
@@ -44,24 +37,7 @@ public class CampChoice : MonoBehaviour
 		Constant.Instance.userGroup = group;
 		TableMgr.SaveForEncrypt(true);
 
-		Constant.Instance.CheckConnect();
-		if (Constant.Instance.isConnect)
-		{
-			string customCode = "UpdateDocumentByKeyValue";
-			JSONClass parameters = new JSONClass();
-			parameters.Add("ver", Constant.Instance.APP_VERSION);
-			parameters.Add("dbName", Constant.Instance.dbName);
-			parameters.Add("collection", Constant.Instance.USER_COLLECTION);
-			parameters.Add("user", Constant.Instance.GetUserStr());
-
-			if (Debug.isDebugBuild)
-				Debug.Log(parameters.ToString());
-
-			if (sp == null)
-				sp = new ServiceAPI(Constant.Instance.apiKey, Constant.Instance.secretKey);
-			customCodeService = sp.BuildCustomCodeService();
-			customCodeService.RunJavaCode(customCode, parameters, callBackCustomCodeResponseUpdateDocumentByKeyValue = new CustomCodeResponseUpdateDocumentByKeyValue());
-		}
+		Profile.UpdateUserDocument();
 
 		TagMgr.MainUIMgr.CampChoice_SetActive(false);
 	}

@@ -143,14 +143,6 @@ public class GameUIMgr : MonoBehaviour {
 		Time.timeScale = isPause ? 0 : 1;
 	}
 
-	// Gives up the mission from the pause screen.
-	public void Pause_Abort()
-	{
-		Landing.isComplete = false;
-		isResult = true;
-		InGame_GoLanding();
-	}
-
 	// The control settings over the pause screen, and back.
 	public void SettingButton()
 	{

@@ -14,10 +14,6 @@ public class Profile : MonoBehaviour
 	public UIInput input;
 	public UILabel nickName;
 
-	private ServiceAPI sp;
-	private CustomCodeService customCodeService;
-	private CustomCodeResponseUpdateDocumentByKeyValue callBackCustomCodeResponseUpdateDocumentByKeyValue;
-
 	void Awake()
 	{
 		TagMgr.Profile = this;
@@ -38,7 +34,12 @@ public class Profile : MonoBehaviour
 	{
 		Constant.Instance.UpdateUserNick(input.value);
 		InputNickName.SetActive(false);
+		UpdateUserDocument();
+	}
 
+	// The nick and the camp live in the user document on the server, where the login reads them back.
+	public static void UpdateUserDocument()
+	{
 		Constant.Instance.CheckConnect();
 		if (Constant.Instance.isConnect)
 		{
@@ -52,10 +53,8 @@ public class Profile : MonoBehaviour
 			if (Debug.isDebugBuild)
 				Debug.Log(parameters.ToString());
 
-			if (sp == null)
-				sp = new ServiceAPI(Constant.Instance.apiKey, Constant.Instance.secretKey);
-			customCodeService = sp.BuildCustomCodeService();
-			customCodeService.RunJavaCode(customCode, parameters, callBackCustomCodeResponseUpdateDocumentByKeyValue = new CustomCodeResponseUpdateDocumentByKeyValue());
+			ServiceAPI sp = new ServiceAPI(Constant.Instance.apiKey, Constant.Instance.secretKey);
+			sp.BuildCustomCodeService().RunJavaCode(customCode, parameters, new CustomCodeResponseUpdateDocumentByKeyValue());
 		}
 	}
 

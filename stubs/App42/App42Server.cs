@@ -52,11 +52,6 @@ namespace com.shephertz.app42.paas.sdk.csharp
 			Scores[gameName].Add(new KeyValuePair<string, double>(userName, value));
 		}
 
-		public static void SetAccountLocked(string userName, bool locked)
-		{
-			Users[userName].Locked = locked;
-		}
-
 		/// <summary>Server time: follows the engine's unscaled clock, never running backwards when the engine resets.</summary>
 		internal static DateTime Now
 		{

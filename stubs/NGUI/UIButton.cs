@@ -1,6 +1,5 @@
 // Stands in for NGUI's buttons: UIButtonColor (state and colors shown on the target widget) and
-// UIButton (isEnabled, onClick delegates run when NGUI sends OnClick), with EventDelegate.
-using System.Collections.Generic;
+// UIButton (isEnabled).
 using UnityEngine;
 
 public class UIButtonColor : MonoBehaviour
@@ -42,35 +41,9 @@ public class UIButtonColor : MonoBehaviour
 
 public class UIButton : UIButtonColor
 {
-	public static UIButton current;
-	public List<EventDelegate> onClick = new List<EventDelegate>();
-
 	public bool isEnabled
 	{
 		get { return enabled && state != State.Disabled; }
 		set { state = value ? State.Normal : State.Disabled; }
-	}
-
-	void OnClick()
-	{
-		if (current != null || !isEnabled) return;
-		current = this;
-		try { EventDelegate.Execute(onClick); }
-		finally { current = null; }
-	}
-}
-
-public class EventDelegate
-{
-	public delegate void Callback();
-	readonly Callback callback;
-	public EventDelegate(Callback call) { callback = call; }
-	public EventDelegate(MonoBehaviour target, string methodName)
-	{
-		callback = () => target.SendMessage(methodName, null, SendMessageOptions.DontRequireReceiver);
-	}
-	public static void Execute(List<EventDelegate> list)
-	{
-		foreach (EventDelegate d in list.ToArray()) d.callback();
 	}
 }

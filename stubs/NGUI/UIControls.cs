@@ -24,9 +24,7 @@ public class UIScrollView : MonoBehaviour
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-	public Arrangement arrangement = Arrangement.Horizontal;
-	public float cellWidth = 200f, cellHeight = 200f;
+	public float cellHeight = 200f;
 
 	public void Reposition()
 	{
@@ -34,7 +32,7 @@ public class UIGrid : MonoBehaviour
 		foreach (Transform t in transform)
 		{
 			if (!t.gameObject.activeSelf) continue;
-			t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * i, 0, t.localPosition.z) : new Vector3(0, -cellHeight * i, t.localPosition.z);
+			t.localPosition = new Vector3(0, -cellHeight * i, t.localPosition.z);
 			i++;
 		}
 	}

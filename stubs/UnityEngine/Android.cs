@@ -12,7 +12,6 @@ namespace UnityEngine
 		public T Call<T>(string methodName, params object[] args) { return Answer<T>(methodName); }
 		public T GetStatic<T>(string fieldName) { return Answer<T>(fieldName); }
 		static T Answer<T>(string name) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(name) : default(T); }
-		public void CallStatic(string methodName, params object[] args) { Call(methodName, args); }
 		public void Dispose() { }
 	}
 

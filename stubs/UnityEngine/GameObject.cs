@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal bool activeSelfFlag = true, keep, template, live;
 		Transform _transform;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }

@@ -66,7 +66,7 @@ namespace UnityEngine
 		{
 			GameObject go = GameObject.Blank(src.name);
 			go.activeSelfFlag = src.activeSelf;
-			go.tag = src.tag; go.layer = src.layer;
+			go.tag = src.tag;
 			map[src] = go;
 			Transform t = go.transform, st = src.transform;
 			map[st] = t;
