@@ -320,6 +320,7 @@ namespace UnityEngine
 				if (!co.done && Ready(co)) Advance(co);
 
 			foreach (Behaviour b in Behaviours()) if (b.started && Runs(b)) Call(b, "LateUpdate");
+			foreach (Behaviour b in Behaviours()) if (b.started && Runs(b)) Call(b, "OnGUI");
 			foreach (Coroutine co in routines.ToArray())
 				if (!co.done && co.wait is WaitForEndOfFrame) Advance(co);
 

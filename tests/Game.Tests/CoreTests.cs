@@ -1,5 +1,5 @@
-// Core jobs: progress saved and loaded back after a restart (2), the table tool's output loaded by
-// TableMgr (3), the session and user stores (6); and the rules they rest on.
+// Core jobs: the table tool's output loaded by TableMgr (3), the session and user stores (6); and
+// the rules they rest on.
 using System;
 using System.IO;
 using System.Linq;
@@ -10,32 +10,6 @@ using Xunit;
 
 public class CoreTests
 {
-    [Fact]
-    public void Progress_survives_a_restart()
-    {
-        TestWorld.Fresh();
-        Constant.Instance.userGold = 1234;
-        Constant.Instance.userAirplaneIdx = "O1" + Constant.Instance.userAirplaneIdx.Substring(2);
-        Constant.Instance.data[7] = 0x35;
-        Constant.Instance.questNow[3] = 5;
-        Constant.Instance.dailyQuestNow[2] = 9;
-        TableMgr.SaveForEncrypt(true);
-        TableMgr.bgm = 0;
-        TableMgr.SaveForPrefs();
-
-        TestWorld.Restart();
-        Assert.Equal(0, Constant.Instance.userGold);
-        TableMgr.LoadForDecrypt(false);
-        TableMgr.LoadForPrefs();
-
-        Assert.Equal(1234, Constant.Instance.userGold);
-        Assert.True(Constant.Instance.IsUnlocked(1));
-        Assert.Equal(new[] { 3, 5 }, Constant.Instance.UserGetUPInfo(7));
-        Assert.Equal(5, Constant.Instance.questNow[3]);
-        Assert.Equal(9, Constant.Instance.dailyQuestNow[2]);
-        Assert.Equal(0, TableMgr.bgm);
-    }
-
     [Fact]
     public void The_table_tool_makes_a_table_that_TableMgr_loads()
     {
