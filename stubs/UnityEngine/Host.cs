@@ -85,7 +85,7 @@ namespace UnityEngine
 			while (posts.TryDequeue(out _)) { }
 			Time.Reset(); Input.Clear(); GUI.pressed.Clear();
 			Application.loadedLevelName = ""; QuitRequested = false; Exceptions.Clear();
-			PlayerPrefs.Drop(); Random.Reseed(); Handheld.vibrations = 0; NGUITools.soundVolume = 1f;
+			PlayerPrefs.Drop(); Random.Reseed(); Handheld.vibrations = 0; NGUITools.soundVolume = 1f; AndroidJavaObject.Calls.Clear();
 		}
 
 		// --- host input: seen by the next frame stepped, then cleared ---

@@ -339,6 +339,7 @@ public class LobbyTests
 
         Ui.GoShare();
         Host.FindAll<Popup>().Single(p => p.idx == 24).PopupOK();
+        Assert.Contains("currentActivity.startActivity", AndroidJavaObject.Calls);
         Assert.Equal(WaitPopup.STATE.None, WaitPopup.state);
         Assert.Empty(Host.Exceptions);
 
