@@ -11,7 +11,7 @@ public class RankingCtl : MonoBehaviour
 	public UILabel myScore;
 	public UILabel myNickName;
 
-	void Awake()
+	protected virtual void Awake()
 	{
 		TagMgr.RankingCtl = this;
 	}

@@ -1,24 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Own-country ranking panel: the rows RankManager and the score callbacks fill, and the player's own line.
+/// Own-country ranking panel: the same rows and own line as the global panel.
 /// </summary>
-public class RankingNationMyCtl : MonoBehaviour
+public class RankingNationMyCtl : RankingCtl
 {
-	public RankOnClick[] rankOnClick;
-
-	public UILabel myRank;
-	public UILabel myScore;
-	public UILabel myNickName;
-
-	void Awake()
+	protected override void Awake()
 	{
 		TagMgr.RankingNationMyCtl = this;
-	}
-
-	public void InitRankOnClick()
-	{
-		for (int i = 0; i < rankOnClick.Length; i++)
-			rankOnClick[i].Init();
 	}
 }

@@ -283,8 +283,6 @@ public static partial class Scenes
         }
         else if (ctl is RankingCtl all)
             all.rankOnClick = Rows<RankOnClick>(t, "Lobby/RankRow", 10);
-        else if (ctl is RankingNationMyCtl my)
-            my.rankOnClick = Rows<RankOnClick>(t, "Lobby/RankRow", 10);
         return Show(ctl, false).gameObject;
     }
 
