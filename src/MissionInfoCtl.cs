@@ -19,22 +19,8 @@ public class MissionInfoCtl : MonoBehaviour
 		if (EpisodeCtl.missionIdx[mSelectIdx] < 0)
 			return;
 
-		int idx = EpisodeCtl.CurrentMissionIdx();
-		if (idx >= TableMgr.mission_text.Count)
-		{
-			Debug.Log("MissionInfoCtl UpdateMission Idx Error!:: " + idx);
-			return;
-		}
-
-		missionTitle.text = GetText("MissTitle_", idx);
-		missionOrder.text = GetText("MissOrder_", idx);
-	}
-
-	private string GetText(string field, int idx)
-	{
-		// 인도네시아어는 Taiwanese 열을 쓴다 (TableMgr.EpisodeGetText 와 같이)
-		string lan = TableMgr.language == TableMgr.Language.Indonesian ? "Taiwanese" : TableMgr.language.ToString();
-		System.Reflection.FieldInfo info = typeof(TableMgr.Mission_Text).GetField(field + lan);
-		return info == null ? string.Empty : (string)info.GetValue(TableMgr.mission_text[idx]);
+		int text = TableMgr.mission[EpisodeCtl.CurrentMissionIdx()].Mission_Text;
+		missionTitle.text = TableMgr.MissionText_MissTitle(text);
+		missionOrder.text = TableMgr.MissionText_MissOrder(text);
 	}
 }

@@ -435,7 +435,7 @@ public class LobbyTests
         Assert.Equal(new[] { 0, 3, 6, -1 }, EpisodeCtl.missionIdx.Take(4));
         Host.FindAll<DifficultyBtn>().Single(d => d.modeIdx == 1).Select();
         Assert.Equal(1, EpisodeCtl.CurrentMissionIdx());
-        Assert.Equal(TableMgr.MissionText_MissTitle(1), TagMgr.MissionInfoCtl.missionTitle.text);
+        Assert.Equal(TableMgr.MissionText_MissTitle(TableMgr.mission[1].Mission_Text), TagMgr.MissionInfoCtl.missionTitle.text);
         Ui.MissionInfo_StartMission();
         Assert.True(Host.StepUntil(() => Application.loadedLevelName == LoadingMgr.SCENE_GAME));
         Assert.Equal(0, TableMgr.LastSelMission);
