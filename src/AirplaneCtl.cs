@@ -1,9 +1,12 @@
 using UnityEngine;
+using System.Collections;
 
-// The player's fighter: its table values (with research), ammunition, and the flight that the
-// virtual pad or the tilt steers through SetRotX / SetRotY.
+// The player's fighter: its table values (with research), ammunition, the flight that the
+// virtual pad or the tilt steers through SetRotX / SetRotY, and the gun that fires while in play.
 public class AirplaneCtl : MonoBehaviour
 {
+	const float BULLET_SPEED = 500f;	// over the fighter's own speed
+
 	public int tableIndex = -1;
 
 	[System.NonSerialized]
@@ -26,6 +29,8 @@ public class AirplaneCtl : MonoBehaviour
 	private float speed;
 	private float rotX;
 	private float rotY;
+	private float fireRate;			// shots a second
+	private float fireTime;			// seconds to the next shot
 
 	void Awake()
 	{
@@ -34,6 +39,7 @@ public class AirplaneCtl : MonoBehaviour
 		rocketLoad = missileCnt = (int)TableMgr.GetAirplaneData( tableIndex, TableMgr.eRESEARCH_TYPE.ROCKET_LOAD );
 		TurnRate = TableMgr.fighter[tableIndex].TurnRate;
 		speed = TableMgr.fighter[tableIndex].TopSpeed;
+		fireRate = TableMgr.GetAirplaneData( tableIndex, TableMgr.eRESEARCH_TYPE.FIRE_RATE );
 	}
 
 	public bool isGroup( int group )
@@ -79,5 +85,24 @@ public class AirplaneCtl : MonoBehaviour
 
 		if( AvoidabilityTime > 0 )
 			AvoidabilityTime -= Time.deltaTime;
+
+		fireTime -= Time.deltaTime;
+		if( fireTime <= 0 )
+		{
+			fireTime += 1f / fireRate;
+			StartCoroutine( Fire() );
+		}
+	}
+
+	// A bullet flies ahead of the fighter and is gone past the gun's range.
+	IEnumerator Fire()
+	{
+		GameObject bullet = TagMgr.BulletMgr.Create( 0, transform.position, transform.rotation );
+		for( float flown = 0; flown < TableMgr.fighter[tableIndex].BulletRange; flown += ( speed + BULLET_SPEED ) * Time.deltaTime )
+		{
+			bullet.transform.position += bullet.transform.forward * ( speed + BULLET_SPEED ) * Time.deltaTime;
+			yield return null;
+		}
+		Destroy( bullet );
 	}
 }

@@ -143,6 +143,14 @@ public class GameUIMgr : MonoBehaviour {
 		Time.timeScale = isPause ? 0 : 1;
 	}
 
+	// Gives up the mission from the pause screen: it fails, and the landing follows.
+	public void Pause_Abort()
+	{
+		Landing.isComplete = false;
+		isResult = true;
+		InGame_GoLanding();
+	}
+
 	// The control settings over the pause screen, and back.
 	public void SettingButton()
 	{
@@ -162,7 +170,8 @@ public class GameUIMgr : MonoBehaviour {
 		Time.timeScale = 0;
 	}
 
-	// The pause screen's item (Pause.idx): bought with gold or M when isBuy, else given.
+	// The pause screen's item (Pause.idx): bought with gold or M when isBuy, else given; its effect
+	// shows at the fighter.
 	public void Pause_ItemAdd(bool isBuy)
 	{
 		TableMgr.Item_Consumable item = TableMgr.item_consumable[Pause.idx];
@@ -200,6 +209,7 @@ public class GameUIMgr : MonoBehaviour {
 			airplane.AvoidabilityTime = item.ServiceTime;
 			break;
 		}
+		TagMgr.EffectMgr.Create(item.EffectIndex, airplane.transform.position);
 	}
 
 	public void UnityAdShow()

@@ -3,7 +3,8 @@ using AssemblyCSharp;
 using UnityEngine.SceneManagement;
 
 // The end of a mission: pays what was picked up (and the clear reward when complete), saves the
-// result and, after the landing, goes back to the lobby through the loading scene.
+// result, reports it to Google Play and, after the landing, goes back to the lobby through the
+// loading scene.
 public class Landing : MonoBehaviour
 {
 	[System.NonSerialized]
@@ -41,6 +42,7 @@ public class Landing : MonoBehaviour
 			TableMgr.SaveForEncrypt( true );
 		else
 			TableMgr.SaveCheckResult( isComplete );
+		GooglePlayCtl.CheckGoogleAchievement();
 
 		label.text = gold.ToString( "n0" );
 		endTime = Time.realtimeSinceStartup + delayTime;

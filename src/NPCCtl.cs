@@ -1,7 +1,8 @@
 using UnityEngine;
 
-// An NPC of the mission: table values, hp bar and objective icons, the walk to its move point, and
-// the bullet hits whose kill or loss reaches NPCMgr (objectives, counts, score, result).
+// An NPC of the mission: table values, hp bar and objective icons, the walk to its move point, its
+// weapon that shoots at the fighter in range, and the bullet hits whose kill or loss reaches NPCMgr
+// (objectives, counts, score, result).
 public class NPCCtl : MonoBehaviour
 {
 	public enum STATE
@@ -28,6 +29,7 @@ public class NPCCtl : MonoBehaviour
 
 	private STATE state = STATE.IDLE;
 	private int dropBoxIdx = -1;
+	private float fireTime;			// seconds to the next shot
 
 	void Awake()
 	{
@@ -82,7 +84,11 @@ public class NPCCtl : MonoBehaviour
 
 	void Update()
 	{
-		if( !IsState( STATE.MOVE ) || null == nextMovePos || TagMgr.GameMgr.isPause )
+		if( TagMgr.GameMgr.isPause )
+			return;
+
+		Fire();
+		if( !IsState( STATE.MOVE ) || null == nextMovePos )
 			return;
 
 		Vector3 way = nextMovePos.position - transform.position;
@@ -97,6 +103,30 @@ public class NPCCtl : MonoBehaviour
 		else
 		{
 			transform.position += way.normalized * step;
+		}
+	}
+
+	// Weapon 1 shoots at the fighter in its range: a shot hits by its accuracy less the fighter's
+	// avoidability, never while the fighter evades, and a fighter without hp fails the mission.
+	void Fire()
+	{
+		TableMgr.NPC npc = TableMgr.npc[tableIndex];
+		AirplaneCtl airplane = TagMgr.AirplaneCtl;
+		fireTime -= Time.deltaTime;
+		if( npc.Weapon1 < 0 || fireTime > 0 || Vector3.Distance( transform.position, airplane.transform.position ) > npc.W1Range )
+			return;
+
+		fireTime = 1f / npc.W1RateOfFire;
+		TagMgr.EffectMgr.Create( TableMgr.npcWeapon[npc.Weapon1].FireEffectLink, transform.position );
+		if( airplane.AvoidabilityTime > 0 || Random.Range( 0, 100 ) >= npc.W1Accuracy - TableMgr.fighter[airplane.tableIndex].Avoidability )
+			return;
+
+		airplane.hp -= npc.W1DPower;
+		if( airplane.hp <= 0 )
+		{
+			airplane.hp = 0;
+			Landing.isComplete = false;
+			TagMgr.NPCMgr.CheckResult();
 		}
 	}
 

@@ -2,9 +2,11 @@
 // the player or the engine starts it (a handler, an NGUI message, a collision), plus the rules the
 // end of a mission rests on: kill, move, score and protect checks and the time limit.
 // Missions used (Assets/Tables/epMission_Info.csv): 0 kill two NPC 0, 3 move three points,
-// 6 score 100, 9 protect NPC 1 for 30 s, 12 kill two NPC 0 in 60 s, 180 the camp 1 tutorial.
+// 6 score 100, 9 protect NPC 1 for 30 s, 12 kill two NPC 0 in 60 s (fail penalty 1 BP), 180 the
+// camp 1 tutorial. NPCs 0 and 4 are armed.
 using System.Linq;
 using AssemblyCSharp;
+using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
@@ -41,6 +43,7 @@ public class MissionTests
     static void Kill(NPCCtl n) { while (n.hp > 0) Hit(n); }
     static void Pick(DropItemCtl item) { item.SendMessage("OnTriggerEnter", TagMgr.AirplaneCtl.GetComponent<Collider>()); }
     static DropItemCtl[] Items(int tableIndex) { return Host.FindAll<DropItemCtl>().Where(d => d.tableIndex == tableIndex).ToArray(); }
+    static GameObject[] Bullets() { return Host.FindAll<SphereCollider>().Select(c => c.gameObject).Where(g => g.tag == TagMgr.TAG_BULLET).ToArray(); }
 
     static System.Collections.Generic.List<int> Picked(ChooseReward reward)
     {
@@ -95,6 +98,7 @@ public class MissionTests
     public void KillObjective_EndsTheMission_SavesTheResult_AndTheLobbyComesBack()
     {
         Play();
+        Social.localUser.Authenticate(ok => { });
         int gold = C.userGold;
         foreach (NPCCtl n in Npcs(0))
             Kill(n);
@@ -105,6 +109,7 @@ public class MissionTests
         Assert.Equal(2, C.saveData1[20]);
         Assert.Equal(1, C.saveData1[21]);
         Assert.Equal(MainUIMgr.STATE.MissionInfo, MainUIMgr.state);
+        Assert.Equal(C.userBP, PlayGamesPlatform.Instance.Scores["LEADERBOARD_ID_WORLD_RANKING"]);
         Assert.Empty(Host.Exceptions);
     }
 
@@ -170,6 +175,47 @@ public class MissionTests
         Assert.True(simple == null);
         Assert.Equal(2, Npc.cnt[0]);
         Assert.Equal(1, Npc.Kill_SucCondition1Cur);
+    }
+
+    [Fact] // job 32: the fighter's gun
+    public void Gun_FiresAheadWhileInPlay_AndItsBulletCountsTowardTheKill()
+    {
+        Play();
+        Host.Step(15);
+        GameObject[] fired = Bullets();
+        Assert.NotEmpty(fired);
+        Assert.All(fired, b => Assert.True(b.transform.position.z > TagMgr.AirplaneCtl.transform.position.z));
+        Ui.InGame_Pause();
+        Host.Step(30);
+        Assert.Equal(fired.Length, Bullets().Length);
+        Ui.InGame_Pause();
+        NPCCtl target = Npcs(0)[0];
+        while (target.hp > 0)
+            target.SendMessage("OnTriggerEnter", fired[0].GetComponent<Collider>());
+        Assert.Equal(1, Npc.Kill_SucCondition1Cur);
+        Host.Step(30);
+        Assert.True(fired[0] == null);
+    }
+
+    [Fact] // job 32: armed NPCs
+    public void ArmedNpcs_HitTheFighterInRange_NotWhileItEvades_AndHp0FailsTheMission()
+    {
+        Play();
+        AirplaneCtl fighter = TagMgr.AirplaneCtl;
+        TableMgr.npc[0].W1Accuracy = 100 + TableMgr.fighter[0].Avoidability;
+        fighter.AvoidabilityTime = 2;
+        Host.Step(50);
+        Assert.Equal(TableMgr.fighter[0].HP, fighter.hp);
+        Host.Step(60);
+        Assert.True(fighter.hp < TableMgr.fighter[0].HP);
+        Ui.InGame_Pause();
+        Host.Step();
+        Assert.False(TagMgr.Pause.buyOff.activeSelf);
+        Ui.InGame_Pause();
+        fighter.hp = 1;
+        Assert.True(Host.StepUntil(() => Ui.isResult, 60));
+        Assert.False(Landing.isComplete);
+        Assert.True(Ui.landing.activeSelf);
     }
 
     [Fact] // job 33
@@ -277,6 +323,8 @@ public class MissionTests
         Ui.Pause_ItemAdd(true);
         Assert.Equal(90, C.userGold);
         Assert.Equal(10 + TableMgr.fighter[0].HP / 2, TagMgr.AirplaneCtl.hp);
+        EffectToPlayer fx = Host.Find<EffectToPlayer>();
+        Assert.Equal(29, fx.GetComponent<EffectCtl>().tableIndex);
 
         Ui.CreatePopup(16).GetComponent<PopupIngame>().PopupSelectOK();
         Assert.False(Ui.advertise.activeSelf);
@@ -288,8 +336,26 @@ public class MissionTests
         Assert.True(Ui.touchScreen.activeSelf);
         Assert.True(Host.StepUntil(() => !TagMgr.GameMgr.isPause, 5));
         Assert.Equal(1f, Time.timeScale);
+        Host.Step(10);
+        Assert.Equal(TagMgr.AirplaneCtl.transform.position, fx.transform.position);
         Ui.CreatePopup(32).GetComponent<PopupIngame>().PopupOK();
         Assert.True(Host.QuitRequested);
+    }
+
+    [Fact] // job 37: abort
+    public void PauseAbort_LandsTheMissionFailed()
+    {
+        Play(12);
+        C.userBP = 10;
+        int gold = C.userGold;
+        Ui.InGame_Pause();
+        Ui.Pause_Abort();
+        Assert.True(Ui.landing.activeSelf);
+        Land();
+        Assert.Equal(gold, C.userGold);
+        Assert.Equal(10 - TableMgr.mission[12].FailPenaltyStar1, C.userBP);
+        Assert.Equal(1, C.saveData1[20]);
+        Assert.False(TableMgr.LastMissionSuccess);
     }
 
     [Fact] // job 38
