@@ -39,7 +39,7 @@
 		public static int LastSelMission = -1;
 		public static bool LastMissionSuccess = false;
 
-		private const int MISSION_MAX = 12;
+		public const int MISSION_MAX = 12;
 		
 		public enum Language
 		{

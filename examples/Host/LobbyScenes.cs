@@ -218,7 +218,8 @@ public static partial class Scenes
             btn.modeIdx = i;
             Show(btn);
         }
-        return Show(info, false).gameObject;
+        // Active at load so MissionInfoCtl registers before its first visit; BuildMainUI hides it.
+        return Show(info).gameObject;
     }
 
     static GameObject BuildCustom(Transform parent)

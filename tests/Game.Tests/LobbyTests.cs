@@ -441,6 +441,22 @@ public class LobbyTests
         Assert.Equal(0, TableMgr.LastSelMission);
     }
 
+    [Fact] // job 26: a slot opens once the one before it is cleared
+    public void MissionInfo_ShowsTheFirstMission_AndPicksOnlyAnOpenSlot()
+    {
+        Lobby();
+        Ui.Main_GoMissionEp();
+        Host.Step(2);
+        UICamera.Click(Host.Find<EpisodeCtl>().episodes[0]);
+        Assert.Equal(TableMgr.MissionText_MissTitle(TableMgr.mission[0].Mission_Text), TagMgr.MissionInfoCtl.missionTitle.text);
+        TagMgr.MissionInfoCtl.SelectMission(1);
+        Assert.Equal(0, EpisodeCtl.CurrentMissionIdx());
+        TableMgr.SaveCheckResult(true);
+        TagMgr.MissionInfoCtl.SelectMission(1);
+        Assert.Equal(3, EpisodeCtl.CurrentMissionIdx());
+        Assert.Equal(TableMgr.MissionText_MissTitle(TableMgr.mission[3].Mission_Text), TagMgr.MissionInfoCtl.missionTitle.text);
+    }
+
     [Fact] // job 27
     public void CustomMission_ChargesItsFeeAndStarts()
     {
