@@ -19,7 +19,7 @@ public static partial class Scenes
         Host.RegisterScene("GameUIScene", BuildGameUI);
 
         Manager<TerrainMgr>("Game/Terrain", 1, (go, i) => go.AddComponent<TerrainCtl>().gameObject.AddComponent<MeshRenderer>(), "TerrainCtl");
-        Manager<AirplaneMgr>("Game/Fighter", 10, (go, i) =>
+        Manager<AirplaneMgr>("Game/Fighter", 31, (go, i) =>
         {
             go.AddComponent<AirplaneCtl>().tableIndex = i;
             go.AddComponent<SphereCollider>();

@@ -37,7 +37,7 @@ namespace UnityEngine
 				byte[] d = null; string err = null;
 				try
 				{
-					if (url.StartsWith("file://")) d = File.ReadAllBytes(new Uri(url).LocalPath);
+					if (url.StartsWith("file://")) d = File.ReadAllBytes(url.Substring("file://".Length));
 					else
 					{
 						HttpResponseMessage r = form == null ? await client.GetAsync(url) : await client.PostAsync(url, form.Content());

@@ -169,6 +169,25 @@ public class LobbyTests
         Assert.Equal(1, Shown(20));
     }
 
+    [Fact] // job 15: each fighter package grants the fighter whose ownership takes it off the list
+    public void Package_LeavesTheListOnceItsFighterIsGranted()
+    {
+        Lobby();
+        Package p = Package.Instance;
+        foreach (int n in new[] { 0, 1, 2, 3, 4, 5, 6, 7, 12, 13 })
+        {
+            C.userGroup = n < 4 ? 1 : 2;
+            p.SetList();
+            Assert.Contains(n, p._PackageList);
+            StoreCtl.selectidx = n + 6;
+            Ui.CreateWaitPopup();
+            p.GetPackage();
+            p.SetList();
+            Assert.DoesNotContain(n, p._PackageList);
+        }
+        Assert.Equal('O', C.userAirplaneIdx[11]);
+    }
+
     [Fact] // job 16
     public void Options_AreKeptAfterARestart()
     {
@@ -358,6 +377,7 @@ public class LobbyTests
         Assert.Equal(490, C.userM);
         Assert.Contains("(+10)", TagMgr.lab.statistic.hp.text);
         Assert.Equal("15", row.labelType1.text);
+        Assert.Equal(1, C.questNow[TableMgr.quest_Info.FindIndex(q => q.QuestName == "Research")]);
         Restart();
         Assert.Equal(1, HpResearch());
     }
@@ -412,6 +432,7 @@ public class LobbyTests
         Assert.Equal(0, HpResearch());
         Assert.Equal(980, C.userGold);
         Assert.Equal(TableMgr.fighter[0].MaxResearch, C.GetMaxResearchCnt(0));
+        Assert.Equal(1, C.questNow[TableMgr.quest_Info.FindIndex(q => q.QuestName == "ResetResearch")]);
 
         C.SetMaxResearchCnt(0, (byte)(TableMgr.fighter[0].MaxResearch - 5));
         TagMgr.lab.ShowRepair();
