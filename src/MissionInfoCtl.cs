@@ -14,6 +14,12 @@ public class MissionInfoCtl : MonoBehaviour
 		TagMgr.MissionInfoCtl = this;
 	}
 
+	// 화면이 열릴 때마다 (임무를 마치고 돌아올 때도) 고른 미션을 보여준다
+	void OnEnable()
+	{
+		UpdateMission();
+	}
+
 	// 미션 칸 버튼: 칸에 미션이 있고 저장에 열림(1) 또는 클리어(2)로 있을 때만 고른다 (TableMgr.SaveCheckResult 가 쓰는 자리)
 	public void SelectMission(int slot)
 	{

@@ -109,6 +109,7 @@ public class MissionTests
         Assert.Equal(2, C.saveData1[20]);
         Assert.Equal(1, C.saveData1[21]);
         Assert.Equal(MainUIMgr.STATE.MissionInfo, MainUIMgr.state);
+        Assert.Equal(TableMgr.MissionText_MissTitle(TableMgr.mission[0].Mission_Text), TagMgr.MissionInfoCtl.missionTitle.text);
         Assert.Equal(C.userBP, PlayGamesPlatform.Instance.Scores["LEADERBOARD_ID_WORLD_RANKING"]);
         Assert.Empty(Host.Exceptions);
     }
