@@ -98,9 +98,10 @@ public class AirplaneCtl : MonoBehaviour
 	IEnumerator Fire()
 	{
 		GameObject bullet = TagMgr.BulletMgr.Create( 0, transform.position, transform.rotation );
-		for( float flown = 0; flown < TableMgr.fighter[tableIndex].BulletRange; flown += ( speed + BULLET_SPEED ) * Time.deltaTime )
+		float bulletSpeed = speed + BULLET_SPEED;
+		for( float flown = 0; flown < TableMgr.fighter[tableIndex].BulletRange; flown += bulletSpeed * Time.deltaTime )
 		{
-			bullet.transform.position += bullet.transform.forward * ( speed + BULLET_SPEED ) * Time.deltaTime;
+			bullet.transform.position += bullet.transform.forward * bulletSpeed * Time.deltaTime;
 			yield return null;
 		}
 		Destroy( bullet );
