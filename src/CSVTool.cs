@@ -12,21 +12,19 @@ public class CSVTool : MonoBehaviour
 
     public void Click_Crypt()
     {
-        StreamReader _Read = new StreamReader(Application.dataPath + _Path + _Input.value + ".csv");
-        StreamWriter _Write = new StreamWriter(Application.dataPath + "/Resources/11_table/" + _Input.value + ".csv");
-
-        while (true)
+        using (StreamReader _Read = new StreamReader(Application.dataPath + _Path + _Input.value + ".csv"))
+        using (StreamWriter _Write = new StreamWriter(Application.dataPath + "/Resources/11_table/" + _Input.value + ".csv"))
         {
-            string _Line = _Read.ReadLine();
+            while (true)
+            {
+                string _Line = _Read.ReadLine();
 
-            if (_Line == null)
-                break;
-           
-            _Write.WriteLine(CryptUtil.AESEncryptString(_Line, _Key));
+                if (_Line == null)
+                    break;
+               
+                _Write.WriteLine(CryptUtil.AESEncryptString(_Line, _Key));
+            }
         }
-
-        _Read.Close();
-        _Write.Close();
 
         _OKPopup.SetActive(true);
     }

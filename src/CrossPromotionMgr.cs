@@ -172,10 +172,10 @@ public class CrossPromotionMgr : MonoBehaviour
 
       StopCoroutine("ImageTimeOut");
 
+      RemoveImageList(_Data);
+
       if (_WWW.error == null)
       {
-        RemoveImageList(_Data);
-        
         if(!_Cache)
           ImageCaching(_Data._ID, _WWW.texture);
 
@@ -210,6 +210,7 @@ public class CrossPromotionMgr : MonoBehaviour
     _Tex.Apply();
 
     byte[] _Bytes = _Tex.EncodeToPNG();
+    Destroy(_Tex);
 
     string _Path = Application.temporaryCachePath + "/";
 

@@ -13,10 +13,9 @@ public class LoadingBar : MonoBehaviour
 	// Update is called once per frame
 	void LateUpdate ()
 	{
-		// The increment grows every frame, so each frame rotates further than the last and the
-		// spin keeps speeding up. The step is per frame, not per second, so it is frame-rate
-		// dependent.
+		// The angle grows by the same step every frame, so the spin keeps a steady rate. The step
+		// is per frame, not per second, so it is frame-rate dependent.
 		m_fElapsedTimer += (float)0.5;
-		transform.Rotate(0f,0f,m_fElapsedTimer);
+		transform.localRotation = Quaternion.Euler(0f,0f,m_fElapsedTimer);
 	}
 }

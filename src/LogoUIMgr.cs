@@ -215,9 +215,8 @@ public class LogoUIMgr : MonoBehaviour
 			Debug.Log(type.ToString());
 		}
 
-		// This timeout runs alongside the state machine and is never cleared on success. If the
-		// whole chain has not finished within 15 s, the game moves on regardless and the machine
-		// stops.
+		// This timeout runs alongside the state machine until MoveScene clears it. If the whole
+		// chain has not finished within 15 s, the game moves on regardless and the machine stops.
 		if (isAuthenticate == true)
 		{
 			authentTime -= Time.deltaTime;
@@ -507,6 +506,7 @@ public class LogoUIMgr : MonoBehaviour
 	/// </summary>
 	public void MoveScene()
 	{
+		isAuthenticate = false;
 		CrossPromotionMgr.Instance.ShowPromotion();
 	}
 }

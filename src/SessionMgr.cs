@@ -31,7 +31,7 @@ public class SessionMgr : JSONObject
 
 	public string GetSessionStr(string name)
 	{
-		return GetField(name).str;
+		return GetField(name) ? GetField(name).str : null;
 	}
 
 	public void RemoveSession(string name)

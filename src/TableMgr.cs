@@ -4392,27 +4392,26 @@
 		{
 			if ( System.IO.File.Exists( Application.persistentDataPath + "/" + "velrovoAir Battle Quest.bytes" ) )
 			{
-				System.IO.FileStream fileOpen = new System.IO.FileStream( Application.persistentDataPath + "/" + "velrovoAir Battle Quest.bytes", System.IO.FileMode.Open);
-				System.IO.StreamReader readFile = new System.IO.StreamReader(fileOpen);
-				string json = CryptUtil.AESDecryptString( readFile.ReadToEnd(), QUEST_CRYPT_KEY );
-
-				SimpleJSON.JObject json_data = SimpleJSON.JSON.Parse( json );
-
-				if ( json_data != null )
+				using ( System.IO.FileStream fileOpen = new System.IO.FileStream( Application.persistentDataPath + "/" + "velrovoAir Battle Quest.bytes", System.IO.FileMode.Open) )
+				using ( System.IO.StreamReader readFile = new System.IO.StreamReader(fileOpen) )
 				{
-					for ( int i = 0; i < json_data[ "questnow" ].Count; i++ )
-					{
-						Constant.Instance.questNow[ i ] = int.Parse( json_data[ "questnow" ][ i ] );
-					}
+					string json = CryptUtil.AESDecryptString( readFile.ReadToEnd(), QUEST_CRYPT_KEY );
 
-					for ( int i = 0; i < json_data[ "questlv" ].Count; i++ )
+					SimpleJSON.JObject json_data = SimpleJSON.JSON.Parse( json );
+
+					if ( json_data != null )
 					{
-						Constant.Instance.questLV[ i ] = int.Parse( json_data[ "questlv" ][ i ] );
+						for ( int i = 0; i < json_data[ "questnow" ].Count; i++ )
+						{
+							Constant.Instance.questNow[ i ] = int.Parse( json_data[ "questnow" ][ i ] );
+						}
+
+						for ( int i = 0; i < json_data[ "questlv" ].Count; i++ )
+						{
+							Constant.Instance.questLV[ i ] = int.Parse( json_data[ "questlv" ][ i ] );
+						}
 					}
 				}
-
-				readFile.Close();
-				fileOpen.Close();
 			}
 		}
 		/********************************* 로컬 퀘스트 저장 ***************************/
@@ -4441,31 +4440,30 @@
 		{
 			if ( System.IO.File.Exists( Application.persistentDataPath + "/" + "velrovoAir Battle Daily Quest.bytes" ) )
 			{
-				System.IO.FileStream fileOpen = new System.IO.FileStream( Application.persistentDataPath + "/" + "velrovoAir Battle Daily Quest.bytes", System.IO.FileMode.Open);
-				System.IO.StreamReader readFile = new System.IO.StreamReader(fileOpen);
-				string json = CryptUtil.AESDecryptString( readFile.ReadToEnd(), QUEST_CRYPT_KEY );
-				SimpleJSON.JObject json_data = SimpleJSON.JSON.Parse(json);
-				
-				if ( json_data != null )
+				using ( System.IO.FileStream fileOpen = new System.IO.FileStream( Application.persistentDataPath + "/" + "velrovoAir Battle Daily Quest.bytes", System.IO.FileMode.Open) )
+				using ( System.IO.StreamReader readFile = new System.IO.StreamReader(fileOpen) )
 				{
-					for ( int i = 0; i < json_data[ "dailyquestnow" ].Count; i++ )
+					string json = CryptUtil.AESDecryptString( readFile.ReadToEnd(), QUEST_CRYPT_KEY );
+					SimpleJSON.JObject json_data = SimpleJSON.JSON.Parse(json);
+				
+					if ( json_data != null )
 					{
-						Constant.Instance.dailyQuestNow[ i ] = int.Parse( json_data[ "dailyquestnow" ][ i ] );
-					}
+						for ( int i = 0; i < json_data[ "dailyquestnow" ].Count; i++ )
+						{
+							Constant.Instance.dailyQuestNow[ i ] = int.Parse( json_data[ "dailyquestnow" ][ i ] );
+						}
 					
-					for ( int i = 0; i < json_data[ "dailyquestnum" ].Count; i++ )
-					{
-						Constant.Instance.dailyQuestNum[ i ] = int.Parse( json_data[ "dailyquestnum" ][ i ] );
-					}
+						for ( int i = 0; i < json_data[ "dailyquestnum" ].Count; i++ )
+						{
+							Constant.Instance.dailyQuestNum[ i ] = int.Parse( json_data[ "dailyquestnum" ][ i ] );
+						}
 					
-					for ( int i = 0; i < json_data[ "dailyquestclear" ].Count; i++ )
-					{
-						Constant.Instance.dailyQuestClear[ i ] = bool.Parse( json_data[ "dailyquestclear" ][ i ] );
+						for ( int i = 0; i < json_data[ "dailyquestclear" ].Count; i++ )
+						{
+							Constant.Instance.dailyQuestClear[ i ] = bool.Parse( json_data[ "dailyquestclear" ][ i ] );
+						}
 					}
 				}
-				
-				readFile.Close();
-				fileOpen.Close();
 			}
 		}
 		/********************************  로컬 데일리 퀘스트  *************************/

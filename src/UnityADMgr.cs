@@ -30,7 +30,7 @@ public class UnityADMgr : MonoBehaviour
 
 	public void ShowAD()
 	{
-		if(Advertisement.isReady(null))
+		if(Advertisement.isReady("rewardedVideo"))
 				Advertisement.Show("rewardedVideo", Options);
 	}
 }

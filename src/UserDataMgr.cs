@@ -20,7 +20,7 @@ public class UserDataMgr : JSONObject
 
 	
 	public string GetDataStr(string name){
-		return GetField (name).str;
+		return GetField (name) ? GetField (name).str : null;
 	}
 
 	public void RemoveData(string name)

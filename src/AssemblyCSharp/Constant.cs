@@ -657,7 +657,7 @@ namespace AssemblyCSharp
 
         public void UserSetBP(int bp)
         {
-            userDataMgr.SetField(userGoldKey, bp);
+            userDataMgr.SetField(userBPKey, bp);
         }
 
         public int UserGetBP()
@@ -708,7 +708,7 @@ namespace AssemblyCSharp
 
         public void UserSetMaxUp(string userUp)
         {
-            userDataMgr.SetField(userMaxUpKey, JSONObject.StringObject(userMaxUp));
+            userDataMgr.SetField(userMaxUpKey, JSONObject.StringObject(userUp));
         }
 
         public string UserGetMaxUp()
@@ -743,7 +743,7 @@ namespace AssemblyCSharp
         public void UserSetItem(int idx, int ic)
         {
             userItems[idx] = ic;
-            userDataMgr.SetField(userItemsKey, JSONObject.StringObject(UnityEngine.JsonUtility.ToJson(userItems)));
+            userDataMgr.SetField(userItemsKey, JSONObject.StringObject(string.Join("|", userItems.Select(p => p.ToString()).ToArray())));
         }
 
         public int UserGetItem(int idx)
@@ -754,7 +754,7 @@ namespace AssemblyCSharp
         public void QuestSetLV(int idx, int ic)
         {
             questLV[idx] = ic;
-            userDataMgr.SetField(questlvKey, JSONObject.StringObject(UnityEngine.JsonUtility.ToJson(questLV)));
+            userDataMgr.SetField(questlvKey, JSONObject.StringObject(string.Join("|", questLV.Select(p => p.ToString()).ToArray())));
         }
 
         public int QuestGetLV(int idx)
@@ -765,7 +765,7 @@ namespace AssemblyCSharp
         public void QuestSetNow(int idx, int ic)
         {
             questNow[idx] = ic;
-            userDataMgr.SetField(questnowKey, JSONObject.StringObject(UnityEngine.JsonUtility.ToJson(questNow)));
+            userDataMgr.SetField(questnowKey, JSONObject.StringObject(string.Join("|", questNow.Select(p => p.ToString()).ToArray())));
         }
 
         public int QuestGetNow(int idx)

@@ -54,6 +54,8 @@ public class CoreTests
         SessionMgr.Instance.AddSession("nick", "b");
         Assert.Equal("b", SessionMgr.Instance.GetSessionStr("nick"));
         Assert.Single(SessionMgr.Instance.keys, k => k == "nick");
+        SessionMgr.Instance.RemoveSession("nick");
+        Assert.Null(SessionMgr.Instance.GetSessionStr("nick"));
 
         UserDataMgr user = new UserDataMgr();
         user.SetData("gold", "1");
@@ -61,6 +63,7 @@ public class CoreTests
         Assert.Equal("2", user.GetDataStr("gold"));
         user.RemoveData("gold");
         Assert.False(user.GetField("gold"));
+        Assert.Null(user.GetDataStr("gold"));
     }
 
     [Fact]

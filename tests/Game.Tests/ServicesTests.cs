@@ -124,6 +124,26 @@ public class ServicesTests
             File.Delete(Path.Combine(Application.temporaryCachePath, id));
     }
 
+    [Fact] // job 8: an image that fails to download is dropped, not fetched again every frame
+    public void CrossPromotion_DropsAnImageThatFails()
+    {
+        TestWorld.Fresh();
+        string id = "promo-" + Guid.NewGuid().ToString("N");
+        using (new PromotionServer(id))
+        {
+            SceneManager.LoadScene(LoadingMgr.SCENE_LOGO);
+            Assert.True(Run(() => File.Exists(Path.Combine(Application.temporaryCachePath, id))));
+            CrossPromotionMgr cross = CrossPromotionMgr.Instance;
+            cross._ImageID[0] = "missing";
+            cross._ImageURL[0] = cross._ImageURL[0].Replace(id, "missing");
+            cross.GetTexture();
+            var images = (System.Collections.IList)typeof(CrossPromotionMgr).GetField("_ImageList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(cross);
+            Assert.Single(images);
+            Assert.True(Run(() => images.Count == 0));
+        }
+        File.Delete(Path.Combine(Application.temporaryCachePath, id));
+    }
+
     [Fact]
     public void GooglePlay_SignInLeaderboardAndAchievements()
     {
