@@ -58,11 +58,10 @@ public class CustomCtl : MonoBehaviour {
 				}
 			}
 
-            // Rows are made only the first time; later calls reuse them and assume the new episode
-            // has no more missions than the rows already made.
-            bool is_create = objs.Count == 0 ? true : false;
+            // Rows already made are reused and missing ones are made; rows past the new episode's
+            // missions are hidden.
             for (int i = 0; i < idxs.Count; i++) {
-                if (is_create) {
+                if (i >= objs.Count) {
                     // Even and odd rows use different prefabs and are placed Height apart going
                     // down from posY, e.g. row 2 at 173 - 184 = -11.
                     if(i % 2 == 0) {
@@ -77,10 +76,14 @@ public class CustomCtl : MonoBehaviour {
                         objs[i].transform.localPosition = new Vector3(0, posY - i * (Height), 0);
                     }
                 }
+                objs[i].SetActive(true);
                 CustomOnClick setting = objs[i].GetComponent<CustomOnClick>();
                 setting.missionIdx = idxs[i];
                 setting.SetCustom(setting.missionIdx);
                 if (Debug.isDebugBuild) Debug.Log("CUSTOM IDX : " + idxs[i]);
+            }
+            for (int i = idxs.Count; i < objs.Count; i++) {
+                objs[i].SetActive(false);
             }
             
             title.text = TableMgr.Text_UIGetText(95);

@@ -39,9 +39,9 @@ public class CustomOnClick : MonoBehaviour
 
     public void SetStar(int cnt)
     {
-        for (int i = 0; i < cnt; i++)
+        for (int i = 0; i < stars.Length; i++)
         {
-            stars[i].spriteName = starSpriteName;
+            stars[i].spriteName = i < cnt ? starSpriteName : "CM_img_diff_stardefault";
         }
     }
 

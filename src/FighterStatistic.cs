@@ -44,7 +44,7 @@ public class FighterStatistic : MonoBehaviour
 
         hp.text = string.Format("[8C8AF1FF]{0:n0}[-][AFFF77FF](+{1})[-][8C8AF1FF] / {2:n0}[-]", maxHp, hpRsCnt, TableMgr.fighter[idx].MaxHp);
         maxSpeed.text = string.Format("[8C8AF1FF]{0:n0}Km[-][AFFF77FF](+{1})[-][8C8AF1FF] / {2:n0}Km[-]", topSpeed, speedRsCnt, TableMgr.fighter[idx].MaxTopSpeed*12);
-        turnRate.text = string.Format("[8C8AF1FF]{0:n0}m/s[-]", TableMgr.fighter[idx].TurnRate.ToString());
+        turnRate.text = string.Format("[8C8AF1FF]{0:n0}m/s[-]", TableMgr.fighter[idx].TurnRate);
         research.text = string.Format("{0} / {1}[FF0000FF]({2})[-]", myResearch, maxResearch, minus);
 
         btnFix.isEnabled = minus < 0;

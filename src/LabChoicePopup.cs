@@ -112,8 +112,8 @@ public class LabChoicePopup : MonoBehaviour
         goldItemValue.text = gold.ToString("n0");
 
 
-        btnMissionItem.enabled = Constant.Instance.userM >= mis;
-        btnGoldItem.enabled = Constant.Instance.userGold >= gold;
+        btnMissionItem.isEnabled = Constant.Instance.userM >= mis;
+        btnGoldItem.isEnabled = Constant.Instance.userGold >= gold;
     }
 
     private void SetRepairInfo(ref short grade, ref int upgradeCnt)

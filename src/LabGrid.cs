@@ -39,8 +39,8 @@ public class LabGrid : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Reuses the rows built in Start; the link list must have at least as many entries as rows, so
-	/// a grade whose list is longer leaves rows unshown.
+	/// Reuses the rows built in Start, or builds them again when the grade's link list has another
+	/// length.
 	/// </summary>
 	public void ResetData ()
 	{
@@ -50,6 +50,14 @@ public class LabGrid : MonoBehaviour
 
 		List<short> researchTabGradeLink =
 			TableMgr.researchTabGradeLink [(int)tabIndex] [TableMgr.fighter [MainPivot.selectIdx].Grade];
+
+		if (objs.Length != researchTabGradeLink.Count) {
+			for (int i = 0; i < objs.Length; i++) {
+				Destroy (objs [i]);
+			}
+			Start ();
+			return;
+		}
 
 		for (int i = 0; i < objs.Length; i++) {
 			items [i].SetValue (researchTabGradeLink [i]);

@@ -53,6 +53,8 @@ public class LabOnClick : MonoBehaviour
 				iconType2.gameObject.SetActive (false);
 				labelType2.gameObject.SetActive (false);
 			} else {
+				iconType2.gameObject.SetActive (true);
+				labelType2.gameObject.SetActive (true);
 				iconType2.spriteName = TableMgr.item_info [priceType2].imageName;
 				labelType2.text = "-";
 			}
@@ -82,6 +84,8 @@ public class LabOnClick : MonoBehaviour
 				iconType2.gameObject.SetActive (false);
 				labelType2.gameObject.SetActive (false);
 			} else {
+				iconType2.gameObject.SetActive (true);
+				labelType2.gameObject.SetActive (true);
 				iconType2.spriteName = TableMgr.item_info [priceType2].imageName;
 				labelType2.text = isEnough2 ?
 					researchInstitutePrice [1].ToString ("n0") :

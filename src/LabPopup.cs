@@ -342,7 +342,8 @@ public class LabPopup : MonoBehaviour
 			resultMaxResearchCnt =
 				Constant.Instance.GetMaxResearchCnt (Lab.index) - resultDownValue;
 
-			// The cast to byte wraps if the cap drops below zero, e.g. -1 becomes 255.
+			// The lowered cap is clamped at zero, e.g. cap 1 minus 2 gives 0.
+			resultMaxResearchCnt = resultMaxResearchCnt < 0 ? 0 : resultMaxResearchCnt;
 			Constant.Instance.SetMaxResearchCnt (Lab.index, (byte)resultMaxResearchCnt);
 		}
 
@@ -534,8 +535,7 @@ public class LabPopup : MonoBehaviour
 			}
 		}
 
-		// Success clears the callback; any other non-waiting status completes but keeps the
-		// callback, so Complete runs again every frame until a later request replaces it.
+		// Success or any other non-waiting status clears the callback, so Complete runs once.
 		if (callBackCustomCodeResponseUpdateDocumentByKeyValue != null) {
 			if (Constant.STATUS_SUCCESS ==
 			    callBackCustomCodeResponseUpdateDocumentByKeyValue.getAttErrorCode ()) {
@@ -543,6 +543,7 @@ public class LabPopup : MonoBehaviour
 				Complete ();
 			} else if (Constant.STATUS_WATEING !=
 			           callBackCustomCodeResponseUpdateDocumentByKeyValue.getAttErrorCode ()) {
+				callBackCustomCodeResponseUpdateDocumentByKeyValue = null;
 				Complete ();
 			}
 		}

@@ -399,6 +399,34 @@ public class LobbyTests
         Assert.Equal(1, Shown(27));
     }
 
+    [Fact] // job 23: the rows follow the chosen fighter's grade; a failed cloud save ends the step once
+    public void Research_RowsFollowTheFighter_AndACloudErrorEndsOnce()
+    {
+        Lobby();
+        LabRow(0, 0);
+        Ui.Main_Right(); // fighter 1 is of grade 2, whose entries have a second price
+        LabOnClick row = TagMgr.lab.grids[0].GetComponentsInChildren<LabOnClick>()[0];
+        Assert.True(row.iconType2.gameObject.activeSelf);
+        Assert.True(row.labelType2.gameObject.activeSelf);
+
+        Ui.Main_Left();
+        TableMgr.researchTabGradeLink[0][2].Add(16);
+        Ui.Main_Right();
+        Host.Step();
+        Assert.Equal(3, TagMgr.lab.grids[0].GetComponentsInChildren<LabOnClick>().Length);
+        Ui.Main_Left();
+        Host.Step();
+        Assert.Equal(2, TagMgr.lab.grids[0].GetComponentsInChildren<LabOnClick>().Length);
+
+        C.userName = null; // a user without an id: the cloud save answers an error
+        row = LabRow(0, 0);
+        Research(row);
+        row.Research();
+        Host.Step(2);
+        Assert.True(TagMgr.lab.labPopup.buttons.activeSelf);
+        Assert.Empty(Host.Exceptions);
+    }
+
     [Fact] // job 24
     public void Lab_UnlocksTheCannon_OrSaysMIsShort()
     {
@@ -426,6 +454,12 @@ public class LobbyTests
         C.userGold = 1000;
         LabOnClick row = LabRow(0, 0);
         Research(row);
+        C.userGold = 10;
+        TagMgr.lab.ShowInitialization();
+        Assert.False(TagMgr.lab.choicePopup.btnGoldItem.isEnabled);
+        C.userGold = 1000;
+        TagMgr.lab.ShowRepair();
+        Assert.True(TagMgr.lab.choicePopup.btnGoldItem.isEnabled);
         TagMgr.lab.ShowInitialization();
         TagMgr.lab.choicePopup.ClickGoldItem();
         Process(TagMgr.lab.labPopup.StartProcess);
@@ -433,6 +467,14 @@ public class LobbyTests
         Assert.Equal(980, C.userGold);
         Assert.Equal(TableMgr.fighter[0].MaxResearch, C.GetMaxResearchCnt(0));
         Assert.Equal(1, C.questNow[TableMgr.quest_Info.FindIndex(q => q.QuestName == "ResetResearch")]);
+
+        // A drop larger than the cap leaves it at zero (probability 0: the gold reset always drops).
+        TableMgr.initialization_info[1].stepVals[0] = 0;
+        C.SetMaxResearchCnt(0, 0);
+        TagMgr.lab.ShowInitialization();
+        TagMgr.lab.choicePopup.ClickGoldItem();
+        Process(TagMgr.lab.labPopup.StartProcess);
+        Assert.Equal(0, C.GetMaxResearchCnt(0));
 
         C.SetMaxResearchCnt(0, (byte)(TableMgr.fighter[0].MaxResearch - 5));
         TagMgr.lab.ShowRepair();
@@ -495,6 +537,23 @@ public class LobbyTests
         Assert.Equal(1, C.userM);
         Assert.True(Host.StepUntil(() => Application.loadedLevelName == LoadingMgr.SCENE_GAME));
         Assert.True(CustomOnClick.isCustomMission);
+    }
+
+    [Fact] // job 27: the list follows the fighter's group
+    public void CustomMission_ListFollowsTheFightersGroup()
+    {
+        Lobby();
+        TableMgr.mission[40].EpisodeNo = 1;
+        Ui.Main_GoMissionEp();
+        Ui.MissionEp_GoCustomMission();
+        Host.Step(2);
+        Assert.Equal(2, TagMgr.CustomCtl.objs.Count);
+        MainPivot.selectIdx = 8; // group 2: episode 1
+        Ui.MissionEp_GoCustomMission();
+        Assert.Equal(new[] { 38, 39, 40 }, TagMgr.CustomCtl.objs.Select(o => o.GetComponent<CustomOnClick>().missionIdx));
+        MainPivot.selectIdx = 0;
+        Ui.MissionEp_GoCustomMission();
+        Assert.Equal(new[] { true, true, false }, TagMgr.CustomCtl.objs.Select(o => o.activeSelf));
     }
 
     [Fact] // job 28: camp 1
