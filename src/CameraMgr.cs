@@ -195,9 +195,9 @@ public class CameraMgr : MonoBehaviour
 		// distance meters behind the target
 		transform.position -= currentRotation * Vector3.forward * distance;
 
-		// Camera.pixelWidth and pixelHeight are ints, so the ratio is integer division: 1920 by
-		// 1080 gives 1.
-		currentWidth = Mathf.Lerp (currentWidth, width * (Camera.main.pixelWidth / Camera.main.pixelHeight), widthDamping * Time.deltaTime);
+		// Camera.pixelWidth and pixelHeight are ints, so the ratio is taken in float: 1920 by
+		// 1080 gives 1.78.
+		currentWidth = Mathf.Lerp (currentWidth, width * ((float)Camera.main.pixelWidth / Camera.main.pixelHeight), widthDamping * Time.deltaTime);
 
         // Set the height of the camera
        	transform.position = new Vector3(transform.position.x + currentWidth, currentHeight, transform.position.z) + dShake_H + dShake_V;

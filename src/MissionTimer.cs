@@ -37,9 +37,8 @@ public class MissionTimer : MonoBehaviour {
 
     public void Init()
     {
-        // Minutes and seconds within the hour, e.g. 125.7 gives "02 : 05"; any whole hours are
-        // dropped from the display.
-        label.text = ((int)(TagMgr.SpotCtl.LimitedTime % 3600 / 60)).ToString("00") + " : " + ((int)(TagMgr.SpotCtl.LimitedTime % 3600 % 60)).ToString("00");
+        // Total minutes and seconds, as LateUpdate shows them, e.g. 125.7 gives "02 : 05".
+        label.text = ((int)(TagMgr.SpotCtl.LimitedTime / 60)).ToString("00") + " : " + ((int)(TagMgr.SpotCtl.LimitedTime % 60)).ToString("00");
     }
 
 	void LateUpdate () {

@@ -20,12 +20,17 @@ public class NPCBase : MonoBehaviour {
 	{
 		if(TagMgr.isBullet(name))
 		{
+			if(npcCtl.IsState(NPCCtl.STATE.DIE))
+			{
+				return;
+			}
 			if(npcCtl.tableIndex == 85)
 			{
 				npcCtl.hp -= 20;
 				if (npcCtl.hp <= 0)
 				{
 					TagMgr.NPCMgr.AddCnt(npcCtl.tableIndex);
+					npcCtl.SetState(NPCCtl.STATE.DIE);
 					DestroyObject(gameObject);
 					TagMgr.EffectMgr.Create(5, transform.position);
 				}
@@ -37,6 +42,7 @@ public class NPCBase : MonoBehaviour {
 			else
 			{
 				TagMgr.NPCMgr.AddCnt(npcCtl.tableIndex);
+				npcCtl.SetState(NPCCtl.STATE.DIE);
 				DestroyObject(gameObject);
 				TagMgr.EffectMgr.Create(0, transform.position);
 			}

@@ -150,7 +150,7 @@ public class NPCMgr : ResourceManager <NPCMgr> {
 		DScore = 0;
 		if(TagMgr.AirplaneCtl.isGroup(1))
 		{	
-			_npg = npc0;
+			_npg = new List<NPCCtl>(npc0);
 			if(Debug.isDebugBuild)
 			{
 				Debug.Log("_npg " + _npg.Count);
@@ -158,7 +158,7 @@ public class NPCMgr : ResourceManager <NPCMgr> {
 		}
 		else
 		{			
-			_npg = npc1;
+			_npg = new List<NPCCtl>(npc1);
 			if(Debug.isDebugBuild)
 			{
 				Debug.Log("_npg " + _npg.Count);
@@ -213,7 +213,7 @@ public class NPCMgr : ResourceManager <NPCMgr> {
 						break;
 					}
 					
-					int _rand = Random.Range(0, _npc.Count - 1);
+					int _rand = Random.Range(0, _npc.Count);
 					if(Debug.isDebugBuild)
 					{
 						Debug.Log(_npc.Count - 1);
@@ -230,7 +230,7 @@ public class NPCMgr : ResourceManager <NPCMgr> {
 					_npc[_rand].SetItemDropRate(DropItem_ItemIndex[j]);
 					_npc.RemoveAt(_rand);
 				
-					if(_rand <= 0)
+					if(_npc.Count <= 0)
 					{
 						break;
 					}
@@ -350,10 +350,9 @@ public class NPCMgr : ResourceManager <NPCMgr> {
 			}
 			else if(Kill_TgGroup3[i] == npcCtl.tableIndex)
 			{
-				returnvalue = true;
-				
 				if(CheckKillCnt(Kill_TgGroup3HP[i], npcCtl))
 				{					
+					returnvalue = true;
 					Kill_SucCondition3Cur++;
 					npcCtl.isCheckKill = true;
 					

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// In-game message dialog. Most closes set Time.timeScale back to 1.
+/// In-game message dialog. Every close sets Time.timeScale back to 1.
 /// </summary>
 public class PopupIngame : MonoBehaviour
 {
@@ -216,11 +216,12 @@ public class PopupIngame : MonoBehaviour
 	
 	void LateUpdate()
 	{
-		// Escape closes the popup without changing Time.timeScale.
+		// Escape closes the popup as OK does, Time.timeScale back to 1.
 		if(Input.GetKeyUp(KeyCode.Escape))
 		{
 			SetMsg();
 			DestroyObject(gameObject);
+			Time.timeScale = 1f;
 		}
 	}
 	

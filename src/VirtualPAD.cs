@@ -50,7 +50,7 @@ public class VirtualPAD : MonoBehaviour {
     void OnDrag(Vector2 _Way) {
         if (_VirtualPAD.gameObject.activeSelf == true) {
             if (Input.touchCount > 0) {
-                _TouchPosition = Input.GetTouch(_Touch).position;
+                _TouchPosition = Input.GetTouch(_Touch < Input.touchCount ? _Touch : 0).position;
             }
             Vector2 _ScreenPosition = _Camera.ScreenToWorldPoint(_TouchPosition);
             // Only the x and y parts are used, so the knob stays in the pad plane.

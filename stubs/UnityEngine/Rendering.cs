@@ -11,8 +11,8 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f, orthographicSize = 5f, nearClipPlane = 0.3f;
 		public bool orthographic;
-		public float pixelWidth { get { return Screen.width; } }
-		public float pixelHeight { get { return Screen.height; } }
+		public int pixelWidth { get { return Screen.width; } }
+		public int pixelHeight { get { return Screen.height; } }
 
 		public static Camera main
 		{
@@ -32,15 +32,15 @@ namespace UnityEngine
 		float HalfHeight(float depth) { return orthographic ? orthographicSize : depth * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2); }
 		public Vector3 ScreenToWorldPoint(Vector3 p)
 		{
-			float h = HalfHeight(p.z), aspect = pixelWidth / pixelHeight;
+			float h = HalfHeight(p.z), aspect = (float)pixelWidth / pixelHeight;
 			Vector3 local = new Vector3((2 * p.x / pixelWidth - 1) * h * aspect, (2 * p.y / pixelHeight - 1) * h, p.z);
 			return transform.position + transform.rotation * local;
 		}
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
 			Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
-			float h = HalfHeight(local.z), aspect = pixelWidth / pixelHeight;
-			if (h == 0) return new Vector3(pixelWidth / 2, pixelHeight / 2, local.z);
+			float h = HalfHeight(local.z), aspect = (float)pixelWidth / pixelHeight;
+			if (h == 0) return new Vector3(pixelWidth / 2f, pixelHeight / 2f, local.z);
 			return new Vector3((local.x / (h * aspect) + 1) * pixelWidth / 2, (local.y / h + 1) * pixelHeight / 2, local.z);
 		}
 		public Ray ScreenPointToRay(Vector3 p)

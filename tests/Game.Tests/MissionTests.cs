@@ -43,6 +43,7 @@ public class MissionTests
     static void Kill(NPCCtl n) { while (n.hp > 0) Hit(n); }
     static void Pick(DropItemCtl item) { item.SendMessage("OnTriggerEnter", TagMgr.AirplaneCtl.GetComponent<Collider>()); }
     static DropItemCtl[] Items(int tableIndex) { return Host.FindAll<DropItemCtl>().Where(d => d.tableIndex == tableIndex).ToArray(); }
+    static int DropBox(NPCCtl n) { return (int)typeof(NPCCtl).GetField("dropBoxIdx", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(n); }
     static GameObject[] Bullets() { return Host.FindAll<SphereCollider>().Select(c => c.gameObject).Where(g => g.tag == TagMgr.TAG_BULLET).ToArray(); }
 
     static System.Collections.Generic.List<int> Picked(ChooseReward reward)
@@ -69,11 +70,36 @@ public class MissionTests
         Assert.Equal(0, TagMgr.AirplaneCtl.tableIndex);
         Assert.True(Vector3.Distance(TagMgr.AirplaneCtl.transform.position, TagMgr.CameraCtl.transform.position) < 10);
         Assert.True(Npc.Kill_OnOff);
+        Assert.Equal(2, Npc.npc0.Count);
+        Assert.Single(Npc.npc2);
         Assert.All(Items(0), i => Assert.Same(TagMgr.Map.transform, i.mark.transform.parent));
         Assert.True(Ui.touchScreen.activeSelf);
         Assert.True(TagMgr.GameMgr.isPause);
         Assert.Equal(0f, Time.timeScale);
         Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact] // job 29: the mission's drop items
+    public void DropItems_GoToAnyCandidate_UntilTheItemsOrTheCandidatesRunOut()
+    {
+        Load();
+        NPCCtl[] planes = Npcs(0);
+        Npc.DropItem_Count[0] = 2;
+        foreach (NPCCtl n in planes)
+            n.SetItemDropRate(-1);
+        Npc.SetDropItem();
+        Assert.All(planes, n => Assert.Equal(0, DropBox(n)));
+
+        Npc.DropItem_Count[0] = 1;
+        var got = new System.Collections.Generic.HashSet<NPCCtl>();
+        for (int run = 0; run < 30; run++)
+        {
+            foreach (NPCCtl n in planes)
+                n.SetItemDropRate(-1);
+            Npc.SetDropItem();
+            got.Add(planes.Single(n => DropBox(n) == 0));
+        }
+        Assert.Equal(2, got.Count);
     }
 
     [Fact] // job 30
@@ -100,6 +126,12 @@ public class MissionTests
         Play();
         Social.localUser.Authenticate(ok => { });
         int gold = C.userGold;
+        NPCCtl truck = Npcs(1)[0];
+        Npc.Kill_TgGroup3[0] = 1;
+        Npc.Kill_TgGroup3HP[0] = 100;
+        Assert.False(Npc.CheckKill(truck));
+        truck.hp = 0;
+        Assert.True(Npc.CheckKill(truck));
         foreach (NPCCtl n in Npcs(0))
             Kill(n);
         Assert.True(Ui.isResult);
@@ -156,7 +188,7 @@ public class MissionTests
     public void BulletHits_LowerHp_KillWithEffects_CountAndDropItems()
     {
         Play();
-        NPCCtl plane = Npcs(0)[0];
+        NPCCtl plane = Npcs(0).Single(n => DropBox(n) == 0);
         Hit(plane);
         Assert.Equal(TableMgr.npc[0].HP - TableMgr.fighter[0].BulletDPower, plane.hp);
         Assert.Equal((float)plane.hp / TableMgr.npc[0].HP, plane.hpBar.f.fillAmount);
@@ -269,6 +301,11 @@ public class MissionTests
         Vector3 toFighter = TagMgr.AirplaneCtl.transform.position - follow.transform.position;
         Assert.InRange(toFighter.magnitude, 5, 30);
         Assert.True(Vector3.Distance(toFighter.normalized, follow.transform.forward) < 0.001f);
+        cam.width = 1;
+        cam.widthDamping = 30;
+        Host.Step();
+        float sideways = (float)typeof(CameraMgr).GetField("currentWidth", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(cam);
+        Assert.InRange(sideways, 1.77f, 1.78f);
     }
 
     [Fact] // job 36
@@ -320,6 +357,10 @@ public class MissionTests
         C.userGold = 5;
         Ui.Pause_ItemAdd(true);
         Assert.Equal(3, Host.Find<PopupIngame>().idx);
+        Host.KeyUp(KeyCode.Escape);
+        Host.Step();
+        Assert.Null(Host.Find<PopupIngame>());
+        Assert.Equal(1f, Time.timeScale);
         C.userGold = 100;
         Ui.Pause_ItemAdd(true);
         Assert.Equal(90, C.userGold);
@@ -377,6 +418,15 @@ public class MissionTests
         Assert.InRange(TagMgr.AirplaneCtl.m_vRot.y - yaw, TableMgr.fighter[0].TurnRate * 0.85f, TableMgr.fighter[0].TurnRate);
         pad.SendMessage("OnPress", false);
         Assert.Equal(Vector3.zero, pad._VirtualPADFront.transform.localPosition);
+        Host.Step();
+        Host.Touch(new Vector2(900, 100), TouchPhase.Stationary);
+        Host.Touch(new Vector2(100, 100));
+        pad.SendMessage("OnPress", true);
+        Host.Step();
+        Host.Touch(new Vector2(300, 100));
+        pad.SendMessage("OnDrag", new Vector2(200, 0));
+        Assert.InRange(pad._VirtualPADFront.transform.localPosition.x, 45, 50);
+        Assert.Empty(Host.Exceptions);
     }
 
     [Fact] // job 39
