@@ -982,7 +982,7 @@
 				if(null==enStr)	break;
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-                string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+                string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -1101,7 +1101,7 @@
 				if(null==enStr)	break;
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				
 				int idx = 0;
 				
@@ -1187,7 +1187,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -1250,7 +1250,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -1292,7 +1292,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -1349,7 +1349,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -1586,7 +1586,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -2057,7 +2057,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -2220,7 +2220,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -2352,7 +2352,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -2399,7 +2399,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -2445,7 +2445,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -2490,7 +2490,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -2534,7 +2534,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -2594,7 +2594,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -2700,7 +2700,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -2795,7 +2795,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -2849,7 +2849,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -2902,7 +2902,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -2958,7 +2958,7 @@
 				
 				if(_Crypt == true)
 					enStr = CryptUtil.AESDecryptString(enStr, TABLE_CRYPT_KEY);
-				string[] Temp = enStr.Split(','.ToString().ToCharArray()[0]);
+				string[] Temp = enStr.Split(',');
 				int idx = 0;
 				
 				if((0!=cnt)&&(0!=Temp.Length))
@@ -3055,7 +3055,7 @@
 
 				if ( _Crypt == true )
 					enStr = CryptUtil.AESDecryptString( enStr, TABLE_CRYPT_KEY );
-				string[] Temp = enStr.Split( ','.ToString().ToCharArray()[0] );
+				string[] Temp = enStr.Split( ',' );
 				int idx = 0;
 
 				if ( (0!=cnt) && (0!=Temp.Length) )
@@ -3101,7 +3101,7 @@
 
 				if ( _Crypt == true )
 					enStr = CryptUtil.AESDecryptString( enStr, TABLE_CRYPT_KEY );
-				string[] Temp = enStr.Split( ','.ToString().ToCharArray()[0] );
+				string[] Temp = enStr.Split( ',' );
 				int idx = 0;
 
 				if ( (0!=cnt) && (0!=Temp.Length) )
@@ -3143,7 +3143,7 @@
 
 				if ( _Crypt == true )
 					enStr = CryptUtil.AESDecryptString( enStr, TABLE_CRYPT_KEY );
-				string[] Temp = enStr.Split( ','.ToString().ToCharArray()[0] );
+				string[] Temp = enStr.Split( ',' );
 				int idx = 0;
 
 				if ( (0!=cnt) && (0!=Temp.Length) )
@@ -3418,7 +3418,7 @@
 
 				if ( _Crypt == true )
 					enStr = CryptUtil.AESDecryptString( enStr, TABLE_CRYPT_KEY );
-				string[] Temp = enStr.Split( ','.ToString().ToCharArray()[0] );
+				string[] Temp = enStr.Split( ',' );
 				int idx = 0;
 
 				if ( (0!=cnt) && (0!=Temp.Length) )
@@ -3473,7 +3473,7 @@
 
 				if ( _Crypt == true )
 					enStr = CryptUtil.AESDecryptString( enStr, TABLE_CRYPT_KEY );
-				string[] Temp = enStr.Split( ','.ToString().ToCharArray()[0] );
+				string[] Temp = enStr.Split( ',' );
 				int idx = 0;
 
 				if ( (0!=cnt) && (0!=Temp.Length) )
@@ -3601,7 +3601,7 @@
 
 				if ( _Crypt == true )
 					enStr = CryptUtil.AESDecryptString( enStr, TABLE_CRYPT_KEY );
-				string[] Temp = enStr.Split( ','.ToString().ToCharArray()[0] );
+				string[] Temp = enStr.Split( ',' );
 				int idx = 0;
 
 				if ( (0 != cnt) && (0 != Temp.Length) )
@@ -3658,7 +3658,7 @@
 
 				if ( _Crypt == true )
 					enStr = CryptUtil.AESDecryptString( enStr, TABLE_CRYPT_KEY );
-				string[] Temp = enStr.Split( ','.ToString().ToCharArray()[0] );
+				string[] Temp = enStr.Split( ',' );
 				int idx = 0;
 
 				if ( (0 != cnt) && (0 != Temp.Length) )
@@ -3796,7 +3796,7 @@
 
 				if ( _Crypt == true )
 					enStr = CryptUtil.AESDecryptString( enStr, TABLE_CRYPT_KEY );
-				string[] Temp = enStr.Split( ','.ToString().ToCharArray()[0] );
+				string[] Temp = enStr.Split( ',' );
 				int idx = 0;
 
 				if ( (0 != cnt) && (0 != Temp.Length) )
@@ -3855,7 +3855,7 @@
 
 				if ( _Crypt == true )
 					enStr = CryptUtil.AESDecryptString( enStr, TABLE_CRYPT_KEY );
-				string[] Temp = enStr.Split( ','.ToString().ToCharArray()[0] );
+				string[] Temp = enStr.Split( ',' );
 				int idx = 0;
 
 				if ( (0 != cnt) && (0 != Temp.Length) )
@@ -3985,7 +3985,7 @@
 				
 				if ( _Crypt == true )
 					enStr = CryptUtil.AESDecryptString( enStr, TABLE_CRYPT_KEY );
-				string[] Temp = enStr.Split( ','.ToString().ToCharArray()[0] );
+				string[] Temp = enStr.Split( ',' );
 				int idx = 0;
 				
 				if ( (0 != cnt) && (0 != Temp.Length) )
