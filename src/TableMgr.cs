@@ -400,14 +400,14 @@
             return false;
         }
 
-		public static void SaveCheckResult(bool isComplet)
+		public static void SaveCheckResult(bool isComplete)
 		{
 			
 
     		PlayerPrefs.SetInt("Fighter", MainPivot.selectIdx);
     		PlayerPrefs.Save();
 			
-			if(isComplet)
+			if(isComplete)
 			{
     			int check = EpisodeCtl.GetGroup();
 				int idx = -1;
@@ -837,8 +837,8 @@
 				Constant.Instance.saveData2[0] = 4;
 				for (int ep = 0; ep < 20; ep++)
 				{
-					Constant.Instance.saveData1[ep * (int)TableMgr.MISSION_MAX * 3 + 20] = 1;
-					Constant.Instance.saveData2[ep * (int)TableMgr.MISSION_MAX * 3 + 20] = 1;
+					Constant.Instance.saveData1[ep * TableMgr.MISSION_MAX * 3 + 20] = 1;
+					Constant.Instance.saveData2[ep * TableMgr.MISSION_MAX * 3 + 20] = 1;
 				}
 
 				NPCMgr.InfantryKilled =0;
@@ -3186,7 +3186,7 @@
 		public static int GetResearchInstituteCount(int idx, eRESEARCH_TYPE type)
 		{
 			short sType = (short)type;
-			int arrIdx = idx * 20 + sType;
+			int arrIdx = idx * Constant.MAX_LAB_TYPE + sType;
 			return Constant.Instance.UserGetUPInfoCnt( arrIdx );
 		}
 
@@ -3196,10 +3196,10 @@
 			short sGrade = fighter[idx].Grade;
 			int tabType = GetResearchTabType(sType);
 
-			int arrIdx = idx * 20 + sType;
+			int arrIdx = idx * Constant.MAX_LAB_TYPE + sType;
 			int[] info = Constant.Instance.UserGetUPInfo(arrIdx);
-			int totalIntPrice = 0;
-			int totalMPrice = 0;
+			int totalGoldData = 0;
+			int totalMData = 0;
 
 			if(false == researchTabGradeLink[tabType].ContainsKey(sGrade))
 			{
@@ -3215,16 +3215,16 @@
 				{
 					if ( resInfo.PriceType1 == 0 ) // 골드 연구이면
 					{
-						totalIntPrice = resInfo.UPValue * info[0];
+						totalGoldData = resInfo.UPValue * info[0];
 					}
 					else // M 연구이면
 					{
-						totalMPrice = resInfo.UPValue * info[1]; 
+						totalMData = resInfo.UPValue * info[1]; 
 					}
 				}
 			}
 
-			return totalIntPrice + totalMPrice;
+			return totalGoldData + totalMData;
 		}
 		
 		public static int[] GetResearchInstitutePrice(int idx, eRESEARCH_TYPE type, int rIdx)
@@ -3253,7 +3253,7 @@
 		// 현재 전투기 데이터
 		public static float GetAirplaneData(int idx, eRESEARCH_TYPE type)
 		{
-			float totalData = (float)TableMgr.GetResearchInstituteData(idx, type);
+			float totalData = TableMgr.GetResearchInstituteData(idx, type);
 
 			switch ( type )
 			{
@@ -3523,7 +3523,7 @@
 
 				if ( arVal[0] <= upgradeCnt && arVal[1] >= upgradeCnt )
 				{
-					return (float)initialization_info[idx].stepVals[i] * 0.1f;
+					return initialization_info[idx].stepVals[i] * 0.1f;
 				}
 			}
 
@@ -3560,7 +3560,7 @@
 
 		public static float GetRepiarProbability(short idx)
 		{
-			return (float)repair_Info[idx].DecreaseProbability * 0.1f;
+			return repair_Info[idx].DecreaseProbability * 0.1f;
 		}
 
 		/// <summary>
@@ -4129,7 +4129,7 @@
 		
 		public static long ByteToInt64(int idx)
 		{
-			return (long)(((((byte)currentByteArr[idx]) & 0xFFL)|((((byte)currentByteArr[ 1 + idx]) & 0xFFL) << 0x08)|((((byte)currentByteArr[ 2 + idx]) & 0xFFL) << 0x10)|((((byte)currentByteArr[ 3 + idx]) & 0xFFL) << 0x18)|((((byte)currentByteArr[ 4 + idx]) & 0xFFL) << 0x20)|((((byte)currentByteArr[ 5 + idx]) & 0xFFL) << 0x28)|((((byte)currentByteArr[ 6 + idx]) & 0xFFL) << 0x30)|((((byte)currentByteArr[ 7 + idx]) & 0xFFL) << 0x38)));
+			return (currentByteArr[idx] & 0xFFL)|((currentByteArr[ 1 + idx] & 0xFFL) << 0x08)|((currentByteArr[ 2 + idx] & 0xFFL) << 0x10)|((currentByteArr[ 3 + idx] & 0xFFL) << 0x18)|((currentByteArr[ 4 + idx] & 0xFFL) << 0x20)|((currentByteArr[ 5 + idx] & 0xFFL) << 0x28)|((currentByteArr[ 6 + idx] & 0xFFL) << 0x30)|((currentByteArr[ 7 + idx] & 0xFFL) << 0x38);
 		}
 
 		public static string Key3()
@@ -4139,7 +4139,7 @@
 
 		public static long ByteToInt64SaveData(int idx)
 		{
-			return (long)(((((byte)saveData[idx]) & 0xFFL)|((((byte)saveData[ 1 + idx]) & 0xFFL) << 0x08)|((((byte)saveData[ 2 + idx]) & 0xFFL) << 0x10)|((((byte)saveData[ 3 + idx]) & 0xFFL) << 0x18)|((((byte)saveData[ 4 + idx]) & 0xFFL) << 0x20)|((((byte)saveData[ 5 + idx]) & 0xFFL) << 0x28)|((((byte)saveData[ 6 + idx]) & 0xFFL) << 0x30)|((((byte)saveData[ 7 + idx]) & 0xFFL) << 0x38)));
+			return (saveData[idx] & 0xFFL)|((saveData[ 1 + idx] & 0xFFL) << 0x08)|((saveData[ 2 + idx] & 0xFFL) << 0x10)|((saveData[ 3 + idx] & 0xFFL) << 0x18)|((saveData[ 4 + idx] & 0xFFL) << 0x20)|((saveData[ 5 + idx] & 0xFFL) << 0x28)|((saveData[ 6 + idx] & 0xFFL) << 0x30)|((saveData[ 7 + idx] & 0xFFL) << 0x38);
 		}
 		
 		public static void Int64ToByte(long src, ref int idx)
@@ -4170,12 +4170,12 @@
 		
 		public static int ByteToInt32(int idx)
 		{
-			return ((byte)currentByteArr[idx] & 0xFF) | (((byte)currentByteArr[1 + idx] & 0xFF) << 8) | (((byte)currentByteArr[2 + idx] & 0xFF) << 16) | (((byte)currentByteArr[3 + idx] & 0xFF) << 24);
+			return (currentByteArr[idx] & 0xFF) | ((currentByteArr[1 + idx] & 0xFF) << 8) | ((currentByteArr[2 + idx] & 0xFF) << 16) | ((currentByteArr[3 + idx] & 0xFF) << 24);
 		}
 
 		public static int ByteToInt32( int idx, ref byte[] src )
 		{
-			return ((byte)src[idx] & 0xFF) | (((byte)src[1 + idx] & 0xFF) << 8) | (((byte)src[2 + idx] & 0xFF) << 16) | (((byte)src[3 + idx] & 0xFF) << 24);
+			return (src[idx] & 0xFF) | ((src[1 + idx] & 0xFF) << 8) | ((src[2 + idx] & 0xFF) << 16) | ((src[3 + idx] & 0xFF) << 24);
 		}
 
 		public static string Key1()
@@ -4203,7 +4203,7 @@
 
 		public static short ByteToInt16(int idx)
 		{
-			return (short)(((byte)currentByteArr[idx] & 0xFF) | (((byte)currentByteArr[1 + idx] & 0xFF) << 8));
+			return (short)((currentByteArr[idx] & 0xFF) | ((currentByteArr[1 + idx] & 0xFF) << 8));
 		}
 		
 		public static void Int16ToByte(short src, ref int idx)
@@ -4231,8 +4231,8 @@
 			rDel.Mode = CipherMode.ECB;		
 			rDel.Padding = PaddingMode.PKCS7;		
 			ICryptoTransform cTransform = rDel.CreateEncryptor();		
-			byte[] résultArray = cTransform.TransformFinalBlock(toEncrypt, 0, toEncrypt.Length);		
-			return résultArray;		
+			byte[] resultArray = cTransform.TransformFinalBlock(toEncrypt, 0, toEncrypt.Length);		
+			return resultArray;		
 		}		
 		
 		public static byte[] Decrypt(byte[] toDecrypt, string key)		
@@ -4243,8 +4243,8 @@
 			rDel.Mode = CipherMode.ECB;		
 			rDel.Padding = PaddingMode.PKCS7;		
 			ICryptoTransform cTransform = rDel.CreateDecryptor();		
-			byte[] résultArray = cTransform.TransformFinalBlock(toDecrypt, 0, toDecrypt.Length);		
-			return résultArray;		
+			byte[] resultArray = cTransform.TransformFinalBlock(toDecrypt, 0, toDecrypt.Length);		
+			return resultArray;		
 		}		
 		
 		public static string ClientToServerEncrypt(string toEncrypt)		

@@ -204,7 +204,7 @@ namespace AssemblyCSharp
             userUp = new string(ArrayStr);
 
             //lab init
-            int start_off = (int)(MAX_LAB_TYPE * idx);
+            int start_off = MAX_LAB_TYPE * idx;
             for (int i = 0, c = 14; i < c; i++ )
             {
                 int next_off = start_off + i;
@@ -227,7 +227,7 @@ namespace AssemblyCSharp
             byte up = (byte)ArrayStr[idx];
             up = (up == endIndex + 1) ? startIndex : up;
 
-            int start_off = (int)((byte)(MAX_LAB_TYPE) * idx);
+            int start_off = MAX_LAB_TYPE * idx;
             int off = start_off + ti;
             int[] cnt = UserGetUPInfo(off);
 
@@ -251,7 +251,7 @@ namespace AssemblyCSharp
 
         public int GetUPInfoTotalCnt(int idx)
         {
-            int start_off = (int)(MAX_LAB_TYPE * idx); int end_off = (int)(MAX_LAB_TYPE * (idx + 1));
+            int start_off = MAX_LAB_TYPE * idx; int end_off = MAX_LAB_TYPE * (idx + 1);
             int ret = 0;
             for (; start_off < end_off; start_off++ )
                 ret += UserGetUPInfoCnt(start_off);
@@ -262,8 +262,8 @@ namespace AssemblyCSharp
         {
             char[] ArrayStr = userUp.ToCharArray();
 
-            int ret = (int)(ArrayStr[idx]);
-            ret = ret == endIndex + 1 ? 0 : (int)(ArrayStr[idx]) - startIndex;
+            int ret = ArrayStr[idx];
+            ret = ret == endIndex + 1 ? 0 : ArrayStr[idx] - startIndex;
 
 
             if (ret > TableMgr.fighter[idx].MaxResearch)
@@ -287,7 +287,7 @@ namespace AssemblyCSharp
         public int GetMaxResearchCnt(int idx)
         {
             char[] ArrayStr = userMaxUp.ToCharArray();
-            int ret = (int)(ArrayStr[idx]);
+            int ret = ArrayStr[idx];
 
             if (ret == endIndex+1)
             {
@@ -676,9 +676,9 @@ namespace AssemblyCSharp
         }
 
 
-        public void UserSetM(int bp)
+        public void UserSetM(int m)
         {
-            userDataMgr.SetField(userMKey, bp);
+            userDataMgr.SetField(userMKey, m);
         }
 
         public int UserGetM()
@@ -706,9 +706,9 @@ namespace AssemblyCSharp
             return userNick;
         }
 
-        public void UserSetMaxUp(string userUp)
+        public void UserSetMaxUp(string maxUp)
         {
-            userDataMgr.SetField(userMaxUpKey, JSONObject.StringObject(userUp));
+            userDataMgr.SetField(userMaxUpKey, JSONObject.StringObject(maxUp));
         }
 
         public string UserGetMaxUp()
