@@ -15,7 +15,7 @@ public class GameMgr : MonoBehaviour
 	private Transform startPoint;
 
 	[System.NonSerialized]
-	public bool bLoadingCpmplete;
+	public bool bLoadingComplete;
 
 	[System.NonSerialized]
 	public bool isPause = true;
@@ -40,7 +40,7 @@ public class GameMgr : MonoBehaviour
 
 	IEnumerator	Loading()
 	{
-		bLoadingCpmplete = false;
+		bLoadingComplete = false;
 
 		TableMgr.LoadAll();
 
@@ -192,7 +192,7 @@ public class GameMgr : MonoBehaviour
 		TagMgr.SoundMgr.PlaySoundBGMIngame();
 		
 		yield return new WaitForEndOfFrame();		
-		bLoadingCpmplete = true;
+		bLoadingComplete = true;
 
 		if( Debug.isDebugBuild )
 		{

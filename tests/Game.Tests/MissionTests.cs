@@ -27,7 +27,7 @@ public class MissionTests
         UICamera.Click(Host.Find<EpisodeCtl>().episodes[0]);
         EpisodeCtl.missionIdx[0] = mission;
         TagMgr.MainUIMgr.MissionInfo_StartMission();
-        Assert.True(Host.StepUntil(() => TagMgr.GameMgr != null && TagMgr.GameMgr.bLoadingCpmplete));
+        Assert.True(Host.StepUntil(() => TagMgr.GameMgr != null && TagMgr.GameMgr.bLoadingComplete));
         Host.Step(2);
     }
 
@@ -315,7 +315,7 @@ public class MissionTests
         Host.Step(2);
         TagMgr.CampChoice.Click_Camp1();
         TagMgr.MainUIMgr.Statr_GameScene_Tutorial();
-        Assert.True(Host.StepUntil(() => TagMgr.GameMgr != null && TagMgr.GameMgr.bLoadingCpmplete));
+        Assert.True(Host.StepUntil(() => TagMgr.GameMgr != null && TagMgr.GameMgr.bLoadingComplete));
         Host.Step(2);
         Assert.Equal(180, EpisodeCtl.CurrentMissionIdx());
         Host.Find<TouchScreen>().TouchScreen_CountStart();
