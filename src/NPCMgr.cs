@@ -137,7 +137,7 @@ public class NPCMgr : ResourceManager <NPCMgr> {
 	{
 		for (int i = 0; i < TableMgr.itemDropBox.Count; i++) 
 		{			
-			InitIntArry(ref TableMgr.itemDropBox[i].ItemDropRate_Index);			
+			InitIntArray(ref TableMgr.itemDropBox[i].ItemDropRate_Index);			
 			ConvertString(ref TableMgr.itemDropBox[i].ItemDropRate_Index, ref TableMgr.itemDropBox[i]._ItemDropRate_Index);					
 		}		
 	}
@@ -772,7 +772,7 @@ public class NPCMgr : ResourceManager <NPCMgr> {
 	}
 	
 	//int array 값들 -1로 초기화
-	private void InitIntArry(ref int[] arr)
+	private void InitIntArray(ref int[] arr)
 	{
 		for (int i = 0; i < arr.Length; i++) 
 		{			
@@ -793,18 +793,18 @@ public class NPCMgr : ResourceManager <NPCMgr> {
 		Move_SucConditionCur = 0;		
 		
 		Kill_OnOff = false;
-		InitIntArry(ref Kill_TgGroup1);
-		InitIntArry(ref Kill_TgGroup1HP);
+		InitIntArray(ref Kill_TgGroup1);
+		InitIntArray(ref Kill_TgGroup1HP);
 		Kill_TotalTarget1 = 0;
 		Kill_SucCondition1 = 0;
 		Kill_SucCondition1Cur = 0;
-		InitIntArry(ref Kill_TgGroup2);
-		InitIntArry(ref Kill_TgGroup2HP);
+		InitIntArray(ref Kill_TgGroup2);
+		InitIntArray(ref Kill_TgGroup2HP);
 		Kill_TotalTarget2 = 0;	
 		Kill_SucCondition2 = 0;
 		Kill_SucCondition2Cur = 0;
-		InitIntArry(ref Kill_TgGroup3);
-		InitIntArry(ref Kill_TgGroup3HP);
+		InitIntArray(ref Kill_TgGroup3);
+		InitIntArray(ref Kill_TgGroup3HP);
 		Kill_TotalTarget3 = 0;
 		Kill_SucCondition3 = 0;
 		Kill_SucCondition3Cur = 0;
@@ -813,26 +813,26 @@ public class NPCMgr : ResourceManager <NPCMgr> {
 		Score_SucCondition = 0;	
 		
 		Protect_OnOff = false;
-		InitIntArry(ref Protect_TgGroup1);
-		InitIntArry(ref Protect_TgGroup1HP);
+		InitIntArray(ref Protect_TgGroup1);
+		InitIntArray(ref Protect_TgGroup1HP);
 		Protect_TotalTarget1 = 0;
 		Protect_SucCondition1 = 0;
 		Protect_SucCondition1Cur = 0;
-		InitIntArry(ref Protect_TgGroup2);
-		InitIntArry(ref Protect_TgGroup2HP);
+		InitIntArray(ref Protect_TgGroup2);
+		InitIntArray(ref Protect_TgGroup2HP);
 		Protect_TotalTarget2 = 0;
 		Protect_SucCondition2 = 0;
 		Protect_SucCondition2Cur = 0;
-		InitIntArry(ref Protect_TgGroup3);
-		InitIntArry(ref Protect_TgGroup3HP);
+		InitIntArray(ref Protect_TgGroup3);
+		InitIntArray(ref Protect_TgGroup3HP);
 		Protect_TotalTarget3 = 0;
 		Protect_SucCondition3 = 0;
 		Protect_SucCondition3Cur = 0;
 		
 		//아이템 드랍 정보 
-		InitIntArry(ref DropItem_ItemIndex);
-		InitIntArry(ref DropItem_Count);
-		InitIntArry(ref DropItem_NPC);
+		InitIntArray(ref DropItem_ItemIndex);
+		InitIntArray(ref DropItem_Count);
+		InitIntArray(ref DropItem_NPC);
 		
 		for (int i = 0; i < npc0.Count; i++) 
 		{
