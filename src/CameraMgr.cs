@@ -287,7 +287,7 @@ public class CameraMgr : MonoBehaviour
 	/// <summary>
 	/// Overwritten by the next ViewUpdate whenever a target exists.
 	/// </summary>
-	public void SetRoataticon(Quaternion q)
+	public void SetRotation(Quaternion q)
 	{
 		transform.rotation = q;
 	}
