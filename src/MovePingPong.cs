@@ -14,7 +14,7 @@ public class MovePingPong : MonoBehaviour {
     private bool isError;
     private float speed = 1f;
 
-    private int flag = 1;
+    private int direction = 1;
 
     /// <summary>
     /// Fixes inspector values before use: speed at least 1, min and max swapped when reversed, and
@@ -44,10 +44,10 @@ public class MovePingPong : MonoBehaviour {
         }
         if (minX > transform.position.x) {
             transform.position = new Vector3(minX, transform.position.y, transform.position.z);
-            flag = 1;
+            direction = 1;
         } else if (maxX < transform.position.x) {
             transform.position = new Vector3(maxX, transform.position.y, transform.position.z);
-            flag = -1;
+            direction = -1;
         }
         SetSpeed();
     }
@@ -55,14 +55,14 @@ public class MovePingPong : MonoBehaviour {
     void Update () {
         if (!isError) {
             // Unscaled time keeps the decoration moving while the game is paused with timeScale 0.
-            Vector3 pos = new Vector3(transform.position.x + Time.unscaledDeltaTime * flag * speed, transform.position.y, transform.position.z);
+            Vector3 pos = new Vector3(transform.position.x + Time.unscaledDeltaTime * direction * speed, transform.position.y, transform.position.z);
             if (pos.x > maxX) {
                 pos = new Vector3(maxX, transform.position.y, transform.position.z);
-                flag = -1;
+                direction = -1;
                 SetSpeed();
             } else if (pos.x < minX) {
                 pos = new Vector3(minX, transform.position.y, transform.position.z);
-                flag = 1;
+                direction = 1;
                 SetSpeed();
             }
             transform.position = pos;
