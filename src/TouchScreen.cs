@@ -13,12 +13,12 @@ public class TouchScreen : MonoBehaviour {
     public UILabel settingLable;
 
 
-    private float cs;
-    private bool isStart;
     /// <summary>
     /// Holds for one real-time second after the touch, then hands off either to normal play or to
     /// the tutorial.
     /// </summary>
+    private float startTime;
+    private bool isStart;
     private string aniName = CameraCtl.ANI_START4;
 
     void Update() {
@@ -38,7 +38,7 @@ public class TouchScreen : MonoBehaviour {
             countStart.SetActive(true);
 
             // Real time is used so the countdown keeps going whatever the time scale is.
-            if (countStart.activeSelf && cs < Time.realtimeSinceStartup) {
+            if (countStart.activeSelf && startTime < Time.realtimeSinceStartup) {
                 countStart.SetActive(false);
                 gameObject.SetActive(false);
                 switch (TableMgr.virtualPAD) {
@@ -73,7 +73,7 @@ public class TouchScreen : MonoBehaviour {
             Time.timeScale = 1;
             touchScreen.SetActive(false);
             gyro_setting.SetActive(false);
-            cs = Time.realtimeSinceStartup + 1;
+            startTime = Time.realtimeSinceStartup + 1;
             isStart = true;
         }
     }
