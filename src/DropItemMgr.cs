@@ -41,7 +41,7 @@ public class DropItemMgr : ResourceManager<DropItemMgr>
 		for(int i = 0; i < dropItem.Count; ++i )
 			dropItem.RemoveAt(i);
 		dropItem = null;
-		dropItem = new List<DropItemCtl>();;
+		dropItem = new List<DropItemCtl>();
 	}
 	
 	public void AddCnt(int idx)

@@ -135,7 +135,6 @@ public class EffectMgr : ResourceManager<EffectMgr>
 
 	public GameObject CreateDontDelete( int effectIdx, Vector3 pos )
 	{
-		GameObject obj = Create( effectIdx, pos, Quaternion.identity );
-		return obj;
+		return Create( effectIdx, pos, Quaternion.identity );
 	}
 }

@@ -22,7 +22,7 @@ public class GameMgr : MonoBehaviour
 
 	void Start () 
 	{
-		Screen.sleepTimeout = (int)(SleepTimeout.NeverSleep);
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Application.targetFrameRate = 60;
 
 		if( Debug.isDebugBuild || MainUIMgr.isTutorial )
@@ -142,7 +142,7 @@ public class GameMgr : MonoBehaviour
 				}
 				else if( spots[i].type == 3 )
 				{
-					GameObject itemObj = TagMgr.DropItemMgr.Create( spots[i].index, spots[i].transform.position, spots[i].transform.rotation );
+					TagMgr.DropItemMgr.Create( spots[i].index, spots[i].transform.position, spots[i].transform.rotation );
 				}//if
 
 				

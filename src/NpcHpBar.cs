@@ -8,6 +8,6 @@ public class NpcHpBar : MonoBehaviour {
     public void SetBar(float curhp, float maxhp)
     {
         // No guard for maxhp of zero; curhp 30 of 120 fills a quarter.
-        f.fillAmount = curhp / maxhp * 1;
+        f.fillAmount = curhp / maxhp;
     }
 }
