@@ -21,7 +21,7 @@ public class DropItemCtl : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        if (tableIndex == 0)
+        if (tableIndex == DropItemMgr.MOVE_POINT_IDX)
         {
             TagMgr.DropItemMgr.dropItem.Add(this);
 
