@@ -15,14 +15,14 @@ public class GameMgr : MonoBehaviour
 	private Transform startPoint;
 
 	[System.NonSerialized]
-	public bool bLoadingCpmplete;
+	public bool bLoadingComplete;
 
 	[System.NonSerialized]
 	public bool isPause = true;
 
 	void Start () 
 	{
-		Screen.sleepTimeout = (int)(SleepTimeout.NeverSleep);
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Application.targetFrameRate = 60;
 
 		if( Debug.isDebugBuild || MainUIMgr.isTutorial )
@@ -40,7 +40,7 @@ public class GameMgr : MonoBehaviour
 
 	IEnumerator	Loading()
 	{
-		bLoadingCpmplete = false;
+		bLoadingComplete = false;
 
 		TableMgr.LoadAll();
 
@@ -142,7 +142,7 @@ public class GameMgr : MonoBehaviour
 				}
 				else if( spots[i].type == 3 )
 				{
-					GameObject itemObj = TagMgr.DropItemMgr.Create( spots[i].index, spots[i].transform.position, spots[i].transform.rotation );
+					TagMgr.DropItemMgr.Create( spots[i].index, spots[i].transform.position, spots[i].transform.rotation );
 				}//if
 
 				
@@ -192,7 +192,7 @@ public class GameMgr : MonoBehaviour
 		TagMgr.SoundMgr.PlaySoundBGMIngame();
 		
 		yield return new WaitForEndOfFrame();		
-		bLoadingCpmplete = true;
+		bLoadingComplete = true;
 
 		if( Debug.isDebugBuild )
 		{
