@@ -31,7 +31,7 @@ public class NetworkMgr : MonoBehaviour
 		StartCoroutine("Post");
 	}
 
-	void AddDatatList(Data _Data)
+	void AddDataList(Data _Data)
 	{
 		for (int i = 0; i < _DataList.Count; ++i)
 		{
@@ -101,7 +101,7 @@ public class NetworkMgr : MonoBehaviour
 		_Form.AddField("free", 0);
 
 		Data _Data = new Data(_Form, "VerifySvr", "VerifySvrReceive");
-		AddDatatList(_Data);
+		AddDataList(_Data);
 	}
 	
 	void VerifySvrReceive(string _Receive)
