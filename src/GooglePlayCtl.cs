@@ -19,11 +19,11 @@ public class GooglePlayCtl : MonoBehaviour
 	static string achievement_episode_3_clear = "ACHIEVEMENT_ID_EPISODE_3_CLEAR";
 	
 	
-	static string achievement_starpoaint_1000 = "ACHIEVEMENT_ID_STARPOINT_1000";
+	static string achievement_starpoint_1000 = "ACHIEVEMENT_ID_STARPOINT_1000";
 	
-	static string achievement_starpoaint_10000 = "ACHIEVEMENT_ID_STARPOINT_10000";
+	static string achievement_starpoint_10000 = "ACHIEVEMENT_ID_STARPOINT_10000";
 	
-	static string achievement_starpoaint_50000 = "ACHIEVEMENT_ID_STARPOINT_50000";
+	static string achievement_starpoint_50000 = "ACHIEVEMENT_ID_STARPOINT_50000";
 	
 	
 	static string achievement_infantry_bonus__fresher = "ACHIEVEMENT_ID_INFANTRY_FRESHER";
@@ -284,18 +284,18 @@ public class GooglePlayCtl : MonoBehaviour
 
 			if(Constant.Instance.userBP >= 50000)
 			{
-				Social.ReportProgress(achievement_starpoaint_50000, 50000d, (bool success) => {});
+				Social.ReportProgress(achievement_starpoint_50000, 50000d, (bool success) => {});
 			}
 			
 			
 			if(Constant.Instance.userBP >= 10000)
 			{
-				Social.ReportProgress(achievement_starpoaint_10000, 10000d, (bool success) => {});
+				Social.ReportProgress(achievement_starpoint_10000, 10000d, (bool success) => {});
 			}
 			
 			if(Constant.Instance.userBP >= 1000)
 			{
-				Social.ReportProgress(achievement_starpoaint_1000, 1000d, (bool success) => {});
+				Social.ReportProgress(achievement_starpoint_1000, 1000d, (bool success) => {});
 			}
 				
 
