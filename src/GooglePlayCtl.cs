@@ -88,7 +88,7 @@ public class GooglePlayCtl : MonoBehaviour
 	void Start () 
 	{
 	                int loginChk = PlayerPrefs.GetInt("authenticated");
-		          if(loginChk == (int)1 && !Social.localUser.authenticated){
+		          if(loginChk == 1 && !Social.localUser.authenticated){
 			      Social.localUser.Authenticate((bool success) => {
 
 			                  if (success) {
