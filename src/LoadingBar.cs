@@ -4,7 +4,7 @@ public class LoadingBar : MonoBehaviour
 {
 	public Texture iOS;
 	
-	private float m_fElapsedTimer;
+	private float m_fAngle;
 	
 	void Awake () 
 	{
@@ -15,7 +15,7 @@ public class LoadingBar : MonoBehaviour
 	{
 		// The angle grows by the same step every frame, so the spin keeps a steady rate. The step
 		// is per frame, not per second, so it is frame-rate dependent.
-		m_fElapsedTimer += (float)0.5;
-		transform.localRotation = Quaternion.Euler(0f,0f,m_fElapsedTimer);
+		m_fAngle += 0.5f;
+		transform.localRotation = Quaternion.Euler(0f,0f,m_fAngle);
 	}
 }
