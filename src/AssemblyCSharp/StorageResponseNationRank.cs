@@ -20,9 +20,9 @@ namespace AssemblyCSharp
 			
 			result = obj.ToString();
 			
-			Storage temp = obj as Storage;
-			if(temp != null){
-				System.Collections.Generic.IList<Storage.JSONDocument> jsonDocList = temp.GetJsonDocList(); 
+			Storage storageObj = obj as Storage;
+			if(storageObj != null){
+				System.Collections.Generic.IList<Storage.JSONDocument> jsonDocList = storageObj.GetJsonDocList(); 
 				if(jsonDocList != null && jsonDocList.Count > 0)
 				{
 					// Only the first document is used. With a null or empty list, SetNationRank is
