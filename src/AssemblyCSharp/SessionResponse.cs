@@ -27,20 +27,20 @@ namespace AssemblyCSharp
             // waiting.
             if(session is Session)
             {
-              	Session SessionList = (Session) session;
-                result = SessionList.ToString();
-                Debug.Log("UserName is : " + SessionList.GetUserName());
-                Debug.Log("SesionId is : " + SessionList.GetSessionId());
-                Debug.Log("TotalRecords is : " + SessionList.GetTotalRecords());
-                Debug.Log("InvalidateOn is : " + SessionList.GetInvalidatedOn());
-                Debug.Log("Response is : " + SessionList.GetStrResponse());					
-                Debug.Log("AttributeList is : " + SessionList.GetAttributeList());
+              	Session sessionObj = (Session) session;
+                result = sessionObj.ToString();
+                Debug.Log("UserName is : " + sessionObj.GetUserName());
+                Debug.Log("SesionId is : " + sessionObj.GetSessionId());
+                Debug.Log("TotalRecords is : " + sessionObj.GetTotalRecords());
+                Debug.Log("InvalidateOn is : " + sessionObj.GetInvalidatedOn());
+                Debug.Log("Response is : " + sessionObj.GetStrResponse());					
+                Debug.Log("AttributeList is : " + sessionObj.GetAttributeList());
                 
     
                 // A null attribute list skips the copy, but the call still counts as a success.
-                if(SessionList.GetAttributeList() != null)
+                if(sessionObj.GetAttributeList() != null)
                 {
-                    IList<Session.Attribute> attrList = SessionList.GetAttributeList();
+                    IList<Session.Attribute> attrList = sessionObj.GetAttributeList();
                     for(int i = 0; i < attrList.Count; i++)
                     {						
                         Debug.Log("Name is : " + attrList[i].GetName());
@@ -102,11 +102,11 @@ namespace AssemblyCSharp
         {
             if(session is Session)
             {
-              	Session SessionList = (Session) session;
+              	Session sessionObj = (Session) session;
                 
 			    // The id is shared through Constant.Instance rather than kept in this callback, so
 			    // later calls read it from there.
-			    Constant.Instance.sessionId = SessionList.GetSessionId();
+			    Constant.Instance.sessionId = sessionObj.GetSessionId();
                 Debug.Log("Constant.Instance.sessionId : " + Constant.Instance.sessionId);
                 appErrorCode = Constant.STATUS_SUCCESS;
             }           
@@ -150,19 +150,19 @@ namespace AssemblyCSharp
         {
             if(session is Session)
             {
-              	Session SessionList = (Session) session;
-                result = SessionList.ToString();
-                Debug.Log("UserName is : " + SessionList.GetUserName());
-                Debug.Log("SesionId is : " + SessionList.GetSessionId());
-                Debug.Log("TotalRecords is : " + SessionList.GetTotalRecords());
-                Debug.Log("InvalidateOn is : " + SessionList.GetInvalidatedOn());
-                Debug.Log("Response is : " + SessionList.GetStrResponse());					
-                Debug.Log("AttributeList is : " + SessionList.GetAttributeList());
+              	Session sessionObj = (Session) session;
+                result = sessionObj.ToString();
+                Debug.Log("UserName is : " + sessionObj.GetUserName());
+                Debug.Log("SesionId is : " + sessionObj.GetSessionId());
+                Debug.Log("TotalRecords is : " + sessionObj.GetTotalRecords());
+                Debug.Log("InvalidateOn is : " + sessionObj.GetInvalidatedOn());
+                Debug.Log("Response is : " + sessionObj.GetStrResponse());					
+                Debug.Log("AttributeList is : " + sessionObj.GetAttributeList());
                 
     
-                if(SessionList.GetAttributeList() != null)
+                if(sessionObj.GetAttributeList() != null)
                 {
-                    IList<Session.Attribute> attrList = SessionList.GetAttributeList();
+                    IList<Session.Attribute> attrList = sessionObj.GetAttributeList();
                     for(int i = 0; i < attrList.Count; i++)
                     {						
                         Debug.Log("Name is : " + attrList[i].GetName());
@@ -218,18 +218,18 @@ namespace AssemblyCSharp
         {
             if(session is Session)
             {
-              	Session SessionList = (Session) session;
-                result = SessionList.ToString();
-                Debug.Log("UserName is : " + SessionList.GetUserName());
-                Debug.Log("SesionId is : " + SessionList.GetSessionId());
-                Debug.Log("TotalRecords is : " + SessionList.GetTotalRecords());
-                Debug.Log("InvalidateOn is : " + SessionList.GetInvalidatedOn());
-                Debug.Log("Response is : " + SessionList.GetStrResponse());					
-                Debug.Log("AttributeList is : " + SessionList.GetAttributeList());
+              	Session sessionObj = (Session) session;
+                result = sessionObj.ToString();
+                Debug.Log("UserName is : " + sessionObj.GetUserName());
+                Debug.Log("SesionId is : " + sessionObj.GetSessionId());
+                Debug.Log("TotalRecords is : " + sessionObj.GetTotalRecords());
+                Debug.Log("InvalidateOn is : " + sessionObj.GetInvalidatedOn());
+                Debug.Log("Response is : " + sessionObj.GetStrResponse());					
+                Debug.Log("AttributeList is : " + sessionObj.GetAttributeList());
  
-                if(SessionList.GetAttributeList() != null)
+                if(sessionObj.GetAttributeList() != null)
                 {
-                    IList<Session.Attribute> attrList = SessionList.GetAttributeList();
+                    IList<Session.Attribute> attrList = sessionObj.GetAttributeList();
                     for(int i = 0; i < attrList.Count; i++)
                     {						
                         Debug.Log("Name is : " + attrList[i].GetName());
