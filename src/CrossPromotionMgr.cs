@@ -107,7 +107,7 @@ public class CrossPromotionMgr : MonoBehaviour
   // 프로모션 있을 경우 데이터 가지고 옴
   private void CheckPromotionReceive(string _Receive)
   {
-    JObject _JObject = JSON.Parse(_Receive);
+    JSONNode _JObject = JSON.Parse(_Receive);
 
     int _ListCnt = int.Parse(_JObject["notilistcnt"]);
 

@@ -4397,7 +4397,7 @@
 				{
 					string json = CryptUtil.AESDecryptString( readFile.ReadToEnd(), QUEST_CRYPT_KEY );
 
-					SimpleJSON.JObject json_data = SimpleJSON.JSON.Parse( json );
+					SimpleJSON.JSONNode json_data = SimpleJSON.JSON.Parse( json );
 
 					if ( json_data != null )
 					{
@@ -4444,7 +4444,7 @@
 				using ( System.IO.StreamReader readFile = new System.IO.StreamReader(fileOpen) )
 				{
 					string json = CryptUtil.AESDecryptString( readFile.ReadToEnd(), QUEST_CRYPT_KEY );
-					SimpleJSON.JObject json_data = SimpleJSON.JSON.Parse(json);
+					SimpleJSON.JSONNode json_data = SimpleJSON.JSON.Parse(json);
 				
 					if ( json_data != null )
 					{

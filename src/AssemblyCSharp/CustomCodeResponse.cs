@@ -187,7 +187,7 @@ namespace AssemblyCSharp
 
         public void OnSuccess(System.Object response)
         {
-            if (response is SimpleJSON.JObject)
+            if (response is SimpleJSON.JSONNode)
             {
                 JSONObject jsonObj = new JSONObject(response.ToString());
 

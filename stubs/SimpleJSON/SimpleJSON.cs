@@ -1,4 +1,4 @@
-// Stands in for the SimpleJSON library: JSON.Parse, JObject nodes (read by key, by position, as
+// Stands in for the SimpleJSON library: JSON.Parse, JSONNode (a node read by key, by position, as
 // string) and JSONClass (built with Add, written with ToString). Parsing is done by System.Text.Json.
 using System.Collections.Generic;
 using System.Globalization;
@@ -8,15 +8,15 @@ using System.Text.Json;
 
 namespace SimpleJSON
 {
-	public class JObject
+	public class JSONNode
 	{
-		internal List<KeyValuePair<string, JObject>> fields;  // an object
-		internal List<JObject> items;                         // an array
+		internal List<KeyValuePair<string, JSONNode>> fields;  // an object
+		internal List<JSONNode> items;                         // an array
 		internal string value;                                // a leaf; null for JSON null
 		internal bool quoted;                                 // a string leaf (else number, bool, null)
 
 		// A missing key or position reads as null.
-		public JObject this[string key]
+		public JSONNode this[string key]
 		{
 			get
 			{
@@ -27,7 +27,7 @@ namespace SimpleJSON
 			}
 		}
 
-		public JObject this[int index]
+		public JSONNode this[int index]
 		{
 			get { return items != null && index >= 0 && index < items.Count ? items[index] : null; }
 		}
@@ -38,7 +38,7 @@ namespace SimpleJSON
 		}
 
 		// A leaf gives its text; an object or array gives its JSON.
-		public static implicit operator string(JObject node)
+		public static implicit operator string(JSONNode node)
 		{
 			if (node == null) return null;
 			return node.fields != null || node.items != null ? node.ToString() : node.value;
@@ -80,7 +80,7 @@ namespace SimpleJSON
 			else sb.Append(quoted ? JsonSerializer.Serialize(value, quote) : value);
 		}
 
-		internal static JObject From(JsonElement e)
+		internal static JSONNode From(JsonElement e)
 		{
 			switch (e.ValueKind)
 			{
@@ -89,30 +89,30 @@ namespace SimpleJSON
 				foreach (var p in e.EnumerateObject()) obj.Set(p.Name, From(p.Value));
 				return obj;
 			case JsonValueKind.Array:
-				var arr = new JObject { items = new List<JObject>() };
+				var arr = new JSONNode { items = new List<JSONNode>() };
 				foreach (var x in e.EnumerateArray()) arr.items.Add(From(x));
 				return arr;
 			case JsonValueKind.String:
-				return new JObject { value = e.GetString(), quoted = true };
+				return new JSONNode { value = e.GetString(), quoted = true };
 			case JsonValueKind.Null:
-				return new JObject();
+				return new JSONNode();
 			default:
-				return new JObject { value = e.GetRawText() };
+				return new JSONNode { value = e.GetRawText() };
 			}
 		}
 	}
 
-	public class JSONClass : JObject
+	public class JSONClass : JSONNode
 	{
 		public JSONClass()
 		{
-			fields = new List<KeyValuePair<string, JObject>>();
+			fields = new List<KeyValuePair<string, JSONNode>>();
 		}
 
 		// Values are kept as text, so an int is written as a JSON string.
 		public void Add(string key, string val)
 		{
-			Set(key, new JObject { value = val, quoted = val != null });
+			Set(key, new JSONNode { value = val, quoted = val != null });
 		}
 
 		public void Add(string key, int val)
@@ -120,22 +120,22 @@ namespace SimpleJSON
 			Add(key, val.ToString(CultureInfo.InvariantCulture));
 		}
 
-		internal void Set(string key, JObject node)
+		internal void Set(string key, JSONNode node)
 		{
 			for (int i = 0; i < fields.Count; i++)
-				if (fields[i].Key == key) { fields[i] = new KeyValuePair<string, JObject>(key, node); return; }
-			fields.Add(new KeyValuePair<string, JObject>(key, node));
+				if (fields[i].Key == key) { fields[i] = new KeyValuePair<string, JSONNode>(key, node); return; }
+			fields.Add(new KeyValuePair<string, JSONNode>(key, node));
 		}
 	}
 
 	public static class JSON
 	{
 		// Empty text gives null; text that is not JSON throws.
-		public static JObject Parse(string text)
+		public static JSONNode Parse(string text)
 		{
 			if (string.IsNullOrWhiteSpace(text)) return null;
 			using (var doc = JsonDocument.Parse(text))
-				return JObject.From(doc.RootElement);
+				return JSONNode.From(doc.RootElement);
 		}
 	}
 }
