@@ -35,12 +35,12 @@ public class PushNotificationAndroid : MonoBehaviour
 
 	void onAndroid_Country(string strCountry)
 	{
-		TableMgr.LoadWolrdCode(true);
-		for(int i = 0; i < TableMgr.wolrdCode.Count; i++)
+		TableMgr.LoadWorldCode(true);
+		for(int i = 0; i < TableMgr.worldCode.Count; i++)
 		{
-			if(strCountry.Equals(TableMgr.wolrdCode[i].code))
+			if(strCountry.Equals(TableMgr.worldCode[i].code))
 			{
-				Constant.Instance.userLan = TableMgr.wolrdCode[i].name;
+				Constant.Instance.userLan = TableMgr.worldCode[i].name;
 				break;
 			}
 		}

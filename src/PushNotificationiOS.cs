@@ -77,14 +77,14 @@ public class PushNotificationiOS : MonoBehaviour
 
 	void oniOS_Country(string strCountry)
 	{
-		TableMgr.LoadWolrdCode(true);
+		TableMgr.LoadWorldCode(true);
 		// Linear search for the first entry whose code equals the reported one; if none matches,
 		// userLan keeps its previous value.
-		for(int i = 0; i < TableMgr.wolrdCode.Count; i++)
+		for(int i = 0; i < TableMgr.worldCode.Count; i++)
 		{
-			if(strCountry.Equals(TableMgr.wolrdCode[i].code))
+			if(strCountry.Equals(TableMgr.worldCode[i].code))
 			{
-				Constant.Instance.userLan = TableMgr.wolrdCode[i].name;
+				Constant.Instance.userLan = TableMgr.worldCode[i].name;
 				break;
 			}
 		}

@@ -2507,20 +2507,20 @@
 			sr.Close();
 		}
 
-		public class WolrdCode
+		public class WorldCode
 		{
 			public string code;
 			public string name;
 		};
 		
-		public static List<WolrdCode> wolrdCode = new List<WolrdCode>();
+		public static List<WorldCode> worldCode = new List<WorldCode>();
 		
-		public static void LoadWolrdCode(bool _Crypt)
+		public static void LoadWorldCode(bool _Crypt)
 		{	
-			if (0 < wolrdCode.Count)
+			if (0 < worldCode.Count)
 			{
 				if (Debug.isDebugBuild)
-					Debug.Log("TableMgr : WolrdCode is already loaded");
+					Debug.Log("TableMgr : WorldCode is already loaded");
 				return;
 			}
 			
@@ -2539,11 +2539,11 @@
 				
 				if((0!=cnt)&&(0!=Temp.Length))
 				{
-					WolrdCode new_wolrdCode = new WolrdCode();
-					new_wolrdCode.code                    =                  Temp[idx++];
-					new_wolrdCode.name                    =                  Temp[idx++];
+					WorldCode new_worldCode = new WorldCode();
+					new_worldCode.code                    =                  Temp[idx++];
+					new_worldCode.name                    =                  Temp[idx++];
 					
-					wolrdCode.Add(new_wolrdCode);
+					worldCode.Add(new_worldCode);
 				}
 				
 				cnt++;
