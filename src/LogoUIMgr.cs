@@ -443,13 +443,13 @@ public class LogoUIMgr : MonoBehaviour
 					}
 					
 					// The value is captured before decrypting, because LoadForDecrypt may
-					// overwrite userGlodCS. Any positive amount is moved into userGold and then
+					// overwrite userGoldCS. Any positive amount is moved into userGold and then
 					// zeroed.
-					int deleteGold = Constant.Instance.userGlodCS;
+					int deleteGold = Constant.Instance.userGoldCS;
 					TableMgr.LoadForDecrypt(false);
 					if (deleteGold > 0)
 					{
-						Constant.Instance.userGlodCS = 0;
+						Constant.Instance.userGoldCS = 0;
                         Constant.Instance.userFreeAD = 1;
 						Constant.Instance.userGold += deleteGold;
 					}

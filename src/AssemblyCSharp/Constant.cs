@@ -39,7 +39,7 @@ namespace AssemblyCSharp
             user.Add(userUpKey , userUp);
             user.Add(userLanKey , userLan);
             user.Add(userFreeADKey, userFreeAD);
-            user.Add(userGoldCSKey, userGlodCS);
+            user.Add(userGoldCSKey, userGoldCS);
             user.Add(userMaxUpKey, userMaxUp);
             user.Add(userUPInfoKey, TableMgr.ByteArrayToString(this.data));
             user.Add(userItemsKey, string.Join("|", userItems.Select(p => p.ToString()).ToArray()));
@@ -192,7 +192,7 @@ namespace AssemblyCSharp
         public int userGold = 0;
         public int userGroup = 0;
         public int userFreeAD = 0;
-        public int userGlodCS = 0;
+        public int userGoldCS = 0;
 
         public bool IsAccountLocked = false;// 계정 블록 유무
 
@@ -534,7 +534,7 @@ namespace AssemblyCSharp
 
             if (userDataMgr.GetField(userGoldCSKey) != null)
             {
-                userGlodCS = int.Parse(userDataMgr.GetField(userGoldCSKey).str);
+                userGoldCS = int.Parse(userDataMgr.GetField(userGoldCSKey).str);
             }
             else
             {
@@ -642,7 +642,7 @@ namespace AssemblyCSharp
 
         public int UserGetGoldCS()
         {
-            return userGlodCS;
+            return userGoldCS;
         }
 
         public void UserSetName(string name)
