@@ -142,7 +142,7 @@ public class PushNotificationiOS : MonoBehaviour
 		}
 	}
 
-	private void onDidFailToRegisterForRemoteNotificcallBackationsWithError(string error)
+	private void onDidFailToRegisterForRemoteNotificationsWithError(string error)
 	{
 		Debug.Log(error);
 	}
