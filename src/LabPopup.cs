@@ -36,7 +36,7 @@ public class LabPopup : MonoBehaviour
 	private eTYPE type;
 	private int index;
 	private bool isProgressing;
-	private bool doReqeust;
+	private bool doRequest;
 
 	//Server
 	private ServiceAPI sp;
@@ -177,7 +177,7 @@ public class LabPopup : MonoBehaviour
 	{
 		progress.value = 1;
 		isProgressing = false;
-		doReqeust = false;
+		doRequest = false;
 
 		ShowResearchingDialog (false);
 
@@ -236,7 +236,7 @@ public class LabPopup : MonoBehaviour
 	{
 		progress.value = 1;
 		isProgressing = false;
-		doReqeust = false;
+		doRequest = false;
 
 		HidePopup ();
 
@@ -358,7 +358,7 @@ public class LabPopup : MonoBehaviour
 	{
 		progress.value = 1;
 		isProgressing = false;
-		doReqeust = false;
+		doRequest = false;
 
 		ShowInitializationDialog (false);
 
@@ -478,7 +478,7 @@ public class LabPopup : MonoBehaviour
 	{
 		progress.value = 1;
 		isProgressing = false;
-		doReqeust = false;
+		doRequest = false;
 
 		ShowRepairDialog ();
 
@@ -511,9 +511,9 @@ public class LabPopup : MonoBehaviour
 	void Update ()
 	{
 		if (isProgressing) {
-			// doReqeust makes the Process step run once per flow; the bar then creeps up to 0.95
+			// doRequest makes the Process step run once per flow; the bar then creeps up to 0.95
 			// and waits for the cloud reply to fill it.
-			if (!doReqeust) {
+			if (!doRequest) {
 				switch (type) {
 				case eTYPE.Research:
 					ProcessResearch ();
@@ -529,7 +529,7 @@ public class LabPopup : MonoBehaviour
 					break;
 				}
 
-				doReqeust = true;
+				doRequest = true;
 			} else if (progress.value < 0.95f) {
 				progress.value += Time.deltaTime;
 			}
