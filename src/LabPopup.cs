@@ -144,7 +144,7 @@ public class LabPopup : MonoBehaviour
 	{
 		bool result = true;
 
-		short researchValue = (short)TableMgr.researchInstitute_Info [index].UPType;
+		short researchValue = TableMgr.researchInstitute_Info [index].UPType;
 
 		result = result && !Constant.Instance.isMaxResearch (Lab.index);
 		result = result
