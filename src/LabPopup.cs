@@ -644,18 +644,18 @@ public class LabPopup : MonoBehaviour
 		// at 0.95 until a later reply arrives.
 		if (Constant.Instance.isConnect) {
 			string methodName = "UpdateDocumentByKeyValue";
-			JSONClass str = new JSONClass ();
-			str.Add ("ver", Constant.Instance.APP_VERSION);
-			str.Add ("dbName", Constant.Instance.dbName);
-			str.Add ("collection", Constant.Instance.USER_COLLECTION);
-			str.Add ("user", Constant.Instance.GetUserStr ());
+			JSONClass parameters = new JSONClass ();
+			parameters.Add ("ver", Constant.Instance.APP_VERSION);
+			parameters.Add ("dbName", Constant.Instance.dbName);
+			parameters.Add ("collection", Constant.Instance.USER_COLLECTION);
+			parameters.Add ("user", Constant.Instance.GetUserStr ());
 
 			if (Debug.isDebugBuild) {
-				Debug.Log (str.ToString ());
+				Debug.Log (parameters.ToString ());
 			}
 
 			customCodeService = sp.BuildCustomCodeService ();
-			customCodeService.RunJavaCode (methodName, str, callBackCustomCodeResponseUpdateDocumentByKeyValue = new CustomCodeResponseUpdateDocumentByKeyValue ());
+			customCodeService.RunJavaCode (methodName, parameters, callBackCustomCodeResponseUpdateDocumentByKeyValue = new CustomCodeResponseUpdateDocumentByKeyValue ());
 		}
 
 		// The local save runs whether or not the cloud request was sent.
