@@ -90,10 +90,10 @@ public class LabChoicePopup : MonoBehaviour
         int mis = TableMgr.GetInitializationPrice(arIndex[(int)EnumManager.ePriceType.Mission], upgradeCnt);
         int gold = TableMgr.GetInitializationPrice(arIndex[(int)EnumManager.ePriceType.Gold], upgradeCnt);
 
-        float msion = TableMgr.GetInitializationProbability(arIndex[(int)EnumManager.ePriceType.Mission], upgradeCnt);
+        float missionProbability = TableMgr.GetInitializationProbability(arIndex[(int)EnumManager.ePriceType.Mission], upgradeCnt);
         float goldProbability = TableMgr.GetInitializationProbability(arIndex[(int)EnumManager.ePriceType.Gold], upgradeCnt);
 
-        if(msion < 0.0f || goldProbability < 0.0f) {
+        if(missionProbability < 0.0f || goldProbability < 0.0f) {
             Debug.LogError("Initialization_Info is wrong. " + arIndex[(int)EnumManager.ePriceType.Mission]
                 + ", " + arIndex[(int)EnumManager.ePriceType.Gold]);
             return;
@@ -102,7 +102,7 @@ public class LabChoicePopup : MonoBehaviour
         // text
         title.text = TableMgr.Text_UIGetText(139);
         missionItemTitle.text = TableMgr.Text_UIGetText(141);
-        missionItemInfo.text = string.Format(TableMgr.Text_UIGetText(143), msion);
+        missionItemInfo.text = string.Format(TableMgr.Text_UIGetText(143), missionProbability);
         missionItemBtnTitle.text = TableMgr.Text_UIGetText(141);
 
         missionItemValue.text = mis.ToString("n0");
@@ -146,12 +146,12 @@ public class LabChoicePopup : MonoBehaviour
         int mis = TableMgr.GetRepiarPrice(arIndex[(int)EnumManager.ePriceType.Mission], upgradeCnt);
         int gold = TableMgr.GetRepiarPrice(arIndex[(int)EnumManager.ePriceType.Gold], upgradeCnt);
 
-        float msion = TableMgr.GetRepiarProbability(arIndex[(int)EnumManager.ePriceType.Mission]);
+        float missionProbability = TableMgr.GetRepiarProbability(arIndex[(int)EnumManager.ePriceType.Mission]);
         float goldProbability = TableMgr.GetRepiarProbability(arIndex[(int)EnumManager.ePriceType.Gold]);
 
         title.text = TableMgr.Text_UIGetText(158);
         missionItemTitle.text = TableMgr.Text_UIGetText(150);
-        missionItemInfo.text = string.Format(TableMgr.Text_UIGetText(153), msion);
+        missionItemInfo.text = string.Format(TableMgr.Text_UIGetText(153), missionProbability);
         missionItemBtnTitle.text = TableMgr.Text_UIGetText(154);
         missionItemValue.text = mis.ToString("n0");
 
