@@ -69,12 +69,11 @@ public class Lab : MonoBehaviour
 
         var unlocked = Constant.Instance.IsUnlocked(index);
 
-		var pIdx = index;
         autoCannonInfo.SetActive(unlocked);
         unlock01.SetActive(!unlocked);
         unlock02.SetActive(!unlocked);
-        var type = TableMgr.fighter[pIdx].UnlockPriceType;
-        var value = TableMgr.fighter[pIdx].UnlockPriceValue;
+        var type = TableMgr.fighter[index].UnlockPriceType;
+        var value = TableMgr.fighter[index].UnlockPriceValue;
 
         for (int i = 0; i < unlockItem.Length; i++)
         {
