@@ -61,7 +61,7 @@ public class LabWeaponInfo : MonoBehaviour {
         int addBombRadius = TableMgr.GetResearchInstituteData( idx, TableMgr.eRESEARCH_TYPE.BOMB_RADIUS );
 
         int totalBombBullet = TableMgr.fighter[idx].BombLoad + addBombLoad > TableMgr.fighter[idx].MaxBombLoad ? TableMgr.fighter[idx].MaxBombLoad : TableMgr.fighter[idx].BombLoad + addBombLoad;
-        int totalBombPwer = TableMgr.fighter[idx].BombDPower + addBombPower > TableMgr.fighter[idx].MaxBombDPower ? TableMgr.fighter[idx].MaxBombDPower : TableMgr.fighter[idx].BombDPower + addBombPower;
+        int totalBombPower = TableMgr.fighter[idx].BombDPower + addBombPower > TableMgr.fighter[idx].MaxBombDPower ? TableMgr.fighter[idx].MaxBombDPower : TableMgr.fighter[idx].BombDPower + addBombPower;
         int totalBombRadius = TableMgr.fighter[idx].BombDRadius + addBombRadius > TableMgr.fighter[idx].MaxBombDRadius ? TableMgr.fighter[idx].MaxBombDRadius : TableMgr.fighter[idx].BombDRadius + addBombRadius;
 
         int addRocketLoad = TableMgr.GetResearchInstituteData( idx, TableMgr.eRESEARCH_TYPE.ROCKET_LOAD );
@@ -69,7 +69,7 @@ public class LabWeaponInfo : MonoBehaviour {
         int addRocketRadius = TableMgr.GetResearchInstituteData( idx, TableMgr.eRESEARCH_TYPE.ROCKET_RADIUS );
 
         int totalRocketBullet = TableMgr.fighter[idx].RocketLoad + addRocketLoad > TableMgr.fighter[idx].MaxRocketLoad ? TableMgr.fighter[idx].MaxRocketLoad : TableMgr.fighter[idx].RocketLoad + addRocketLoad;
-        int totalRocketPwer = TableMgr.fighter[idx].RocketDPower + addRocketPower > TableMgr.fighter[idx].MaxRocketDPower ? TableMgr.fighter[idx].MaxRocketDPower : TableMgr.fighter[idx].RocketDPower + addRocketPower;
+        int totalRocketPower = TableMgr.fighter[idx].RocketDPower + addRocketPower > TableMgr.fighter[idx].MaxRocketDPower ? TableMgr.fighter[idx].MaxRocketDPower : TableMgr.fighter[idx].RocketDPower + addRocketPower;
         int totalRocketRadius = TableMgr.fighter[idx].RocketDRadius + addRocketRadius > TableMgr.fighter[idx].MaxRocketDRadius ? TableMgr.fighter[idx].MaxRocketDRadius : TableMgr.fighter[idx].RocketDRadius + addRocketRadius;
 
         int addFireLoad = TableMgr.GetResearchInstituteData( idx, TableMgr.eRESEARCH_TYPE.FIRE_LOAD );
@@ -78,7 +78,7 @@ public class LabWeaponInfo : MonoBehaviour {
         int addFireReload = TableMgr.GetResearchInstituteData(idx, TableMgr.eRESEARCH_TYPE.FIRE_RELOAD);
 
         int totalFireLoad = TableMgr.fighter[idx].FireLoad + addFireLoad > TableMgr.fighter[idx].MaxFireLoad ? TableMgr.fighter[idx].MaxFireLoad : TableMgr.fighter[idx].FireLoad + addFireLoad;
-        int totalFirePwer = TableMgr.fighter[idx].FireDPower + addFirePower > TableMgr.fighter[idx].MaxFireDPower ? TableMgr.fighter[idx].MaxFireDPower : TableMgr.fighter[idx].FireDPower + addFirePower;
+        int totalFirePower = TableMgr.fighter[idx].FireDPower + addFirePower > TableMgr.fighter[idx].MaxFireDPower ? TableMgr.fighter[idx].MaxFireDPower : TableMgr.fighter[idx].FireDPower + addFirePower;
         int totalFireRate = TableMgr.fighter[idx].FireRateOfFire + addFireRate > TableMgr.fighter[idx].MaxFireRateOfFire ? TableMgr.fighter[idx].MaxFireRateOfFire : TableMgr.fighter[idx].FireRateOfFire + addFireRate;
         // For reload time the bonus lowers the value, so the clamp works from below. Here Max
         // field acts as the floor, and the research value is stored in tenths of a second. For
@@ -96,19 +96,19 @@ public class LabWeaponInfo : MonoBehaviour {
 
         bombName.text = TableMgr.fighter[idx].BomModel;
         bombCnt.text = string.Format(format, totalBombBullet, addBombLoad, TableMgr.fighter[idx].MaxBombLoad);
-        bombDamage.text = string.Format(format, totalBombPwer, addBombPower, TableMgr.fighter[idx].MaxBombDPower);
+        bombDamage.text = string.Format(format, totalBombPower, addBombPower, TableMgr.fighter[idx].MaxBombDPower);
         bombRadius.text = string.Format(format, totalBombRadius, addBombRadius, TableMgr.fighter[idx].MaxBombDRadius);
         bombAccuracy.text = TableMgr.fighter[idx].BombAccuracy.ToString("n0");
 
         rocketName.text = TableMgr.fighter[idx].RocketModel;
         rocketCnt.text = string.Format(format, totalRocketBullet, addRocketLoad, TableMgr.fighter[idx].MaxRocketLoad);
-        rocketDamage.text = string.Format(format, totalRocketPwer, addRocketPower, TableMgr.fighter[idx].MaxRocketDPower);
+        rocketDamage.text = string.Format(format, totalRocketPower, addRocketPower, TableMgr.fighter[idx].MaxRocketDPower);
         rocketRadius.text = string.Format(format, totalRocketRadius, addRocketRadius, TableMgr.fighter[idx].MaxRocketDRadius);
         rocketAccuracy.text = TableMgr.fighter[idx].RocketAccuracy.ToString("n0");
 
         fireName.text = TableMgr.fighter[idx].FireModel;
         fireBulletCnt.text = string.Format(format, totalFireLoad, addFireLoad, TableMgr.fighter[idx].MaxFireLoad);
-        fireDamage.text = string.Format(format, totalFirePwer, addFirePower, TableMgr.fighter[idx].MaxFireDPower);
+        fireDamage.text = string.Format(format, totalFirePower, addFirePower, TableMgr.fighter[idx].MaxFireDPower);
         // The fire weapon shows the gun's BulletAccuracy, not a fire-specific field.
         fireAccuracy.text = TableMgr.fighter[idx].BulletAccuracy.ToString("n0");
         fireRate.text = string.Format(format, totalFireRate, addFireRate, TableMgr.fighter[idx].MaxFireRateOfFire);
