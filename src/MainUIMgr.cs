@@ -529,7 +529,7 @@ public class MainUIMgr : MonoBehaviour {
 
 		if(Input.GetKeyUp(KeyCode.Escape)){
 			if(WaitPopup.state == WaitPopup.STATE.None){
-				bool RUMPopup = false;
+				bool showExitPopup = false;
                 if(Package.Instance._Visible.activeSelf)
                 {
                     Package.Instance.Click_Submit();
@@ -545,12 +545,12 @@ public class MainUIMgr : MonoBehaviour {
                 else if (campChoice.activeSelf)
                 {
                     if (Constant.Instance.userGroup == 0)
-                        RUMPopup = true;
+                        showExitPopup = true;
                     else
                         CampChoice_SetActive(false);
                 }
 				else if(main.activeSelf){
-					RUMPopup = true;
+					showExitPopup = true;
 				}			
 				else if(mission.activeSelf && mission_ep.activeSelf){
 					MissionEp_GoMain();
@@ -595,7 +595,7 @@ public class MainUIMgr : MonoBehaviour {
                     Quest_GoMain();
                 }
 
-				if(RUMPopup){
+				if(showExitPopup){
                     if (Constant.Instance.userFreeAD == 0)
                     {
                         if (bannerView != null)
