@@ -19,7 +19,7 @@ public class EpisodeCtl : MonoBehaviour {
     /// <summary>
     /// Group 2 gives an offset of 4; any other group gives 0.
     /// </summary>
-    public static int GetGroupToEniIdx()
+    public static int GetGroupToEpiIdx()
     {
         int group = GetGroup();
         int val = 0;
@@ -110,7 +110,7 @@ public class EpisodeCtl : MonoBehaviour {
             {
                 if(Debug.isDebugBuild)
                 {
-                    Debug.Log(" EpiSodeNo : " + TableMgr.episode[selectIdx + GetGroupToEniIdx()].EpiSodeNo);
+                    Debug.Log(" EpiSodeNo : " + TableMgr.episode[selectIdx + GetGroupToEpiIdx()].EpiSodeNo);
                     Debug.Log(" EpiSodeNo1: " + TableMgr.mission[i].EpisodeNo);
                 }
 
