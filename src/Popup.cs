@@ -267,7 +267,7 @@ public class Popup : MonoBehaviour
 	void LateUpdate()
 	{
 		// Popup 19 always shows the more-games button.
-		if(idx==19) // 광고팝업일때
+		if(idx==(int)IDX.IDX_019) // 광고팝업일때
 		{
 			if(button_moregame.activeSelf==false)
 			{
