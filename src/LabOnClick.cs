@@ -38,11 +38,11 @@ public class LabOnClick : MonoBehaviour
 		// is shown, or the whole text if there is none.
 		labelName.text = researchName.Length > 1 ? researchName [1] : researchName [0];
 
-		// A row is maxed after 15 purchases of its type or once the stat reaches its limit; type
-		// 13 counts down, so it is maxed when at or below the limit instead.
+		// A row is maxed after 15 purchases of its type or once the stat reaches its limit; reload
+		// time (FIRE_RELOAD) counts down, so it is maxed when at or below the limit instead.
 		if (TableMgr.GetResearchInstituteCount (Lab.index, (TableMgr.eRESEARCH_TYPE)upType) >= 15 ||
-		    (upType != 13 && TableMgr.GetAirplaneData (Lab.index, (TableMgr.eRESEARCH_TYPE)upType) >= TableMgr.GetMaxData (Lab.index, (TableMgr.eRESEARCH_TYPE)upType)) ||
-		    (upType == 13 && TableMgr.GetAirplaneData (Lab.index, (TableMgr.eRESEARCH_TYPE)upType) <= TableMgr.GetMaxData (Lab.index, (TableMgr.eRESEARCH_TYPE)upType))) {
+		    ((TableMgr.eRESEARCH_TYPE)upType != TableMgr.eRESEARCH_TYPE.FIRE_RELOAD && TableMgr.GetAirplaneData (Lab.index, (TableMgr.eRESEARCH_TYPE)upType) >= TableMgr.GetMaxData (Lab.index, (TableMgr.eRESEARCH_TYPE)upType)) ||
+		    ((TableMgr.eRESEARCH_TYPE)upType == TableMgr.eRESEARCH_TYPE.FIRE_RELOAD && TableMgr.GetAirplaneData (Lab.index, (TableMgr.eRESEARCH_TYPE)upType) <= TableMgr.GetMaxData (Lab.index, (TableMgr.eRESEARCH_TYPE)upType))) {
 			labelButton.text = "MAX";
 			SetActiveButton (false);
 			labelType1.text = "-";

@@ -69,8 +69,8 @@ public class LabPopup : MonoBehaviour
 		float value;
 
 		switch (researchTypeData.Index) {
-		case 13:
-			// Type 13 lowers the stat, and its table step is stored at ten times scale, so UPValue
+		case (short)TableMgr.eRESEARCH_TYPE.FIRE_RELOAD:
+			// FIRE_RELOAD lowers the stat, and its table step is stored at ten times scale, so UPValue
 			// 5 lowers the shown value by 0.5.
 			value = nowValue - (TableMgr.researchInstitute_Info [index].UPValue / 10f);
 			break;
