@@ -64,10 +64,10 @@ public class Option : MonoBehaviour {
 
 	public void Language()
 	{
-		// Language steps one value forward and wraps to Korean past 15, so 15 becomes 16 and then
-		// Korean.
+		// Language steps one value forward and wraps to Korean past Hindi, the last language, so
+		// Hindi becomes Count and then Korean.
 		TableMgr.language = ++TableMgr.language;
-		if(15 < (int)TableMgr.language)
+		if(TableMgr.Language.Hindi < TableMgr.language)
 		{
 			TableMgr.language = TableMgr.Language.Korean;
 		}
