@@ -75,7 +75,7 @@ public class VirtualPADSetting : MonoBehaviour
 			_Label[5].text= TableMgr.Text_UIGetText(178);
 			break;
 		}
-		_Label[6].text= TableMgr.Text_UIGetText(082);
+		_Label[6].text= TableMgr.Text_UIGetText(82);
 	}
 	public void Click_Submit()
 	{
