@@ -15,7 +15,7 @@ public class LabOnClick : MonoBehaviour
 	public static int selectedIndex = 0;
 
 	private int index;
-	private string[] s = new string[]{ " / ", "-" };
+	private string[] separators = new string[]{ " / ", "-" };
 	private string format = "[FF0000FF]{0:n0}/{1:n0}[-]";
 
 	/// <summary>
@@ -33,7 +33,7 @@ public class LabOnClick : MonoBehaviour
 		iconType1.spriteName = TableMgr.item_info [priceType1].imageName;
 
 		string[] researchName =
-			TableMgr.researchType [TableMgr.researchInstitute_Info [index].UPType].Text.Split (s, System.StringSplitOptions.None);
+			TableMgr.researchType [TableMgr.researchInstitute_Info [index].UPType].Text.Split (separators, System.StringSplitOptions.None);
 		// Research text may hold a prefix before " / " or "-"; the part after the first separator
 		// is shown, or the whole text if there is none.
 		labelName.text = researchName.Length > 1 ? researchName [1] : researchName [0];
