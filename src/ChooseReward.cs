@@ -195,13 +195,13 @@ public class ChooseReward : MonoBehaviour
     RaycastHit hit;
     if (Physics.Raycast(ray, out hit, Mathf.Infinity) && (hit.collider != null) && hit.collider.CompareTag("RewardItem"))
     {
-      int index = 0;
+      int boxIndex = 0;
       // Boxes are named "BOOTY_" plus their position, so "BOOTY_2" gives box 2.
-      if (int.TryParse(hit.collider.gameObject.name.Replace("BOOTY_", string.Empty), out index))
+      if (int.TryParse(hit.collider.gameObject.name.Replace("BOOTY_", string.Empty), out boxIndex))
       {
         // The box collider is disabled so the same box can't be hit by a later ray.
         hit.collider.enabled = false;
-        ChooseItem(index);
+        ChooseItem(boxIndex);
         return;
       }
     }
