@@ -15,7 +15,7 @@ public class LabOnClick : MonoBehaviour
 	public static int selectedIndex = 0;
 
 	private int index;
-	private string[] s = new string[]{ " / ", "-" };
+	private string[] separators = new string[]{ " / ", "-" };
 	private string format = "[FF0000FF]{0:n0}/{1:n0}[-]";
 
 	/// <summary>
@@ -33,16 +33,16 @@ public class LabOnClick : MonoBehaviour
 		iconType1.spriteName = TableMgr.item_info [priceType1].imageName;
 
 		string[] researchName =
-			TableMgr.researchType [TableMgr.researchInstitute_Info [index].UPType].Text.Split (s, System.StringSplitOptions.None);
+			TableMgr.researchType [TableMgr.researchInstitute_Info [index].UPType].Text.Split (separators, System.StringSplitOptions.None);
 		// Research text may hold a prefix before " / " or "-"; the part after the first separator
 		// is shown, or the whole text if there is none.
 		labelName.text = researchName.Length > 1 ? researchName [1] : researchName [0];
 
-		// A row is maxed after 15 purchases of its type or once the stat reaches its limit; type
-		// 13 counts down, so it is maxed when at or below the limit instead.
+		// A row is maxed after 15 purchases of its type or once the stat reaches its limit; reload
+		// time (FIRE_RELOAD) counts down, so it is maxed when at or below the limit instead.
 		if (TableMgr.GetResearchInstituteCount (Lab.index, (TableMgr.eRESEARCH_TYPE)upType) >= 15 ||
-		    (upType != 13 && TableMgr.GetAirplaneData (Lab.index, (TableMgr.eRESEARCH_TYPE)upType) >= TableMgr.GetMaxData (Lab.index, (TableMgr.eRESEARCH_TYPE)upType)) ||
-		    (upType == 13 && TableMgr.GetAirplaneData (Lab.index, (TableMgr.eRESEARCH_TYPE)upType) <= TableMgr.GetMaxData (Lab.index, (TableMgr.eRESEARCH_TYPE)upType))) {
+		    ((TableMgr.eRESEARCH_TYPE)upType != TableMgr.eRESEARCH_TYPE.FIRE_RELOAD && TableMgr.GetAirplaneData (Lab.index, (TableMgr.eRESEARCH_TYPE)upType) >= TableMgr.GetMaxData (Lab.index, (TableMgr.eRESEARCH_TYPE)upType)) ||
+		    ((TableMgr.eRESEARCH_TYPE)upType == TableMgr.eRESEARCH_TYPE.FIRE_RELOAD && TableMgr.GetAirplaneData (Lab.index, (TableMgr.eRESEARCH_TYPE)upType) <= TableMgr.GetMaxData (Lab.index, (TableMgr.eRESEARCH_TYPE)upType))) {
 			labelButton.text = "MAX";
 			SetActiveButton (false);
 			labelType1.text = "-";

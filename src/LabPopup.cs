@@ -36,7 +36,7 @@ public class LabPopup : MonoBehaviour
 	private eTYPE type;
 	private int index;
 	private bool isProgressing;
-	private bool doReqeust;
+	private bool doRequest;
 
 	//Server
 	private ServiceAPI sp;
@@ -69,8 +69,8 @@ public class LabPopup : MonoBehaviour
 		float value;
 
 		switch (researchTypeData.Index) {
-		case 13:
-			// Type 13 lowers the stat, and its table step is stored at ten times scale, so UPValue
+		case (short)TableMgr.eRESEARCH_TYPE.FIRE_RELOAD:
+			// FIRE_RELOAD lowers the stat, and its table step is stored at ten times scale, so UPValue
 			// 5 lowers the shown value by 0.5.
 			value = nowValue - (TableMgr.researchInstitute_Info [index].UPValue / 10f);
 			break;
@@ -144,7 +144,7 @@ public class LabPopup : MonoBehaviour
 	{
 		bool result = true;
 
-		short researchValue = (short)TableMgr.researchInstitute_Info [index].UPType;
+		short researchValue = TableMgr.researchInstitute_Info [index].UPType;
 
 		result = result && !Constant.Instance.isMaxResearch (Lab.index);
 		result = result
@@ -177,7 +177,7 @@ public class LabPopup : MonoBehaviour
 	{
 		progress.value = 1;
 		isProgressing = false;
-		doReqeust = false;
+		doRequest = false;
 
 		ShowResearchingDialog (false);
 
@@ -236,7 +236,7 @@ public class LabPopup : MonoBehaviour
 	{
 		progress.value = 1;
 		isProgressing = false;
-		doReqeust = false;
+		doRequest = false;
 
 		HidePopup ();
 
@@ -358,7 +358,7 @@ public class LabPopup : MonoBehaviour
 	{
 		progress.value = 1;
 		isProgressing = false;
-		doReqeust = false;
+		doRequest = false;
 
 		ShowInitializationDialog (false);
 
@@ -478,7 +478,7 @@ public class LabPopup : MonoBehaviour
 	{
 		progress.value = 1;
 		isProgressing = false;
-		doReqeust = false;
+		doRequest = false;
 
 		ShowRepairDialog ();
 
@@ -511,9 +511,9 @@ public class LabPopup : MonoBehaviour
 	void Update ()
 	{
 		if (isProgressing) {
-			// doReqeust makes the Process step run once per flow; the bar then creeps up to 0.95
+			// doRequest makes the Process step run once per flow; the bar then creeps up to 0.95
 			// and waits for the cloud reply to fill it.
-			if (!doReqeust) {
+			if (!doRequest) {
 				switch (type) {
 				case eTYPE.Research:
 					ProcessResearch ();
@@ -529,7 +529,7 @@ public class LabPopup : MonoBehaviour
 					break;
 				}
 
-				doReqeust = true;
+				doRequest = true;
 			} else if (progress.value < 0.95f) {
 				progress.value += Time.deltaTime;
 			}
@@ -644,18 +644,18 @@ public class LabPopup : MonoBehaviour
 		// at 0.95 until a later reply arrives.
 		if (Constant.Instance.isConnect) {
 			string methodName = "UpdateDocumentByKeyValue";
-			JSONClass str = new JSONClass ();
-			str.Add ("ver", Constant.Instance.APP_VERSION);
-			str.Add ("dbName", Constant.Instance.dbName);
-			str.Add ("collection", Constant.Instance.USER_COLLECTION);
-			str.Add ("user", Constant.Instance.GetUserStr ());
+			JSONClass parameters = new JSONClass ();
+			parameters.Add ("ver", Constant.Instance.APP_VERSION);
+			parameters.Add ("dbName", Constant.Instance.dbName);
+			parameters.Add ("collection", Constant.Instance.USER_COLLECTION);
+			parameters.Add ("user", Constant.Instance.GetUserStr ());
 
 			if (Debug.isDebugBuild) {
-				Debug.Log (str.ToString ());
+				Debug.Log (parameters.ToString ());
 			}
 
 			customCodeService = sp.BuildCustomCodeService ();
-			customCodeService.RunJavaCode (methodName, str, callBackCustomCodeResponseUpdateDocumentByKeyValue = new CustomCodeResponseUpdateDocumentByKeyValue ());
+			customCodeService.RunJavaCode (methodName, parameters, callBackCustomCodeResponseUpdateDocumentByKeyValue = new CustomCodeResponseUpdateDocumentByKeyValue ());
 		}
 
 		// The local save runs whether or not the cloud request was sent.
