@@ -159,7 +159,7 @@ public class CustomOnClick : MonoBehaviour
                 callBackInsert = null;
                 MissionStartResult();
             }
-            else if (Constant.STATUS_WATEING == callBackInsert.getAttErrorCode())
+            else if (Constant.STATUS_WAITING == callBackInsert.getAttErrorCode())
             {
 
             }

@@ -48,7 +48,7 @@ public class GameUIMgr : MonoBehaviour {
 	{
 		if (null != callBackCustomCodeResponseUpdateDocumentByKeyValue)
 		{
-			if (Constant.STATUS_WATEING != callBackCustomCodeResponseUpdateDocumentByKeyValue.getAttErrorCode())
+			if (Constant.STATUS_WAITING != callBackCustomCodeResponseUpdateDocumentByKeyValue.getAttErrorCode())
 			{
 				callBackCustomCodeResponseUpdateDocumentByKeyValue = null;
 				BuyResult();

@@ -541,7 +541,7 @@ public class LabPopup : MonoBehaviour
 			    callBackCustomCodeResponseUpdateDocumentByKeyValue.getAttErrorCode ()) {
 				callBackCustomCodeResponseUpdateDocumentByKeyValue = null;
 				Complete ();
-			} else if (Constant.STATUS_WATEING !=
+			} else if (Constant.STATUS_WAITING !=
 			           callBackCustomCodeResponseUpdateDocumentByKeyValue.getAttErrorCode ()) {
 				callBackCustomCodeResponseUpdateDocumentByKeyValue = null;
 				Complete ();

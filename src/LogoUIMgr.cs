@@ -286,7 +286,7 @@ public class LogoUIMgr : MonoBehaviour
 					type = LOGO_TYPE.CNT;
 				}
 				break;
-			// Each of the following states polls a callback every frame. STATUS_WATEING means no
+			// Each of the following states polls a callback every frame. STATUS_WAITING means no
 			// result yet, so it stays in the same state. Any other unhandled error leaves the
 			// chain through MoveScene and CNT.
 			case (LOGO_TYPE)1000:
@@ -321,7 +321,7 @@ public class LogoUIMgr : MonoBehaviour
 						type = (LOGO_TYPE)105;
 					}
 				}
-				else if ( Constant.STATUS_WATEING == error )
+				else if ( Constant.STATUS_WAITING == error )
 				{
 				}
 				else if (error == 2000 || error == 2002 || error == 2006 || error == 2009 || error == 2010 || error == 2011 || error == 2012)
@@ -354,7 +354,7 @@ public class LogoUIMgr : MonoBehaviour
 					storageService.FindDocumentByKeyValue(cons.dbName, cons.USER_COLLECTION, cons.userNameKey, AssemblyCSharp.Constant.Instance.userName, callBackFindDocumentByKeyValue = new AssemblyCSharp.StorageResponseFindDocumentKeyValue());
 					type = (LOGO_TYPE)105;
                 }
-				else if ( Constant.STATUS_WATEING == callBackCreate.getAttErrorCode())
+				else if ( Constant.STATUS_WAITING == callBackCreate.getAttErrorCode())
                 {                    
                 }
                 else
@@ -375,7 +375,7 @@ public class LogoUIMgr : MonoBehaviour
 					storageService.FindDocumentByKeyValue(cons.dbName, cons.USER_COLLECTION, cons.userNameKey, AssemblyCSharp.Constant.Instance.userName, callBackFindDocumentByKeyValue = new AssemblyCSharp.StorageResponseFindDocumentKeyValue());
 					type = (LOGO_TYPE)105;
                 }
-				else if ( Constant.STATUS_WATEING == callBackInsert.getAttErrorCode() )
+				else if ( Constant.STATUS_WAITING == callBackInsert.getAttErrorCode() )
                 {                    
                 }
                 else
@@ -414,7 +414,7 @@ public class LogoUIMgr : MonoBehaviour
 					customCodeService.RunJavaCode(servicename, param,  callBackCustomCodeResponseAppVersionCheck = new AssemblyCSharp.CustomCodeResponseAppVersionCheck());
 					type = LOGO_TYPE.AppVersionCheck;
                 }
-                else if ( Constant.STATUS_WATEING == callBackFindDocumentByKeyValue.getAttErrorCode() )
+                else if ( Constant.STATUS_WAITING == callBackFindDocumentByKeyValue.getAttErrorCode() )
                 {
                 }
                 else if( callBackFindDocumentByKeyValue.getAttErrorCode() == 2601 )
@@ -458,7 +458,7 @@ public class LogoUIMgr : MonoBehaviour
 					storageService.UpdateDocumentByKeyValue(cons.dbName, cons.USER_COLLECTION, cons.userNameKey, cons.userName, cons.GetUserStr(), callBackInsert = new AssemblyCSharp.StorageResponseInsert());
 					type = LOGO_TYPE.CheckDB;
                 }
-                else if ( Constant.STATUS_WATEING == callBackCustomCodeResponseAppVersionCheck.getAttErrorCode() )
+                else if ( Constant.STATUS_WAITING == callBackCustomCodeResponseAppVersionCheck.getAttErrorCode() )
                 {
                 }
                 else
@@ -485,7 +485,7 @@ public class LogoUIMgr : MonoBehaviour
 					MoveScene();
 					type = LOGO_TYPE.CNT;
                 }
-                else if (Constant.STATUS_WATEING == callBackInsert.getAttErrorCode())
+                else if (Constant.STATUS_WAITING == callBackInsert.getAttErrorCode())
                 {
                 }
                 else

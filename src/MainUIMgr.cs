@@ -628,7 +628,7 @@ public class MainUIMgr : MonoBehaviour {
 
 
             }
-            else if (Constant.STATUS_WATEING != callBackCustomCodeResponseUpdateDocumentByKeyValue.getAttErrorCode())
+            else if (Constant.STATUS_WAITING != callBackCustomCodeResponseUpdateDocumentByKeyValue.getAttErrorCode())
             {
                 callBackCustomCodeResponseUpdateDocumentByKeyValue = null;
                 BuyResult();            
@@ -646,7 +646,7 @@ public class MainUIMgr : MonoBehaviour {
                     allRankLoading.SetActive(false);
                 }
             }
-            else if (Constant.STATUS_WATEING != callBackMyRank.getAttErrorCode())
+            else if (Constant.STATUS_WAITING != callBackMyRank.getAttErrorCode())
             {
                 callBackMyRank = null;
                 isAllRankUpdate++;
@@ -667,7 +667,7 @@ public class MainUIMgr : MonoBehaviour {
                     allRankLoading.SetActive(false);
                 }
             }
-            else if (Constant.STATUS_WATEING != callBackAllRank.getAttErrorCode())
+            else if (Constant.STATUS_WAITING != callBackAllRank.getAttErrorCode())
             {
                 isAllRankUpdate++;
                 callBackAllRank = null;
@@ -689,7 +689,7 @@ public class MainUIMgr : MonoBehaviour {
                     nationMyRankLoading.SetActive(false);
                 }
             }
-            else if (Constant.STATUS_WATEING != callBackContryMyRank.getAttErrorCode())
+            else if (Constant.STATUS_WAITING != callBackContryMyRank.getAttErrorCode())
             {
                 callBackContryMyRank = null;
                 isNationUpdate++;
@@ -710,7 +710,7 @@ public class MainUIMgr : MonoBehaviour {
                     nationMyRankLoading.SetActive(false);
                 }
             }
-            else if (Constant.STATUS_WATEING != callBackContryRank.getAttErrorCode())
+            else if (Constant.STATUS_WAITING != callBackContryRank.getAttErrorCode())
             {
                 isNationUpdate++;
                 if (isNationUpdate >= 3)
@@ -739,7 +739,7 @@ public class MainUIMgr : MonoBehaviour {
                     nationRankLoading.SetActive(false);
                 }
             }
-            else if (Constant.STATUS_WATEING != callBackNationMyRank.getAttErrorCode())
+            else if (Constant.STATUS_WAITING != callBackNationMyRank.getAttErrorCode())
             {
                 callBackNationMyRank = null;
                 isNationRankUpdate++;
@@ -766,7 +766,7 @@ public class MainUIMgr : MonoBehaviour {
                     nationRankLoading.SetActive(false);
                 }
             }
-            else if (Constant.STATUS_WATEING != callBackNationRank.getAttErrorCode())
+            else if (Constant.STATUS_WAITING != callBackNationRank.getAttErrorCode())
             {                
                 isNationRankUpdate++;
                 if (isNationRankUpdate >= 3)
@@ -810,7 +810,7 @@ public class MainUIMgr : MonoBehaviour {
                                                               callBackInsertCreate = new StorageResponseInsert());                           
                            
                         }
-                        else if (Constant.STATUS_WATEING != callBackCreate.getAttErrorCode())
+                        else if (Constant.STATUS_WAITING != callBackCreate.getAttErrorCode())
                         {
                             callBackCreate = null;
                             
@@ -832,7 +832,7 @@ public class MainUIMgr : MonoBehaviour {
                             TableMgr.SaveForEncrypt( true);
 
                         }
-                        else if (Constant.STATUS_WATEING != callBackFindDocumentByKeyValue.getAttErrorCode())
+                        else if (Constant.STATUS_WAITING != callBackFindDocumentByKeyValue.getAttErrorCode())
                         {
                             callBackFindDocumentByKeyValue = null;
 
@@ -852,7 +852,7 @@ public class MainUIMgr : MonoBehaviour {
                             TableMgr.SaveForEncrypt( true);
 
                         }
-                        else if (Constant.STATUS_WATEING != callBackInsertCreate.getAttErrorCode())
+                        else if (Constant.STATUS_WAITING != callBackInsertCreate.getAttErrorCode())
                         {
                             createError = true;
                         }

@@ -436,7 +436,7 @@ namespace AssemblyCSharp
         public byte endIndex = 87;
 
         public static int STATUS_SUCCESS = 200;
-        public static int STATUS_WATEING = 201;
+        public static int STATUS_WAITING = 201;
         
         //user data
         public void SetUserStr(string user)

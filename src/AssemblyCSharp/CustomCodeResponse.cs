@@ -9,7 +9,7 @@ namespace AssemblyCSharp
 	{
 		string result = string.Empty;
         int httpErrorCode;
-		int appErrorCode = Constant.STATUS_WATEING;
+		int appErrorCode = Constant.STATUS_WAITING;
 
 		public CustomCodeResponse()
 		{
@@ -54,7 +54,7 @@ namespace AssemblyCSharp
     {
         string result = string.Empty;
         int httpErrorCode;
-        int appErrorCode = Constant.STATUS_WATEING;
+        int appErrorCode = Constant.STATUS_WAITING;
 
         public CustomCodeResponseAppVersionCheck()
         {
@@ -109,7 +109,7 @@ namespace AssemblyCSharp
     {
         string result = string.Empty;
         int httpErrorCode;
-        int appErrorCode = Constant.STATUS_WATEING;
+        int appErrorCode = Constant.STATUS_WAITING;
 
         public CustomCodeResponseInAppCheckGoogle()
         {
@@ -178,7 +178,7 @@ namespace AssemblyCSharp
     {
         string result = string.Empty;
         int httpErrorCode;
-        int appErrorCode = Constant.STATUS_WATEING;
+        int appErrorCode = Constant.STATUS_WAITING;
 
         public CustomCodeResponseAttendances()
         {
@@ -240,7 +240,7 @@ namespace AssemblyCSharp
     {
         string result = string.Empty;
         int httpErrorCode;
-        int appErrorCode = Constant.STATUS_WATEING;
+        int appErrorCode = Constant.STATUS_WAITING;
 
 
         public CustomCodeResponseUpdateDocumentByKeyValue()
@@ -289,7 +289,7 @@ namespace AssemblyCSharp
     {
         string result = string.Empty;
         int httpErrorCode;
-        int appErrorCode = Constant.STATUS_WATEING;
+        int appErrorCode = Constant.STATUS_WAITING;
 
 
         public CustomCodeResponseMailbox()

@@ -6,14 +6,14 @@ namespace AssemblyCSharp
 {
 	/// <summary>
 	/// Fills the global ranking rows from a score list. Callers poll getAttErrorCode, which stays
-	/// STATUS_WATEING until OnSuccess or OnException runs.
+	/// STATUS_WAITING until OnSuccess or OnException runs.
 	/// </summary>
 	public class ScoreBoardResponseAllRank : App42CallBack
 	{
 
 		private string result = string.Empty;
 		private int httpErrorCode;
-		private int appErrorCode = Constant.STATUS_WATEING;
+		private int appErrorCode = Constant.STATUS_WAITING;
 
 		public void OnSuccess(object obj)
 		{

@@ -5,14 +5,14 @@ using com.shephertz.app42.paas.sdk.csharp.game;
 namespace AssemblyCSharp
 {
 	/// <summary>
-	/// Fills the national ranking rows; the status stays STATUS_WATEING until a reply arrives.
+	/// Fills the national ranking rows; the status stays STATUS_WAITING until a reply arrives.
 	/// </summary>
 	public class ScoreBoardResponseContryRank : App42CallBack
 	{
 
 		private string result = string.Empty;
 		private int httpErrorCode;
-		private int appErrorCode = Constant.STATUS_WATEING;
+		private int appErrorCode = Constant.STATUS_WAITING;
 
 		public void OnSuccess(object obj)
 		{

@@ -14,7 +14,7 @@ namespace AssemblyCSharp
 
 		private string result = string.Empty;
 		private int httpErrorCode;
-		private int appErrorCode = Constant.STATUS_WATEING;
+		private int appErrorCode = Constant.STATUS_WAITING;
 
 		public void OnSuccess(object obj)
 		{

@@ -10,14 +10,14 @@ using com.shephertz.app42.paas.sdk.csharp.user;
 namespace AssemblyCSharp
 {
     /// <summary>
-    /// Callback for the nation leaderboard query. appErrorCode stays STATUS_WATEING until a Game
+    /// Callback for the nation leaderboard query. appErrorCode stays STATUS_WAITING until a Game
     /// reply or an exception arrives, so callers can poll getAttErrorCode.
     /// </summary>
     public class ScoreBoardResponseNationRank : App42CallBack
     {
         int httpErrorCode;
         string result = string.Empty;
-        int appErrorCode = Constant.STATUS_WATEING;
+        int appErrorCode = Constant.STATUS_WAITING;
 
         public void OnSuccess(object obj)
         {

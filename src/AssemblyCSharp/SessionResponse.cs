@@ -19,11 +19,11 @@ namespace AssemblyCSharp
     {
         int httpErrorCode;
         string result = string.Empty;
-        int appErrorCode = Constant.STATUS_WATEING;
+        int appErrorCode = Constant.STATUS_WAITING;
 
         public void OnSuccess(object session) 
         {
-            // A reply of any other type leaves appErrorCode at STATUS_WATEING, so a poller keeps
+            // A reply of any other type leaves appErrorCode at STATUS_WAITING, so a poller keeps
             // waiting.
             if(session is Session)
             {
@@ -57,7 +57,7 @@ namespace AssemblyCSharp
         }
         
         /// <summary>
-        /// Both codes come from the exception. appErrorCode then leaves STATUS_WATEING, which tells
+        /// Both codes come from the exception. appErrorCode then leaves STATUS_WAITING, which tells
         /// a poller the call has ended.
         /// </summary>
         public void OnException(System.Exception e)
@@ -79,7 +79,7 @@ namespace AssemblyCSharp
         }	
         
         /// <summary>
-        /// Returns STATUS_WATEING before any reply, STATUS_SUCCESS after a Session reply, or the
+        /// Returns STATUS_WAITING before any reply, STATUS_SUCCESS after a Session reply, or the
         /// server's app error code after an exception.
         /// </summary>
         public int getAttErrorCode()
@@ -96,7 +96,7 @@ namespace AssemblyCSharp
     {
         int httpErrorCode;
         string result = string.Empty;
-        int appErrorCode = Constant.STATUS_WATEING;
+        int appErrorCode = Constant.STATUS_WAITING;
 
         public void OnSuccess(object session) 
         {
@@ -144,7 +144,7 @@ namespace AssemblyCSharp
     {
         int httpErrorCode;
         string result = string.Empty;
-        int appErrorCode = Constant.STATUS_WATEING;
+        int appErrorCode = Constant.STATUS_WAITING;
 
         public void OnSuccess(object session) 
         {
@@ -212,7 +212,7 @@ namespace AssemblyCSharp
     {
         int httpErrorCode;
         string result = string.Empty;
-        int appErrorCode = Constant.STATUS_WATEING;
+        int appErrorCode = Constant.STATUS_WAITING;
 
         public void OnSuccess(object session) 
         {

@@ -7,13 +7,13 @@ namespace AssemblyCSharp
 {
 	/// <summary>
 	/// Callback for the country ranking request. The fields keep the last outcome, and appErrorCode
-	/// stays STATUS_WATEING until a callback sets it.
+	/// stays STATUS_WAITING until a callback sets it.
 	/// </summary>
 	public class StorageResponseContryRank : com.shephertz.app42.paas.sdk.csharp.App42CallBack
 	{
 		private int httpErrorCode;
 		private string result=string.Empty;
-		private int appErrorCode = Constant.STATUS_WATEING;
+		private int appErrorCode = Constant.STATUS_WAITING;
 		public void OnSuccess(object obj){
 			
 			// The request time is stamped on every success, before the response is checked, even

@@ -14,7 +14,7 @@ namespace AssemblyCSharp
 	{
 		private int httpErrorCode;
 		private string result=string.Empty;
-		private int appErrorCode = Constant.STATUS_WATEING;
+		private int appErrorCode = Constant.STATUS_WAITING;
 		public void OnSuccess(object obj){
 			
 			result = obj.ToString();
@@ -33,7 +33,7 @@ namespace AssemblyCSharp
 					Debug.Log(Constant.Instance.GetUser());
 				}
 				// Success is recorded only for a Storage response. Any other object leaves
-				// appErrorCode unchanged, which is STATUS_WATEING if nothing has replaced it.
+				// appErrorCode unchanged, which is STATUS_WAITING if nothing has replaced it.
 				appErrorCode = Constant.STATUS_SUCCESS;
 			}
 			

@@ -14,7 +14,7 @@ namespace AssemblyCSharp
 	{
 		private int httpErrorCode;
 		private string result=string.Empty;
-		private int appErrorCode = Constant.STATUS_WATEING;
+		private int appErrorCode = Constant.STATUS_WAITING;
 		public void OnSuccess(object obj){
 			
 			result = obj.ToString();

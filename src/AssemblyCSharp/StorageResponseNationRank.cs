@@ -12,7 +12,7 @@ namespace AssemblyCSharp
 	{
 		private int httpErrorCode;
 		private string result=string.Empty;
-		private int appErrorCode = Constant.STATUS_WATEING;
+		private int appErrorCode = Constant.STATUS_WAITING;
 		public void OnSuccess(object obj){
 			
 			// The request time is stamped on every success, before the response is checked.

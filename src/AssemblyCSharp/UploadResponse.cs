@@ -8,7 +8,7 @@ using com.shephertz.app42.paas.sdk.csharp.upload;
 namespace AssemblyCSharp
 {
 	/// <summary>
-	/// Records the outcome of an upload. appErrorCode stays at STATUS_WATEING until a reply or
+	/// Records the outcome of an upload. appErrorCode stays at STATUS_WAITING until a reply or
 	/// exception arrives, so callers can poll it.
 	/// </summary>
 	public class UploadResponse:App42CallBack
@@ -19,7 +19,7 @@ namespace AssemblyCSharp
 
 		string result = string.Empty;
 
-		int appErrorCode = Constant.STATUS_WATEING;
+		int appErrorCode = Constant.STATUS_WAITING;
 
 		public UploadResponse()
 		{

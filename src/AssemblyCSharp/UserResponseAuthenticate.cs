@@ -7,7 +7,7 @@ using com.shephertz.app42.paas.sdk.csharp.user;
 namespace AssemblyCSharp
 {
 	/// <summary>
-	/// Records the outcome of a login. appErrorCode stays at STATUS_WATEING until a reply or
+	/// Records the outcome of a login. appErrorCode stays at STATUS_WAITING until a reply or
 	/// exception arrives, so callers can poll it.
 	/// </summary>
 	public class UserResponseAuthenticate: App42CallBack
@@ -17,7 +17,7 @@ namespace AssemblyCSharp
 		
 		string result = string.Empty;
 
-		int appErrorCode = Constant.STATUS_WATEING;
+		int appErrorCode = Constant.STATUS_WAITING;
 
 		public UserResponseAuthenticate()
 		{

@@ -5,13 +5,13 @@ using com.shephertz.app42.paas.sdk.csharp;
 namespace AssemblyCSharp
 {
 	/// <summary>
-	/// Records the outcome of an account creation. appErrorCode stays at STATUS_WATEING until a
+	/// Records the outcome of an account creation. appErrorCode stays at STATUS_WAITING until a
 	/// reply or exception arrives, so callers can poll it.
 	/// </summary>
 	public class UserResponseCreate: App42CallBack
 	{
 
-		int appErrorCode = Constant.STATUS_WATEING;
+		int appErrorCode = Constant.STATUS_WAITING;
 
 		public UserResponseCreate()
 		{
