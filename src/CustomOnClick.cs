@@ -154,12 +154,12 @@ public class CustomOnClick : MonoBehaviour
         // only the waiting code keeps polling.
         if (callBackInsert != null)
         {
-            if (Constant.STATUS_SUCCESS == callBackInsert.getAttErrorCode())
+            if (Constant.STATUS_SUCCESS == callBackInsert.getAppErrorCode())
             {
                 callBackInsert = null;
                 MissionStartResult();
             }
-            else if (Constant.STATUS_WAITING == callBackInsert.getAttErrorCode())
+            else if (Constant.STATUS_WAITING == callBackInsert.getAppErrorCode())
             {
 
             }

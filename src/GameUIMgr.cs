@@ -48,7 +48,7 @@ public class GameUIMgr : MonoBehaviour {
 	{
 		if (null != callBackCustomCodeResponseUpdateDocumentByKeyValue)
 		{
-			if (Constant.STATUS_WAITING != callBackCustomCodeResponseUpdateDocumentByKeyValue.getAttErrorCode())
+			if (Constant.STATUS_WAITING != callBackCustomCodeResponseUpdateDocumentByKeyValue.getAppErrorCode())
 			{
 				callBackCustomCodeResponseUpdateDocumentByKeyValue = null;
 				BuyResult();

@@ -538,11 +538,11 @@ public class LabPopup : MonoBehaviour
 		// Success or any other non-waiting status clears the callback, so Complete runs once.
 		if (callBackCustomCodeResponseUpdateDocumentByKeyValue != null) {
 			if (Constant.STATUS_SUCCESS ==
-			    callBackCustomCodeResponseUpdateDocumentByKeyValue.getAttErrorCode ()) {
+			    callBackCustomCodeResponseUpdateDocumentByKeyValue.getAppErrorCode ()) {
 				callBackCustomCodeResponseUpdateDocumentByKeyValue = null;
 				Complete ();
 			} else if (Constant.STATUS_WAITING !=
-			           callBackCustomCodeResponseUpdateDocumentByKeyValue.getAttErrorCode ()) {
+			           callBackCustomCodeResponseUpdateDocumentByKeyValue.getAppErrorCode ()) {
 				callBackCustomCodeResponseUpdateDocumentByKeyValue = null;
 				Complete ();
 			}

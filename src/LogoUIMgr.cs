@@ -297,7 +297,7 @@ public class LogoUIMgr : MonoBehaviour
 				}
 				break;
 			case LogoUIMgr.LOGO_TYPE.Authenticate:
-				int error = callBackAuthenticate.getAttErrorCode ();
+				int error = callBackAuthenticate.getAppErrorCode ();
 				if ( Constant.STATUS_SUCCESS == error )
 				{
 					if (TagMgr.pushAndroid != null)
@@ -339,11 +339,11 @@ public class LogoUIMgr : MonoBehaviour
 				}
 				if (Debug.isDebugBuild)
 				{
-					Debug.Log(callBackAuthenticate.getAttErrorCode());
+					Debug.Log(callBackAuthenticate.getAppErrorCode());
 				}
 				break;
 			case (LOGO_TYPE)101:
-				if ( Constant.STATUS_SUCCESS == callBackCreate.getAttErrorCode())
+				if ( Constant.STATUS_SUCCESS == callBackCreate.getAppErrorCode())
 				{
 					if (TagMgr.pushAndroid != null)
 					{
@@ -354,7 +354,7 @@ public class LogoUIMgr : MonoBehaviour
 					storageService.FindDocumentByKeyValue(cons.dbName, cons.USER_COLLECTION, cons.userNameKey, AssemblyCSharp.Constant.Instance.userName, callBackFindDocumentByKeyValue = new AssemblyCSharp.StorageResponseFindDocumentKeyValue());
 					type = (LOGO_TYPE)105;
                 }
-				else if ( Constant.STATUS_WAITING == callBackCreate.getAttErrorCode())
+				else if ( Constant.STATUS_WAITING == callBackCreate.getAppErrorCode())
                 {                    
                 }
                 else
@@ -364,18 +364,18 @@ public class LogoUIMgr : MonoBehaviour
 				}
 				if (Debug.isDebugBuild)
 				{
-					Debug.Log(callBackCreate.getAttErrorCode());
+					Debug.Log(callBackCreate.getAppErrorCode());
 				}
 				break;
 			// 102 waits for a document insert or update, then reads the document again.
 			case (LOGO_TYPE)102:
-				if ( Constant.STATUS_SUCCESS == callBackInsert.getAttErrorCode() )
+				if ( Constant.STATUS_SUCCESS == callBackInsert.getAppErrorCode() )
 				{
 					storageService = sp.BuildStorageService();
 					storageService.FindDocumentByKeyValue(cons.dbName, cons.USER_COLLECTION, cons.userNameKey, AssemblyCSharp.Constant.Instance.userName, callBackFindDocumentByKeyValue = new AssemblyCSharp.StorageResponseFindDocumentKeyValue());
 					type = (LOGO_TYPE)105;
                 }
-				else if ( Constant.STATUS_WAITING == callBackInsert.getAttErrorCode() )
+				else if ( Constant.STATUS_WAITING == callBackInsert.getAppErrorCode() )
                 {                    
                 }
                 else
@@ -385,7 +385,7 @@ public class LogoUIMgr : MonoBehaviour
 				}
 				if (Debug.isDebugBuild)
 				{
-					Debug.Log(callBackInsert.getAttErrorCode());
+					Debug.Log(callBackInsert.getAppErrorCode());
 				}
 				break;
 			// 105 waits for the user document lookup. Pending local changes are pushed first, and
@@ -398,7 +398,7 @@ public class LogoUIMgr : MonoBehaviour
 					type = (LOGO_TYPE)102;
 					cons.isUserDataUpdate = false;
 				}
-				else if ( Constant.STATUS_SUCCESS == callBackFindDocumentByKeyValue.getAttErrorCode() )
+				else if ( Constant.STATUS_SUCCESS == callBackFindDocumentByKeyValue.getAppErrorCode() )
                 {
                     string servicename = "AppVersionCheck";
 
@@ -414,10 +414,10 @@ public class LogoUIMgr : MonoBehaviour
 					customCodeService.RunJavaCode(servicename, param,  callBackCustomCodeResponseAppVersionCheck = new AssemblyCSharp.CustomCodeResponseAppVersionCheck());
 					type = LOGO_TYPE.AppVersionCheck;
                 }
-                else if ( Constant.STATUS_WAITING == callBackFindDocumentByKeyValue.getAttErrorCode() )
+                else if ( Constant.STATUS_WAITING == callBackFindDocumentByKeyValue.getAppErrorCode() )
                 {
                 }
-                else if( callBackFindDocumentByKeyValue.getAttErrorCode() == 2601 )
+                else if( callBackFindDocumentByKeyValue.getAppErrorCode() == 2601 )
                 {
                     cons.UserInit();
 					storageService = sp.BuildStorageService();
@@ -431,11 +431,11 @@ public class LogoUIMgr : MonoBehaviour
 				}
 				if (Debug.isDebugBuild)
 				{
-					Debug.Log(callBackFindDocumentByKeyValue.getAttErrorCode());
+					Debug.Log(callBackFindDocumentByKeyValue.getAppErrorCode());
 				}
 				break;
 			case LOGO_TYPE.AppVersionCheck:
-				if ( Constant.STATUS_SUCCESS == callBackCustomCodeResponseAppVersionCheck.getAttErrorCode() )
+				if ( Constant.STATUS_SUCCESS == callBackCustomCodeResponseAppVersionCheck.getAppErrorCode() )
 				{
 					if (Debug.isDebugBuild)
 					{
@@ -458,7 +458,7 @@ public class LogoUIMgr : MonoBehaviour
 					storageService.UpdateDocumentByKeyValue(cons.dbName, cons.USER_COLLECTION, cons.userNameKey, cons.userName, cons.GetUserStr(), callBackInsert = new AssemblyCSharp.StorageResponseInsert());
 					type = LOGO_TYPE.CheckDB;
                 }
-                else if ( Constant.STATUS_WAITING == callBackCustomCodeResponseAppVersionCheck.getAttErrorCode() )
+                else if ( Constant.STATUS_WAITING == callBackCustomCodeResponseAppVersionCheck.getAppErrorCode() )
                 {
                 }
                 else
@@ -477,7 +477,7 @@ public class LogoUIMgr : MonoBehaviour
 			case LOGO_TYPE.CheckDB:
 				// CheckDB waits for the final user-record update. Success marks the local DB as
 				// created and saves it before leaving.
-				if (Constant.STATUS_SUCCESS == callBackInsert.getAttErrorCode())
+				if (Constant.STATUS_SUCCESS == callBackInsert.getAppErrorCode())
 				{
 					Constant.Instance.CreateDB = 1;
 					TableMgr.SaveForEncrypt(true);
@@ -485,7 +485,7 @@ public class LogoUIMgr : MonoBehaviour
 					MoveScene();
 					type = LOGO_TYPE.CNT;
                 }
-                else if (Constant.STATUS_WAITING == callBackInsert.getAttErrorCode())
+                else if (Constant.STATUS_WAITING == callBackInsert.getAppErrorCode())
                 {
                 }
                 else
@@ -495,7 +495,7 @@ public class LogoUIMgr : MonoBehaviour
 				}
 				if (Debug.isDebugBuild)
 				{
-					Debug.Log(callBackInsert.getAttErrorCode());
+					Debug.Log(callBackInsert.getAppErrorCode());
 				}
 				break;
 		}

@@ -620,7 +620,7 @@ public class MainUIMgr : MonoBehaviour {
 
         if (null != callBackCustomCodeResponseUpdateDocumentByKeyValue)
         {
-            if (Constant.STATUS_SUCCESS == callBackCustomCodeResponseUpdateDocumentByKeyValue.getAttErrorCode())
+            if (Constant.STATUS_SUCCESS == callBackCustomCodeResponseUpdateDocumentByKeyValue.getAppErrorCode())
             {
                 callBackCustomCodeResponseUpdateDocumentByKeyValue = null;
                 BuyResult();
@@ -628,7 +628,7 @@ public class MainUIMgr : MonoBehaviour {
 
 
             }
-            else if (Constant.STATUS_WAITING != callBackCustomCodeResponseUpdateDocumentByKeyValue.getAttErrorCode())
+            else if (Constant.STATUS_WAITING != callBackCustomCodeResponseUpdateDocumentByKeyValue.getAppErrorCode())
             {
                 callBackCustomCodeResponseUpdateDocumentByKeyValue = null;
                 BuyResult();            
@@ -637,7 +637,7 @@ public class MainUIMgr : MonoBehaviour {
 
         if (null != callBackMyRank)
         {
-            if (Constant.STATUS_SUCCESS == callBackMyRank.getAttErrorCode() || 0 == callBackMyRank.getAttErrorCode())
+            if (Constant.STATUS_SUCCESS == callBackMyRank.getAppErrorCode() || 0 == callBackMyRank.getAppErrorCode())
             {                
                 callBackMyRank = null;
                 isAllRankUpdate++;
@@ -646,7 +646,7 @@ public class MainUIMgr : MonoBehaviour {
                     allRankLoading.SetActive(false);
                 }
             }
-            else if (Constant.STATUS_WAITING != callBackMyRank.getAttErrorCode())
+            else if (Constant.STATUS_WAITING != callBackMyRank.getAppErrorCode())
             {
                 callBackMyRank = null;
                 isAllRankUpdate++;
@@ -658,7 +658,7 @@ public class MainUIMgr : MonoBehaviour {
         }
         if (null != callBackAllRank)
         {
-            if (Constant.STATUS_SUCCESS == callBackAllRank.getAttErrorCode() || 0 == callBackAllRank.getAttErrorCode())
+            if (Constant.STATUS_SUCCESS == callBackAllRank.getAppErrorCode() || 0 == callBackAllRank.getAppErrorCode())
             {                
                  callBackAllRank = null;
                 isAllRankUpdate++; 
@@ -667,7 +667,7 @@ public class MainUIMgr : MonoBehaviour {
                     allRankLoading.SetActive(false);
                 }
             }
-            else if (Constant.STATUS_WAITING != callBackAllRank.getAttErrorCode())
+            else if (Constant.STATUS_WAITING != callBackAllRank.getAppErrorCode())
             {
                 isAllRankUpdate++;
                 callBackAllRank = null;
@@ -680,7 +680,7 @@ public class MainUIMgr : MonoBehaviour {
 
         if (null != callBackContryMyRank)
         {
-            if (Constant.STATUS_SUCCESS == callBackContryMyRank.getAttErrorCode() || 0 == callBackContryMyRank.getAttErrorCode())
+            if (Constant.STATUS_SUCCESS == callBackContryMyRank.getAppErrorCode() || 0 == callBackContryMyRank.getAppErrorCode())
             {                
                 callBackContryMyRank = null;
                 isNationUpdate++;
@@ -689,7 +689,7 @@ public class MainUIMgr : MonoBehaviour {
                     nationMyRankLoading.SetActive(false);
                 }
             }
-            else if (Constant.STATUS_WAITING != callBackContryMyRank.getAttErrorCode())
+            else if (Constant.STATUS_WAITING != callBackContryMyRank.getAppErrorCode())
             {
                 callBackContryMyRank = null;
                 isNationUpdate++;
@@ -701,7 +701,7 @@ public class MainUIMgr : MonoBehaviour {
         }
         if (null != callBackContryRank)
         {
-            if (Constant.STATUS_SUCCESS == callBackContryRank.getAttErrorCode() || 0 == callBackContryRank.getAttErrorCode())
+            if (Constant.STATUS_SUCCESS == callBackContryRank.getAppErrorCode() || 0 == callBackContryRank.getAppErrorCode())
             {
                 callBackContryRank = null;
                 isNationUpdate++;
@@ -710,7 +710,7 @@ public class MainUIMgr : MonoBehaviour {
                     nationMyRankLoading.SetActive(false);
                 }
             }
-            else if (Constant.STATUS_WAITING != callBackContryRank.getAttErrorCode())
+            else if (Constant.STATUS_WAITING != callBackContryRank.getAppErrorCode())
             {
                 isNationUpdate++;
                 if (isNationUpdate >= 3)
@@ -726,11 +726,11 @@ public class MainUIMgr : MonoBehaviour {
         {
             if(Debug.isDebugBuild)
             {
-                Debug.Log(callBackNationMyRank.getAttErrorCode());
+                Debug.Log(callBackNationMyRank.getAppErrorCode());
                 Debug.Log(callBackNationMyRank.getResult());
             }
 
-                        if (Constant.STATUS_SUCCESS == callBackNationMyRank.getAttErrorCode() || 0 == callBackNationMyRank.getAttErrorCode())
+                        if (Constant.STATUS_SUCCESS == callBackNationMyRank.getAppErrorCode() || 0 == callBackNationMyRank.getAppErrorCode())
             {                
                 callBackNationMyRank = null;
                 isNationRankUpdate++;
@@ -739,7 +739,7 @@ public class MainUIMgr : MonoBehaviour {
                     nationRankLoading.SetActive(false);
                 }
             }
-            else if (Constant.STATUS_WAITING != callBackNationMyRank.getAttErrorCode())
+            else if (Constant.STATUS_WAITING != callBackNationMyRank.getAppErrorCode())
             {
                 callBackNationMyRank = null;
                 isNationRankUpdate++;
@@ -753,11 +753,11 @@ public class MainUIMgr : MonoBehaviour {
         {
             if (Debug.isDebugBuild)
             {
-                Debug.Log(callBackNationRank.getAttErrorCode());
+                Debug.Log(callBackNationRank.getAppErrorCode());
                 Debug.Log(callBackNationRank.getResult());
             }
 
-            if (Constant.STATUS_SUCCESS == callBackNationRank.getAttErrorCode() || 0 == callBackNationRank.getAttErrorCode())
+            if (Constant.STATUS_SUCCESS == callBackNationRank.getAppErrorCode() || 0 == callBackNationRank.getAppErrorCode())
             {   
                 callBackNationRank = null;
                 isNationRankUpdate++;
@@ -766,7 +766,7 @@ public class MainUIMgr : MonoBehaviour {
                     nationRankLoading.SetActive(false);
                 }
             }
-            else if (Constant.STATUS_WAITING != callBackNationRank.getAttErrorCode())
+            else if (Constant.STATUS_WAITING != callBackNationRank.getAppErrorCode())
             {                
                 isNationRankUpdate++;
                 if (isNationRankUpdate >= 3)
@@ -799,8 +799,8 @@ public class MainUIMgr : MonoBehaviour {
                     }
                     if (callBackCreate != null)
                     {
-                        Debug.Log(callBackCreate.getAttErrorCode());
-                        if (Constant.STATUS_SUCCESS == callBackCreate.getAttErrorCode())
+                        Debug.Log(callBackCreate.getAppErrorCode());
+                        if (Constant.STATUS_SUCCESS == callBackCreate.getAppErrorCode())
                         {
                             callBackCreate = null;
                                                                                     
@@ -810,7 +810,7 @@ public class MainUIMgr : MonoBehaviour {
                                                               callBackInsertCreate = new StorageResponseInsert());                           
                            
                         }
-                        else if (Constant.STATUS_WAITING != callBackCreate.getAttErrorCode())
+                        else if (Constant.STATUS_WAITING != callBackCreate.getAppErrorCode())
                         {
                             callBackCreate = null;
                             
@@ -824,15 +824,15 @@ public class MainUIMgr : MonoBehaviour {
 
                     if (callBackFindDocumentByKeyValue != null)
                     {
-                        Debug.Log(callBackFindDocumentByKeyValue.getAttErrorCode());
-                        if (Constant.STATUS_SUCCESS == callBackFindDocumentByKeyValue.getAttErrorCode())
+                        Debug.Log(callBackFindDocumentByKeyValue.getAppErrorCode());
+                        if (Constant.STATUS_SUCCESS == callBackFindDocumentByKeyValue.getAppErrorCode())
                         {
                             callBackFindDocumentByKeyValue = null;
                             Constant.Instance.CreateDB = 1;
                             TableMgr.SaveForEncrypt( true);
 
                         }
-                        else if (Constant.STATUS_WAITING != callBackFindDocumentByKeyValue.getAttErrorCode())
+                        else if (Constant.STATUS_WAITING != callBackFindDocumentByKeyValue.getAppErrorCode())
                         {
                             callBackFindDocumentByKeyValue = null;
 
@@ -844,15 +844,15 @@ public class MainUIMgr : MonoBehaviour {
 
                     if (callBackInsertCreate != null)
                     {
-                        Debug.Log(callBackInsertCreate.getAttErrorCode());
-                        if (Constant.STATUS_SUCCESS == callBackInsertCreate.getAttErrorCode())
+                        Debug.Log(callBackInsertCreate.getAppErrorCode());
+                        if (Constant.STATUS_SUCCESS == callBackInsertCreate.getAppErrorCode())
                         {                            
                             callBackInsertCreate = null;                                                                                   
                             Constant.Instance.CreateDB = 1;
                             TableMgr.SaveForEncrypt( true);
 
                         }
-                        else if (Constant.STATUS_WAITING != callBackInsertCreate.getAttErrorCode())
+                        else if (Constant.STATUS_WAITING != callBackInsertCreate.getAppErrorCode())
                         {
                             createError = true;
                         }

@@ -43,7 +43,7 @@ namespace AssemblyCSharp
 			return httpErrorCode;
 		}
 
-		public int getAttErrorCode(){ 
+		public int getAppErrorCode(){ 
 			return appErrorCode;
 		}
 
@@ -99,7 +99,7 @@ namespace AssemblyCSharp
             return httpErrorCode;
         }
 
-        public int getAttErrorCode()
+        public int getAppErrorCode()
         {
             return appErrorCode;
         }
@@ -168,7 +168,7 @@ namespace AssemblyCSharp
             return httpErrorCode;
         }
 
-        public int getAttErrorCode()
+        public int getAppErrorCode()
         {
             return appErrorCode;
         }
@@ -230,7 +230,7 @@ namespace AssemblyCSharp
             return httpErrorCode;
         }
 
-        public int getAttErrorCode()
+        public int getAppErrorCode()
         {
             return appErrorCode;
         }
@@ -279,7 +279,7 @@ namespace AssemblyCSharp
         {
             return httpErrorCode;
         }
-        public int getAttErrorCode()
+        public int getAppErrorCode()
         {
             return appErrorCode;
         }
@@ -345,7 +345,7 @@ namespace AssemblyCSharp
         {
             return httpErrorCode;
         }
-        public int getAttErrorCode()
+        public int getAppErrorCode()
         {
             return appErrorCode;
         }

@@ -5,7 +5,7 @@ using com.shephertz.app42.paas.sdk.csharp.game;
 namespace AssemblyCSharp
 {
 	/// <summary>
-	/// Fills the global ranking rows from a score list. Callers poll getAttErrorCode, which stays
+	/// Fills the global ranking rows from a score list. Callers poll getAppErrorCode, which stays
 	/// STATUS_WAITING until OnSuccess or OnException runs.
 	/// </summary>
 	public class ScoreBoardResponseAllRank : App42CallBack
@@ -49,7 +49,7 @@ namespace AssemblyCSharp
 			return httpErrorCode;
 		}
 
-		public int getAttErrorCode()
+		public int getAppErrorCode()
 		{
 			return appErrorCode;
 		}

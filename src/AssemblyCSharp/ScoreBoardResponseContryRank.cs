@@ -48,7 +48,7 @@ namespace AssemblyCSharp
 			return httpErrorCode;
 		}
 
-		public int getAttErrorCode()
+		public int getAppErrorCode()
 		{
 			return appErrorCode;
 		}

@@ -11,7 +11,7 @@ namespace AssemblyCSharp
 {
     /// <summary>
     /// Callback for the nation leaderboard query. appErrorCode stays STATUS_WAITING until a Game
-    /// reply or an exception arrives, so callers can poll getAttErrorCode.
+    /// reply or an exception arrives, so callers can poll getAppErrorCode.
     /// </summary>
     public class ScoreBoardResponseNationRank : App42CallBack
     {
@@ -78,7 +78,7 @@ namespace AssemblyCSharp
         {
             return httpErrorCode;
         }
-        public int getAttErrorCode()
+        public int getAppErrorCode()
         {
             return appErrorCode;
         }       

@@ -82,7 +82,7 @@ namespace AssemblyCSharp
         /// Returns STATUS_WAITING before any reply, STATUS_SUCCESS after a Session reply, or the
         /// server's app error code after an exception.
         /// </summary>
-        public int getAttErrorCode()
+        public int getAppErrorCode()
         {
             return appErrorCode;
         }
@@ -130,7 +130,7 @@ namespace AssemblyCSharp
             return httpErrorCode;
         }	
         
-        public int getAttErrorCode()
+        public int getAppErrorCode()
         {
             return appErrorCode;
         }
@@ -198,7 +198,7 @@ namespace AssemblyCSharp
             return httpErrorCode;
         }	
         
-        public int getAttErrorCode()
+        public int getAppErrorCode()
         {
             return appErrorCode;
         }
@@ -268,7 +268,7 @@ namespace AssemblyCSharp
             return httpErrorCode;
         }	
         
-        public int getAttErrorCode()
+        public int getAppErrorCode()
         {
             return appErrorCode;
         }

@@ -51,7 +51,7 @@ namespace AssemblyCSharp
 		{
 			return httpErrorCode;
 		}
-		public int getAttErrorCode()
+		public int getAppErrorCode()
 		{
 			return appErrorCode;
 		}

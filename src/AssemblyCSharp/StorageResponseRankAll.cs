@@ -54,7 +54,7 @@ namespace AssemblyCSharp
 		{
 			return httpErrorCode;
 		}
-		public int getAttErrorCode()
+		public int getAppErrorCode()
 		{
 			return appErrorCode;
 		}

@@ -69,7 +69,7 @@ namespace AssemblyCSharp
 
 		}
 
-		public int getAttErrorCode()
+		public int getAppErrorCode()
 		{ 
 			 return appErrorCode ;
 		}

@@ -79,7 +79,7 @@ namespace AssemblyCSharp
 			
 		}
 		
-		public int getAttErrorCode()
+		public int getAppErrorCode()
 		{ 
 			return appErrorCode ;
 		}

@@ -29,7 +29,7 @@ namespace AssemblyCSharp
 			appErrorCode = ax.GetAppErrorCode();
 		}
 
-		public int getAttErrorCode()
+		public int getAppErrorCode()
 		{ 
 			return appErrorCode ;
 		}
