@@ -76,8 +76,8 @@ public class Option : MonoBehaviour {
 	public void Vivration()
 	{
 		// These flags hold 0 or 1, and any nonzero value toggles to 0.
-		TableMgr.vivration = TableMgr.vivration==0 ? 1 : 0;
-		if(TableMgr.vivration==1)
+		TableMgr.vibration = TableMgr.vibration==0 ? 1 : 0;
+		if(TableMgr.vibration==1)
 		{
 			// Vibrates once as feedback when vibration is switched on.
 			TagMgr.SoundMgr.Vibrate();
@@ -197,13 +197,13 @@ public class Option : MonoBehaviour {
 			GraphicsSetUpNorLab.text = TableMgr.Text_UIGetText(69);
 			GraphicsSetUpLowLab.text = TableMgr.Text_UIGetText(70);
 		}
-		VivrationLab.text = TableMgr.vivration==0 ? off : on;
+		VivrationLab.text = TableMgr.vibration==0 ? off : on;
 		BGMLab.text = TableMgr.bgm==0 ? off : on;
 		SoundEffectLab.text = TableMgr.soundEffect==0 ? off : on;
 		// virtualPAD offsets the UI text id from 167, so a value of 1 reads text 168.
 		VirtualPADLab.text = TableMgr.Text_UIGetText(167 + TableMgr.virtualPAD);
 		
-		if(TableMgr.vivration==1)
+		if(TableMgr.vibration==1)
 		{
 			// defaultColor is set instead of the sprite color, so the highlight survives hover and
 			// press colors; ResetDefaultColor removes it.

@@ -102,7 +102,7 @@ public class SoundMgr : ResourceManager<SoundMgr>
 
 	public void Vibrate()
 	{
-		if (TableMgr.vivration == 1)
+		if (TableMgr.vibration == 1)
 			Handheld.Vibrate();
 	}
 }

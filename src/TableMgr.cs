@@ -29,7 +29,7 @@
 
 		public static Language language = Language.Korean;
 
-		public static int vivration = 1;
+		public static int vibration = 1;
 		public static int bgm = 1;
 		public static int soundEffect = 1;
 		public static int graphicsSetUp = 1;
@@ -853,7 +853,7 @@
 		{
 			PlayerPrefs.SetInt("inited", 1);
 			PlayerPrefs.SetInt("language", (int)language);
-			PlayerPrefs.SetInt("vivration", vivration);
+			PlayerPrefs.SetInt("vivration", vibration);
 			PlayerPrefs.SetInt("bgm", bgm);
 			PlayerPrefs.SetInt("soundEffect", soundEffect);
 			PlayerPrefs.SetInt("graphicsSetUp", graphicsSetUp);
@@ -865,7 +865,7 @@
             if (Debug.isDebugBuild)
             {
                 Debug.Log("language : " + language);
-                Debug.Log("vivration : " + vivration);
+                Debug.Log("vivration : " + vibration);
                 Debug.Log("bgm : " + bgm);
                 Debug.Log("soundEffect : " + soundEffect);
                 Debug.Log("graphicsSetUp : " + graphicsSetUp);
@@ -879,7 +879,7 @@
 			if(1 == PlayerPrefs.GetInt("inited"))
 			{
 				language = (TableMgr.Language)PlayerPrefs.GetInt("language");
-				vivration = PlayerPrefs.GetInt("vivration");
+				vibration = PlayerPrefs.GetInt("vivration");
 				bgm = PlayerPrefs.GetInt("bgm");
 				soundEffect = PlayerPrefs.GetInt("soundEffect");
 				graphicsSetUp = PlayerPrefs.GetInt("graphicsSetUp");
@@ -942,7 +942,7 @@
 					break;
 				}
 				
-				vivration = 1;
+				vibration = 1;
 				bgm = 1;
 				soundEffect = 1;
 				graphicsSetUp = 1;
@@ -956,7 +956,7 @@
             if (Debug.isDebugBuild)
             {
                 Debug.Log("language : " + language);
-                Debug.Log("vivration : " + vivration);
+                Debug.Log("vivration : " + vibration);
                 Debug.Log("bgm : " + bgm);
                 Debug.Log("soundEffect : " + soundEffect);
                 Debug.Log("graphicsSetUp : " + graphicsSetUp);

@@ -204,7 +204,7 @@ public class LobbyTests
         Ui.Option_GoMain();
         Restart();
         Assert.Equal(TableMgr.Language.Spanish, TableMgr.language);
-        Assert.Equal(0, TableMgr.vivration);
+        Assert.Equal(0, TableMgr.vibration);
         Assert.Equal(0, TableMgr.bgm);
         Assert.Equal(2, TableMgr.graphicsSetUp);
         Assert.Equal(1, TableMgr.virtualPAD);
