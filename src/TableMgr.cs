@@ -865,7 +865,7 @@
             if (Debug.isDebugBuild)
             {
                 Debug.Log("language : " + language);
-                Debug.Log("vivration : " + vibration);
+                Debug.Log("vibration : " + vibration);
                 Debug.Log("bgm : " + bgm);
                 Debug.Log("soundEffect : " + soundEffect);
                 Debug.Log("graphicsSetUp : " + graphicsSetUp);
@@ -956,7 +956,7 @@
             if (Debug.isDebugBuild)
             {
                 Debug.Log("language : " + language);
-                Debug.Log("vivration : " + vibration);
+                Debug.Log("vibration : " + vibration);
                 Debug.Log("bgm : " + bgm);
                 Debug.Log("soundEffect : " + soundEffect);
                 Debug.Log("graphicsSetUp : " + graphicsSetUp);
