@@ -143,11 +143,11 @@ public class LabChoicePopup : MonoBehaviour
             return;
         }
 
-        int mis = TableMgr.GetRepiarPrice(arIndex[(int)EnumManager.ePriceType.Mission], upgradeCnt);
-        int gold = TableMgr.GetRepiarPrice(arIndex[(int)EnumManager.ePriceType.Gold], upgradeCnt);
+        int mis = TableMgr.GetRepairPrice(arIndex[(int)EnumManager.ePriceType.Mission], upgradeCnt);
+        int gold = TableMgr.GetRepairPrice(arIndex[(int)EnumManager.ePriceType.Gold], upgradeCnt);
 
-        float missionProbability = TableMgr.GetRepiarProbability(arIndex[(int)EnumManager.ePriceType.Mission]);
-        float goldProbability = TableMgr.GetRepiarProbability(arIndex[(int)EnumManager.ePriceType.Gold]);
+        float missionProbability = TableMgr.GetRepairProbability(arIndex[(int)EnumManager.ePriceType.Mission]);
+        float goldProbability = TableMgr.GetRepairProbability(arIndex[(int)EnumManager.ePriceType.Gold]);
 
         title.text = TableMgr.Text_UIGetText(158);
         missionItemTitle.text = TableMgr.Text_UIGetText(150);
@@ -181,7 +181,7 @@ public class LabChoicePopup : MonoBehaviour
                 func = TagMgr.lab.ShowLabPopup_Initalization;
                 break;
             case eTYPE.Repair:
-                needM = TableMgr.GetRepiarPrice(arIndex[(int)EnumManager.ePriceType.Mission], upgradeCnt);
+                needM = TableMgr.GetRepairPrice(arIndex[(int)EnumManager.ePriceType.Mission], upgradeCnt);
                 func = TagMgr.lab.ShowLabPopup_Repaire;
                 break;
             default:
@@ -208,7 +208,7 @@ public class LabChoicePopup : MonoBehaviour
                 func = TagMgr.lab.ShowLabPopup_Initalization;
                 break;
             case eTYPE.Repair:
-                needGold = TableMgr.GetRepiarPrice(arIndex[(int)EnumManager.ePriceType.Gold], upgradeCnt);
+                needGold = TableMgr.GetRepairPrice(arIndex[(int)EnumManager.ePriceType.Gold], upgradeCnt);
                 func = TagMgr.lab.ShowLabPopup_Repaire;
                 break;
             default:                

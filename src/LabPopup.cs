@@ -411,7 +411,7 @@ public class LabPopup : MonoBehaviour
 	private void ProcessRepair ()
 	{
 		int initialCnt = Constant.Instance.GetResearchCnt (Lab.index);
-		int initialValue = TableMgr.GetRepiarPrice (LabChoicePopup.Index, initialCnt);
+		int initialValue = TableMgr.GetRepairPrice (LabChoicePopup.Index, initialCnt);
 		int value = TableMgr.repair_Info [LabChoicePopup.Index].RepairPriceType;
 
 		switch (value) {
@@ -434,13 +434,13 @@ public class LabPopup : MonoBehaviour
 		int resultUpValue = 0;
 
 		float range = UnityEngine.Random.Range (0f, 100f);
-		float init = TableMgr.GetRepiarProbability (LabChoicePopup.Index);
+		float init = TableMgr.GetRepairProbability (LabChoicePopup.Index);
 
 		// Repair succeeds when the roll is at or below the probability, the inverse of
 		// initialization's test.
 		if (range <= init) {
 			int[] tableValueInit;
-			TableMgr.GetRepiarUpValue (LabChoicePopup.Index, out tableValueInit);
+			TableMgr.GetRepairUpValue (LabChoicePopup.Index, out tableValueInit);
 
 			if (tableValueInit == null) {
 				Debug.LogError ("Error ProcessInitialization() 2");

@@ -3552,13 +3552,13 @@
 		/// <summary>
 		/// index, 진행카운트
 		/// </summary>
-		public static int GetRepiarPrice(short idx, int upgradeCnt)
+		public static int GetRepairPrice(short idx, int upgradeCnt)
 		{
 			int totalData = repair_Info[idx].RepairPriceValue * (upgradeCnt+1);
 			return totalData > repair_Info[idx].RepairPriceLimit? repair_Info[idx].RepairPriceLimit : totalData;
 		}
 
-		public static float GetRepiarProbability(short idx)
+		public static float GetRepairProbability(short idx)
 		{
 			return repair_Info[idx].DecreaseProbability * 0.1f;
 		}
@@ -3566,7 +3566,7 @@
 		/// <summary>
 		/// idx, out up(min,max)
 		/// </summary>
-		public static void GetRepiarUpValue(short idx, out int[] arUpVal)
+		public static void GetRepairUpValue(short idx, out int[] arUpVal)
 		{
 			arUpVal = new int[ 2 ];
 			ConvertString( ref arUpVal, ref repair_Info[idx].RepairValue );
