@@ -446,7 +446,7 @@ public class ChooseReward : MonoBehaviour
   private void GetRange(int idx)
   {
     int[] range = new int[2];
-    TableMgr.ConvertString(ref range, ref TableMgr.missionReward_Info[index].reward_vaules[idx]);
+    TableMgr.ConvertString(ref range, ref TableMgr.missionReward_Info[index].reward_values[idx]);
       
     this.range[idx] = range;
   }

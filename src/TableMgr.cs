@@ -2933,7 +2933,7 @@
 
 			public const int ITEM_COUNT = 3;
 			public int[] reward_types = new int[ITEM_COUNT];
-			public string[] reward_vaules = new string[ITEM_COUNT];
+			public string[] reward_values = new string[ITEM_COUNT];
 		}
 		
 		public static Dictionary<short, List<int>> missionRewardGroup = new Dictionary<short, List<int>>();
@@ -2976,7 +2976,7 @@
 					for(int arrIdx = 0; arrIdx < MissionReward_Info.ITEM_COUNT; ++arrIdx)
 					{
 						newMissionReward.reward_types[arrIdx] = int.Parse(Temp[idx++]);
-						newMissionReward.reward_vaules[arrIdx] = Temp[idx++];
+						newMissionReward.reward_values[arrIdx] = Temp[idx++];
 					}
 					
 					if(false == missionRewardGroup.ContainsKey(newMissionReward.group))
