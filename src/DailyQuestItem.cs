@@ -19,8 +19,8 @@ public class DailyQuestItem : MonoBehaviour
 	{
 		this._Num= _Num;
 		this._Index= _Index;
-		_Label[0].text= string.Format(TableMgr.quest_Text[TableMgr.dailyQuest_InfoList[_Num][_Index].QuestText].QwestTitle[(int)TableMgr.language-1], string.Empty);
-		_Label[1].text= string.Format(TableMgr.quest_Text[TableMgr.dailyQuest_InfoList[_Num][_Index].QuestText].QwestOrder[(int)TableMgr.language-1], TableMgr.dailyQuest_InfoList[_Num][_Index].QuestValue);
+		_Label[0].text= string.Format(TableMgr.quest_Text[TableMgr.dailyQuest_InfoList[_Num][_Index].QuestText].QuestTitle[(int)TableMgr.language-1], string.Empty);
+		_Label[1].text= string.Format(TableMgr.quest_Text[TableMgr.dailyQuest_InfoList[_Num][_Index].QuestText].QuestOrder[(int)TableMgr.language-1], TableMgr.dailyQuest_InfoList[_Num][_Index].QuestValue);
 		_Label[2].text= string.Format("{0:#,##0} / {1:#,##0}", Constant.Instance.dailyQuestNow[_Num], TableMgr.dailyQuest_InfoList[_Num][_Index].QuestValue);
 		_ProgressBar.value= (float)Constant.Instance.dailyQuestNow[_Num]/(float)TableMgr.dailyQuest_InfoList[_Num][_Index].QuestValue;
 

@@ -38,8 +38,8 @@ public class QuestItem : MonoBehaviour
 	public void SetItem(int _Num)
 	{
 		this._Num= _Num;
-		_Label[0].text= string.Format(TableMgr.quest_Text[TableMgr.quest_Info[_Num].QuestText].QwestTitle[(int)TableMgr.language-1], TableMgr.GetQuestLV(_Num));
-		_Label[1].text= string.Format(TableMgr.quest_Text[TableMgr.quest_Info[_Num].QuestText].QwestOrder[(int)TableMgr.language-1], TableMgr.GetQuestMax(_Num));
+		_Label[0].text= string.Format(TableMgr.quest_Text[TableMgr.quest_Info[_Num].QuestText].QuestTitle[(int)TableMgr.language-1], TableMgr.GetQuestLV(_Num));
+		_Label[1].text= string.Format(TableMgr.quest_Text[TableMgr.quest_Info[_Num].QuestText].QuestOrder[(int)TableMgr.language-1], TableMgr.GetQuestMax(_Num));
 		switch(_Num)
 		{
 		default:

@@ -3828,8 +3828,8 @@
 		{
 			public const int STEP_CNT = 15;
 			public int index;
-			public string[] QwestOrder = new string[STEP_CNT];
-			public string[] QwestTitle = new string[STEP_CNT];
+			public string[] QuestOrder = new string[STEP_CNT];
+			public string[] QuestTitle = new string[STEP_CNT];
 		}
 
 		public static List<Quest_Text> quest_Text = new List<Quest_Text>();
@@ -3865,8 +3865,8 @@
 				
 					for ( int i=0; i<Quest_Text.STEP_CNT; ++i )
 					{
-						new_quest_Text.QwestOrder[ i ] = Temp[ idx++ ];
-						new_quest_Text.QwestTitle[ i ] = Temp[ idx++ ];
+						new_quest_Text.QuestOrder[ i ] = Temp[ idx++ ];
+						new_quest_Text.QuestTitle[ i ] = Temp[ idx++ ];
 					}
 
 					quest_Text.Add( new_quest_Text );
@@ -3909,7 +3909,7 @@
 				return string.Empty;
 			}
 			
-			return quest_Text[idx].QwestTitle[(int)language - 1];
+			return quest_Text[idx].QuestTitle[(int)language - 1];
 		}
 
 		public static string Text_QuestOrderGetText(UILabel _Label, int idx)
@@ -3944,7 +3944,7 @@
 				return string.Empty;
 			}
 			
-			return quest_Text[idx].QwestOrder[(int)language - 1];
+			return quest_Text[idx].QuestOrder[(int)language - 1];
 		}
 
 		public class Package_Info
