@@ -135,7 +135,7 @@ public class Popup : MonoBehaviour
 		// The message table is loaded on first use, before it is indexed below.
 		if(TableMgr.text_message==null)
 		{
-			TableMgr.LoadTexMessage(true);
+			TableMgr.LoadTextMessage(true);
 		}
 		
 		if(Debug.isDebugBuild)

@@ -308,7 +308,7 @@
 		public static string EpisodeGetText(int idx)
 		{
 			if(null==text_ui){
-				LoadTexUI(true);
+				LoadTextUI(true);
 			}
 			switch(language)
 			{
@@ -1741,7 +1741,7 @@
 		public static string MissionText_MissOrder(int idx)
 		{
 			if(null==text_ui){
-				LoadTexUI(true);
+				LoadTextUI(true);
 			}
 			if(0 <= idx && idx < mission_text.Count )
 			{
@@ -1770,7 +1770,7 @@
 		public static string MissionText_MissTitle(int idx)
 		{
 			if(null==text_ui){
-				LoadTexUI(true);
+				LoadTextUI(true);
 			}
 			if(0 <= idx && idx < mission_text.Count )
 			{
@@ -1799,7 +1799,7 @@
 		public static string MissionText_MissStory(int idx)
 		{
 			if(null==text_ui){
-				LoadTexUI(true);
+				LoadTextUI(true);
 			}
 			if(0 <= idx && idx < mission_text.Count )
 			{
@@ -1828,7 +1828,7 @@
 		public static string MissionText_MissDesc(int idx)
 		{
 			if(null==text_ui){
-				LoadTexUI(true);
+				LoadTextUI(true);
 			}
 			if(0 <= idx && idx < mission_text.Count )
 			{
@@ -1857,7 +1857,7 @@
 		public static string MissionText_MissClear1(int idx)
 		{
 			if(null==text_ui){
-				LoadTexUI(true);
+				LoadTextUI(true);
 			}
 			if(0 <= idx && idx < mission_text.Count )
 			{
@@ -1886,7 +1886,7 @@
 		public static string MissionText_MissClear2(int idx)
 		{
 			if(null==text_ui){
-				LoadTexUI(true);
+				LoadTextUI(true);
 			}
 			if(0 <= idx && idx < mission_text.Count )
 			{
@@ -1915,7 +1915,7 @@
 		public static string MissionText_MissClear3(int idx)
 		{
 			if(null==text_ui){
-				LoadTexUI(true);
+				LoadTextUI(true);
 			}
 			if(0 <= idx && idx < mission_text.Count )
 			{
@@ -1944,7 +1944,7 @@
 		public static string MissionText_MissClear4(int idx)
 		{
 			if(null==text_ui){
-				LoadTexUI(true);
+				LoadTextUI(true);
 			}
 			if(0 <= idx && idx < mission_text.Count )
 			{
@@ -1973,7 +1973,7 @@
 		public static string MissionText_MissClear5(int idx)
 		{
 			if(null==text_ui){
-				LoadTexUI(true);
+				LoadTextUI(true);
 			}
 			if(0 <= idx && idx < mission_text.Count )
 			{
@@ -2575,7 +2575,7 @@
 		
 		public static List<Text_UI> text_ui = new List<Text_UI>();
 		
-		public static void LoadTexUI(bool _Crypt)
+		public static void LoadTextUI(bool _Crypt)
 		{	
 			if (0 < text_ui.Count)
 			{
@@ -2630,7 +2630,7 @@
 		public static string Text_UIGetText(int idx)
 		{
 			if(null==text_ui){
-				LoadTexUI(true);
+				LoadTextUI(true);
 			}
 			if(text_ui.Count <= idx)
 			{
@@ -2681,7 +2681,7 @@
 		
 		public static List<Text_Message> text_message = new List<Text_Message>();
 		
-		public static void LoadTexMessage(bool _Crypt)
+		public static void LoadTextMessage(bool _Crypt)
 		{	
 			if (0 < text_message.Count)
 			{
@@ -2736,7 +2736,7 @@
 		public static string Text_MessageGetText(int idx)
 		{
 			if(null==text_message){
-				LoadTexMessage(true);
+				LoadTextMessage(true);
 			}
 			if(text_message.Count <= idx || -1 >= idx)
 			{
@@ -4034,8 +4034,8 @@
 				LoadItem(true);
 				LoadItemDropBox(true);
 				LoadItemDropRate(true);
-				LoadTexUI(true);
-				LoadTexMessage(true);
+				LoadTextUI(true);
+				LoadTextMessage(true);
 				LoadShopExchange(true);
 				LoadShopFighter(true);
 				LoadShopBattleZone(true);
