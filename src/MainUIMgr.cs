@@ -397,7 +397,7 @@ public class MainUIMgr : MonoBehaviour {
                     WaitPopup.state = WaitPopup.STATE.Airplane;                   
 
                     Constant.Instance.UpdateUser(Constant.Instance.userBP, Constant.Instance.userM, Constant.Instance.userGold - price);
-                    Constant.Instance.UdateUserAir(idx, true);
+                    Constant.Instance.UpdateUserAir(idx, true);
                 
                     if (Constant.Instance.isConnect)
                     {
@@ -432,7 +432,7 @@ public class MainUIMgr : MonoBehaviour {
                     WaitPopup.state = WaitPopup.STATE.Airplane;
 
                     Constant.Instance.UpdateUser(Constant.Instance.userBP, Constant.Instance.userM - priceM, Constant.Instance.userGold);
-                    Constant.Instance.UdateUserAir(idx, true);
+                    Constant.Instance.UpdateUserAir(idx, true);
                    
 
                     if (Constant.Instance.isConnect)

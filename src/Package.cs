@@ -193,7 +193,7 @@ public class Package : MonoBehaviour
 			case -1:
 				break;
 			case 0:
-				Constant.Instance.UdateUserAir(TableMgr.package_Info[StoreCtl.selectidx-6].itemProduct[i], true);
+				Constant.Instance.UpdateUserAir(TableMgr.package_Info[StoreCtl.selectidx-6].itemProduct[i], true);
 				break;
 			case 1:
 				switch(TableMgr.package_Info[StoreCtl.selectidx-6].itemProduct[i])

@@ -118,7 +118,7 @@ namespace AssemblyCSharp
             userBP = b; userM = m; userGold = g;
         }
 
-        public void UdateUserAir(int idx, bool onoff)
+        public void UpdateUserAir(int idx, bool onoff)
         {
             char[] ArrayStr = userAirplaneIdx.ToCharArray();
             if (onoff)
