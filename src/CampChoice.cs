@@ -15,7 +15,7 @@ public class CampChoice : MonoBehaviour
 		TagMgr.CampChoice = this;
 	}
 
-	public void SetCmapChoice(bool isChoice)
+	public void SetCampChoice(bool isChoice)
 	{
 		choice.SetActive(isChoice);
 		for (int i = 0; i < camp.Length; i++)

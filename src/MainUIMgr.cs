@@ -1106,9 +1106,9 @@ public void Option_SetActive(bool b){
         if (TagMgr.CampChoice != null)
         {
             if (Constant.Instance.userGroup == 0)
-                TagMgr.CampChoice.SetCmapChoice(true);
+                TagMgr.CampChoice.SetCampChoice(true);
             else
-                TagMgr.CampChoice.SetCmapChoice(false);
+                TagMgr.CampChoice.SetCampChoice(false);
         }
 
         if (b)
