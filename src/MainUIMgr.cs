@@ -974,7 +974,7 @@ public class MainUIMgr : MonoBehaviour {
         }
 		
 		if(TagMgr.SoundMgr != null)
-			TagMgr.SoundMgr.PlaySoundBGMLoby();
+			TagMgr.SoundMgr.PlaySoundBGMLobby();
 
         if (Constant.Instance.userGroup == 0) {
             CampChoice_SetActive(true);

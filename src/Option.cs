@@ -93,11 +93,11 @@ public class Option : MonoBehaviour {
 		TableMgr.bgm = TableMgr.bgm==0 ? 1 : 0;
 		if(TableMgr.bgm==1)
 		{
-			TagMgr.SoundMgr.PlaySoundBGMLoby();
+			TagMgr.SoundMgr.PlaySoundBGMLobby();
 		}
 		else
 		{
-			TagMgr.SoundMgr.StopSoundBGMLoby();
+			TagMgr.SoundMgr.StopSoundBGMLobby();
 		}
 	}
 	

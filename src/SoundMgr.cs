@@ -50,7 +50,7 @@ public class SoundMgr : ResourceManager<SoundMgr>
 		bgm.Play();
 	}
 
-	public void PlaySoundBGMLoby()
+	public void PlaySoundBGMLobby()
 	{
 		PlayBGM(bgmLoby);
 	}
@@ -60,7 +60,7 @@ public class SoundMgr : ResourceManager<SoundMgr>
 		PlayBGM(bgmIngame);
 	}
 
-	public void StopSoundBGMLoby()
+	public void StopSoundBGMLobby()
 	{
 		bgm.Stop();
 	}
