@@ -35,14 +35,14 @@ public class Lab : MonoBehaviour
 
         TagMgr.lab = this;
 
-        SetVaule();
+        SetValue();
     }
 
     void OnEnable()
     {
         MainPivot.type = MainPivot.eTYPE.LAB;
 
-        SetVaule();
+        SetValue();
         SetGrid();
     }
 
@@ -52,7 +52,7 @@ public class Lab : MonoBehaviour
         MainPivot.type = MainPivot.eTYPE.LOBBY;
 
     }
-    public void SetVaule()
+    public void SetValue()
     {
         index = MainPivot.selectIdx;
 
@@ -138,7 +138,7 @@ public class Lab : MonoBehaviour
 
     public void UpdateData()
     {
-        SetVaule();
+        SetValue();
         SetGrid();
     }
 
@@ -164,13 +164,13 @@ public class Lab : MonoBehaviour
         choicePopup.SetValue(LabChoicePopup.eTYPE.Repair, index);
     }
 
-    public void ShowLabPopup_Initalization()
+    public void ShowLabPopup_Initialization()
     {
         labPopup.gameObject.SetActive(true);
         labPopup.ShowInitializationDialog(true);
     }
 
-    public void ShowLabPopup_Repaire()
+    public void ShowLabPopup_Repair()
     {
         labPopup.gameObject.SetActive(true);
         labPopup.ShowRepairProcessing();

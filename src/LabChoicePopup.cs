@@ -178,11 +178,11 @@ public class LabChoicePopup : MonoBehaviour
         {
             case eTYPE.Initalization:
                 needM = TableMgr.GetInitializationPrice(arIndex[(int)EnumManager.ePriceType.Mission], upgradeCnt);
-                func = TagMgr.lab.ShowLabPopup_Initalization;
+                func = TagMgr.lab.ShowLabPopup_Initialization;
                 break;
             case eTYPE.Repair:
                 needM = TableMgr.GetRepairPrice(arIndex[(int)EnumManager.ePriceType.Mission], upgradeCnt);
-                func = TagMgr.lab.ShowLabPopup_Repaire;
+                func = TagMgr.lab.ShowLabPopup_Repair;
                 break;
             default:
                 return;
@@ -205,11 +205,11 @@ public class LabChoicePopup : MonoBehaviour
         switch (type) {
             case eTYPE.Initalization:
                 needGold = TableMgr.GetInitializationPrice(arIndex[(int)EnumManager.ePriceType.Gold], upgradeCnt);
-                func = TagMgr.lab.ShowLabPopup_Initalization;
+                func = TagMgr.lab.ShowLabPopup_Initialization;
                 break;
             case eTYPE.Repair:
                 needGold = TableMgr.GetRepairPrice(arIndex[(int)EnumManager.ePriceType.Gold], upgradeCnt);
-                func = TagMgr.lab.ShowLabPopup_Repaire;
+                func = TagMgr.lab.ShowLabPopup_Repair;
                 break;
             default:                
                 return;
