@@ -94,7 +94,7 @@ public class LabWeaponInfo : MonoBehaviour {
         gunRate.text = TableMgr.fighter[idx].RateOfFire.ToString("n0");
         ReloadTime.text = TableMgr.fighter[idx].BulletReloadTime.ToString("n0");
 
-        bombName.text = TableMgr.fighter[idx].BomModel;
+        bombName.text = TableMgr.fighter[idx].BombModel;
         bombCnt.text = string.Format(format, totalBombBullet, addBombLoad, TableMgr.fighter[idx].MaxBombLoad);
         bombDamage.text = string.Format(format, totalBombPower, addBombPower, TableMgr.fighter[idx].MaxBombDPower);
         bombRadius.text = string.Format(format, totalBombRadius, addBombRadius, TableMgr.fighter[idx].MaxBombDRadius);
