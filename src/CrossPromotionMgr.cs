@@ -15,6 +15,7 @@ public class CrossPromotionMgr : MonoBehaviour
   {
     public WWWForm _Form;
     public string _OnFinished;
+    public WWW _WWW;
 
     public SendData(WWWForm _Form, string _OnFinished)
     {
@@ -27,6 +28,7 @@ public class CrossPromotionMgr : MonoBehaviour
   {
     public string _ID;
     public string _Url;
+    public WWW _WWW;
 
     public ImageData(string _ID, string _Url)
     {
@@ -60,6 +62,7 @@ public class CrossPromotionMgr : MonoBehaviour
   IEnumerator Get(SendData _Data)
   {
     WWW _WWW = new WWW(_Url, _Data._Form);
+    _Data._WWW = _WWW;
 
     StartCoroutine("GetTimeOut", _Data);
 
@@ -86,6 +89,7 @@ public class CrossPromotionMgr : MonoBehaviour
     yield return new WaitForSeconds(_TimeOut);
 
     StopCoroutine("Get");
+    _Data._WWW.Dispose();
   }
 
   // 프로모션 유무 체크
@@ -163,6 +167,7 @@ public class CrossPromotionMgr : MonoBehaviour
         _WWW = new WWW(_Data._Url);
       }
 
+      _Data._WWW = _WWW;
       StartCoroutine("ImageTimeOut", _Data);
 
       while (!_WWW.isDone)
@@ -196,6 +201,7 @@ public class CrossPromotionMgr : MonoBehaviour
     yield return new WaitForSeconds(_TimeOut);
 
     StopCoroutine("Image");
+    _Data._WWW.Dispose();
 
     // 리스트에 이미지가 쌓이는데 타임아웃일 경우 빼버림
     RemoveImageList(_Data);
