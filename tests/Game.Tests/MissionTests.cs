@@ -84,16 +84,16 @@ public class MissionTests
     {
         Load();
         NPCCtl[] planes = Npcs(0);
-        Npc.DropItem_Count[0] = 2;
-        foreach (NPCCtl n in planes)
-            n.SetItemDropRate(-1);
-        Npc.SetDropItem();
-        Assert.All(planes, n => Assert.Equal(0, DropBox(n)));
-
-        Npc.DropItem_Count[0] = 1;
         var got = new System.Collections.Generic.HashSet<NPCCtl>();
         for (int run = 0; run < 30; run++)
         {
+            Npc.DropItem_Count[0] = 2;
+            foreach (NPCCtl n in planes)
+                n.SetItemDropRate(-1);
+            Npc.SetDropItem();
+            Assert.All(planes, n => Assert.Equal(0, DropBox(n)));
+
+            Npc.DropItem_Count[0] = 1;
             foreach (NPCCtl n in planes)
                 n.SetItemDropRate(-1);
             Npc.SetDropItem();
