@@ -432,7 +432,10 @@ public class MissionTests
     [Fact] // job 39
     public void RewardBoxes_CreditWhatTheyShow()
     {
+        // With this seed the second box opened sits off its shuffled reward slot.
+        System.Environment.SetEnvironmentVariable("UNITY_RANDOM_SEED", "1");
         Play();
+        System.Environment.SetEnvironmentVariable("UNITY_RANDOM_SEED", null);
         foreach (NPCCtl n in Npcs(0))
             Kill(n);
         Host.Step(2);
