@@ -106,11 +106,11 @@ public class EpisodeCtl : MonoBehaviour {
         int mNum = 0;
         for (int i = 0; i < TableMgr.mission.Count; i++)
         {
-            if (TableMgr.episode[GetEpisodeIndex()].EpiSodeNo == TableMgr.mission[i].EpisodeNo)
+            if (TableMgr.episode[GetEpisodeIndex()].EpisodeNo == TableMgr.mission[i].EpisodeNo)
             {
                 if(Debug.isDebugBuild)
                 {
-                    Debug.Log(" EpiSodeNo : " + TableMgr.episode[selectIdx + GetGroupToEpiIdx()].EpiSodeNo);
+                    Debug.Log(" EpiSodeNo : " + TableMgr.episode[selectIdx + GetGroupToEpiIdx()].EpisodeNo);
                     Debug.Log(" EpiSodeNo1: " + TableMgr.mission[i].EpisodeNo);
                 }
 

@@ -281,7 +281,7 @@
 		{
 			public int Index;
 			public short EpiGroup;
-			public short EpiSodeNo;
+			public short EpisodeNo;
 			public short PreEpisode;
 			public int AccessFee_Gold;
 			public int AccessFee_M;
@@ -1300,7 +1300,7 @@
 					Episode new_episode = new Episode();
 					new_episode.Index                       =    int.Parse(Temp[idx++]);
 					new_episode.EpiGroup                    =  short.Parse(Temp[idx++]);
-					new_episode.EpiSodeNo                   =  short.Parse(Temp[idx++]);
+					new_episode.EpisodeNo                   =  short.Parse(Temp[idx++]);
 					new_episode.PreEpisode                  =  short.Parse(Temp[idx++]);
 					new_episode.AccessFee_Gold              =    int.Parse(Temp[idx++]);
 					new_episode.AccessFee_M                 =    int.Parse(Temp[idx++]);
