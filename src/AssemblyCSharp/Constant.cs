@@ -365,7 +365,7 @@ namespace AssemblyCSharp
 
         public string googleProjectNo = "<GOOGLE_PROJECT_NUMBER>";
         public string googleADKey = "GoogleAD";
-        public string googleAdKey = "googleADResult";
+        public string googleADResultKey = "googleADResult";
         public string unityADKey = "UnityAD";
         public string koreaMCC = "450";
         public string mcc = string.Empty;

@@ -68,7 +68,7 @@ namespace AssemblyCSharp
             int version = int.Parse(jsonObj[Constant.Instance.APP_VERSION_KEY].str);
             Constant.Instance.playGoogleURL = jsonObj[Constant.Instance.playGoogleURLKey].str;
             Constant.Instance.GOOGLE_AD_ID_AD = jsonObj[Constant.Instance.googleADKey].str;
-            Constant.Instance.GOOGLE_AD_ID_RESULT = jsonObj[Constant.Instance.googleAdKey].str;
+            Constant.Instance.GOOGLE_AD_ID_RESULT = jsonObj[Constant.Instance.googleADResultKey].str;
             Constant.Instance.unityAD = jsonObj[Constant.Instance.unityADKey].str;
             if (version > Constant.Instance.APP_VERSION)
             {
