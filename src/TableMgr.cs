@@ -4231,8 +4231,7 @@
 			rDel.Mode = CipherMode.ECB;		
 			rDel.Padding = PaddingMode.PKCS7;		
 			ICryptoTransform cTransform = rDel.CreateEncryptor();		
-			byte[] resultArray = cTransform.TransformFinalBlock(toEncrypt, 0, toEncrypt.Length);		
-			return resultArray;		
+			return cTransform.TransformFinalBlock(toEncrypt, 0, toEncrypt.Length);		
 		}		
 		
 		public static byte[] Decrypt(byte[] toDecrypt, string key)		
@@ -4243,8 +4242,7 @@
 			rDel.Mode = CipherMode.ECB;		
 			rDel.Padding = PaddingMode.PKCS7;		
 			ICryptoTransform cTransform = rDel.CreateDecryptor();		
-			byte[] resultArray = cTransform.TransformFinalBlock(toDecrypt, 0, toDecrypt.Length);		
-			return resultArray;		
+			return cTransform.TransformFinalBlock(toDecrypt, 0, toDecrypt.Length);		
 		}		
 		
 		public static string ClientToServerEncrypt(string toEncrypt)		
