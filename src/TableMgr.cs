@@ -1016,7 +1016,7 @@
 					new_fighter.FireReloadTime                   = short.Parse(Temp[idx++]        );
 					new_fighter.FireRange                        =  int.Parse(Temp[idx++]         );
 					new_fighter.FireCost                         =  int.Parse(Temp[idx++]         );
-					new_fighter.BombModel                         =                 Temp[idx++]    ;
+					new_fighter.BombModel                        =                 Temp[idx++]    ;
 					new_fighter.BombLoad                         =  int.Parse(Temp[idx++]         );
 					new_fighter.BombAccuracy                     =  int.Parse(Temp[idx++]         );
 					new_fighter.BombDPower                       =  int.Parse(Temp[idx++]         );
@@ -1045,12 +1045,12 @@
 					new_fighter.FireFireEffect                   = short.Parse(Temp[idx++]        );
 					new_fighter.FireFireSound                    = short.Parse(Temp[idx++]        );
 					new_fighter.FireBulletSound                  = short.Parse(Temp[idx++]        );
-					new_fighter.RocketFireEffect                  = short.Parse(Temp[idx++]        );
-					new_fighter.RocketBulletEffect                = short.Parse(Temp[idx++]        );
-					new_fighter.RocketHitEffect                   = short.Parse(Temp[idx++]        );
-					new_fighter.RocketFireSound                   = short.Parse(Temp[idx++]        );
-					new_fighter.RocketBulletSound                 = short.Parse(Temp[idx++]        );
-					new_fighter.RocketHitSound                    = short.Parse(Temp[idx++]        );
+					new_fighter.RocketFireEffect                 = short.Parse(Temp[idx++]        );
+					new_fighter.RocketBulletEffect               = short.Parse(Temp[idx++]        );
+					new_fighter.RocketHitEffect                  = short.Parse(Temp[idx++]        );
+					new_fighter.RocketFireSound                  = short.Parse(Temp[idx++]        );
+					new_fighter.RocketBulletSound                = short.Parse(Temp[idx++]        );
+					new_fighter.RocketHitSound                   = short.Parse(Temp[idx++]        );
 					new_fighter.BombFireEffect                   = short.Parse(Temp[idx++]        );
 					new_fighter.BombBulletEffect                 = short.Parse(Temp[idx++]        );
 					new_fighter.BombHitEffect                    = short.Parse(Temp[idx++]        );
@@ -1135,7 +1135,7 @@
 					new_FR.FireReloadTime               =  int.Parse(Temp[idx++]);
 					new_FR.FireRange                    =  int.Parse(Temp[idx++]);
 					new_FR.FireCost                     =  int.Parse(Temp[idx++]);
-					new_FR.BombModel                     =  int.Parse(Temp[idx++]);
+					new_FR.BombModel                    =  int.Parse(Temp[idx++]);
 					new_FR.BombLoad                     =  int.Parse(Temp[idx++]);
 					new_FR.BombAccuracy                 =  int.Parse(Temp[idx++]);
 					new_FR.BombDPower                   =  int.Parse(Temp[idx++]);
