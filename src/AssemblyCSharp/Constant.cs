@@ -205,7 +205,7 @@ namespace AssemblyCSharp
 
             //lab init
             int start_off = MAX_LAB_TYPE * idx;
-            for (int i = 0, c = 14; i < c; i++ )
+            for (int i = 0, c = (int)TableMgr.eRESEARCH_TYPE.COUNT; i < c; i++ )
             {
                 int next_off = start_off + i;
                 Nibble.SetLow(0, ref data[next_off]);
