@@ -189,7 +189,7 @@ public class LabPopup : MonoBehaviour
 		type = eTYPE.Unlock;
 
 		msgProcessing.text = TableMgr.Text_UIGetText (140);
-		icon.spriteName = TableMgr.researchTab [TableMgr.researchType [10].TabType].IconName;
+		icon.spriteName = TableMgr.researchTab [TableMgr.researchType [(int)TableMgr.eRESEARCH_TYPE.FIRE_LOAD].TabType].IconName;
 
 		dialog.SetActive (false);
 		processing.SetActive (true);
