@@ -144,12 +144,12 @@ public class LabPopup : MonoBehaviour
 	{
 		bool result = true;
 
-		short researchValue = TableMgr.researchInstitute_Info [index].UPType;
+		short upType = TableMgr.researchInstitute_Info [index].UPType;
 
 		result = result && !Constant.Instance.isMaxResearch (Lab.index);
 		result = result
 			&& TableMgr.GetResearchInstituteCount (Lab.index, 
-		                                       (TableMgr.eRESEARCH_TYPE)researchValue) < 15;
+		                                       (TableMgr.eRESEARCH_TYPE)upType) < 15;
 		result = result && HasResources ();
 
 		return result;
