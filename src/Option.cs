@@ -66,7 +66,7 @@ public class Option : MonoBehaviour {
 	{
 		// Language steps one value forward and wraps to Korean past Hindi, the last language, so
 		// Hindi becomes Count and then Korean.
-		TableMgr.language = ++TableMgr.language;
+		++TableMgr.language;
 		if(TableMgr.Language.Hindi < TableMgr.language)
 		{
 			TableMgr.language = TableMgr.Language.Korean;
