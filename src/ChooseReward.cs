@@ -41,7 +41,7 @@ public class ChooseReward : MonoBehaviour
   public UISprite retryItem;
   public UISprite retryItem02;
 
-  private Material[] buttons = new Material[ITEM_COUNT];
+  private Material[] boxMaterials = new Material[ITEM_COUNT];
 
   private int index;
   private int itemCount;
@@ -67,7 +67,7 @@ public class ChooseReward : MonoBehaviour
     {
       // Each box material is fetched from its renderer so later texture and color changes affect
       // only that box.
-      buttons[i] = boxes[i].GetComponent<MeshRenderer>().material;
+      boxMaterials[i] = boxes[i].GetComponent<MeshRenderer>().material;
       range.Add(new int[2]);
     }
 
@@ -111,7 +111,7 @@ public class ChooseReward : MonoBehaviour
 
   private void Clear()
   {
-    foreach (Material b in buttons)
+    foreach (Material b in boxMaterials)
     {
       b.SetTexture("_MainTex", normal);
     }
@@ -281,7 +281,7 @@ public class ChooseReward : MonoBehaviour
     }
 
     // The first opened box is darkened while the player chooses among the other two.
-    buttons[selectedIndex[0]].color = new Color32(0, 0, 0, 255);    
+    boxMaterials[selectedIndex[0]].color = new Color32(0, 0, 0, 255);    
     effects[selectedIndex[0]].gameObject.SetActive(false);
     effects[selectedIndex[0]].Stop();
 
@@ -307,7 +307,7 @@ public class ChooseReward : MonoBehaviour
   private void ProcessChoosedItem(int chooseIndex, int itemIndex, int valueIndex)
   {
     int value = values[valueIndex];
-    buttons[chooseIndex].SetTexture("_MainTex", special);    
+    boxMaterials[chooseIndex].SetTexture("_MainTex", special);    
     effects[chooseIndex].gameObject.SetActive(true);
     effects[chooseIndex].Play();
 
@@ -406,7 +406,7 @@ public class ChooseReward : MonoBehaviour
     secondButton.SetActive(false);
     lastButton.SetActive(true);
 
-    buttons[selectedIndex[0]].color = new Color32(255, 255, 255, 255);
+    boxMaterials[selectedIndex[0]].color = new Color32(255, 255, 255, 255);
     effects[selectedIndex[0]].gameObject.SetActive(true);
     effects[selectedIndex[0]].Play();
 
@@ -421,7 +421,7 @@ public class ChooseReward : MonoBehaviour
       }
       else
       {
-        buttons[remainIndex[i]].color = new Color32(0, 0, 0, 255);
+        boxMaterials[remainIndex[i]].color = new Color32(0, 0, 0, 255);
       }
 
       items[remainIndex[i]].spriteName = TableMgr.item_info[itemIndex].imageName;
