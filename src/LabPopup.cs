@@ -144,12 +144,12 @@ public class LabPopup : MonoBehaviour
 	{
 		bool result = true;
 
-		short researchValue = TableMgr.researchInstitute_Info [index].UPType;
+		short upType = TableMgr.researchInstitute_Info [index].UPType;
 
 		result = result && !Constant.Instance.isMaxResearch (Lab.index);
 		result = result
 			&& TableMgr.GetResearchInstituteCount (Lab.index, 
-		                                       (TableMgr.eRESEARCH_TYPE)researchValue) < 15;
+		                                       (TableMgr.eRESEARCH_TYPE)upType) < 15;
 		result = result && HasResources ();
 
 		return result;
@@ -189,7 +189,7 @@ public class LabPopup : MonoBehaviour
 		type = eTYPE.Unlock;
 
 		msgProcessing.text = TableMgr.Text_UIGetText (140);
-		icon.spriteName = TableMgr.researchTab [TableMgr.researchType [10].TabType].IconName;
+		icon.spriteName = TableMgr.researchTab [TableMgr.researchType [(int)TableMgr.eRESEARCH_TYPE.FIRE_LOAD].TabType].IconName;
 
 		dialog.SetActive (false);
 		processing.SetActive (true);
