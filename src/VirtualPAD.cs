@@ -52,9 +52,9 @@ public class VirtualPAD : MonoBehaviour {
             if (Input.touchCount > 0) {
                 _TouchPosition = Input.GetTouch(_Touch < Input.touchCount ? _Touch : 0).position;
             }
-            Vector2 _ScreenPosition = _Camera.ScreenToWorldPoint(_TouchPosition);
+            Vector2 _WorldPosition = _Camera.ScreenToWorldPoint(_TouchPosition);
             // Only the x and y parts are used, so the knob stays in the pad plane.
-            CalJoystickLimit(new Vector2(_ScreenPosition.x, _ScreenPosition.y));
+            CalJoystickLimit(new Vector2(_WorldPosition.x, _WorldPosition.y));
         }
     }
 
