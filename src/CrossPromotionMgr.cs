@@ -75,10 +75,8 @@ public class CrossPromotionMgr : MonoBehaviour
 
     if (_WWW.error == null)
     {
-      string _Data_ = _WWW.text;
-
       if (_Data._OnFinished != null)
-        gameObject.SendMessage(_Data._OnFinished, _Data_);
+        gameObject.SendMessage(_Data._OnFinished, _WWW.text);
     }
 
     _WWW.Dispose();
